@@ -1,0 +1,11 @@
+namespace MelnoNor.Algo.API {
+  /// <summary>
+  /// error codes for trade requests.
+  /// </summary>
+  public enum ErrorCode {
+    /// <summary>
+    /// Zero, so default(ErrorCode) is None; a null Error on a response also means no error.
+    /// </summary>
+    None = 0,
+  }
+}

@@ -1,0 +1,34 @@
+using System;
+
+namespace MelnoNor.Algo.API.Indicators
+{
+    /// <summary>
+    /// See <see cref="IIndicators.ExponentialMovingAverageIndicator(IChartDataSeries, System.Int32, System.Int32, CalculationSource)  "/>
+    /// </summary>
+    public enum CalculationSource
+    {
+        /// <summary>
+        /// Zero, so an unset source reads as None rather than as a price field.
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Open price source
+        /// </summary>
+        OpenPrice = 1,
+
+        /// <summary>
+        /// High price source
+        /// </summary>
+        HighPrice = 2,
+
+        /// <summary>
+        /// Low price source
+        /// </summary>
+        LowPrice = 3,
+
+        /// <summary>
+        /// Close price source
+        /// </summary>
+        ClosePrice = 4
+    }
+}

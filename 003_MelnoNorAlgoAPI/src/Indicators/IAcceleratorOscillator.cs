@@ -1,0 +1,38 @@
+using MelnoNor.Algo.API.Data;
+
+
+namespace MelnoNor.Algo.API.Indicators
+{
+    /// <summary>
+    /// Provides access to values that are calculated with the Accelerator Oscillator indicator.
+    /// </summary>
+    public interface IAcceleratorOscillator
+    {
+        /// <summary>
+        /// Gets the shortPeriod value.
+        /// </summary>
+        int ShortPeriod { get; }
+
+        /// <summary>
+        /// Gets the longPeriod value.
+        /// </summary>
+        int longPeriod { get; }
+
+        /// <summary>
+        /// Gets the IChartDataSeries that specified the feed from which the underlying
+        /// indicator gets its value from.
+        /// </summary>
+        IChartDataSeries MainSeries { get; }
+
+        /// <summary>
+        /// Gets the values that the indicator provides.
+        /// </summary>
+        /// <remarks>
+        /// <para>
+        /// This data represents the indicator calculated value for every new bar coming
+        /// from the IChartDataSeries object.
+        /// </para>
+        /// </remarks>
+        IIndicatorDataSeries Result { get; }
+    }
+}

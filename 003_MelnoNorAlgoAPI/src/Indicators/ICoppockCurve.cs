@@ -1,0 +1,43 @@
+using MelnoNor.Algo.API.Data;
+
+
+namespace MelnoNor.Algo.API.Indicators
+{
+    /// <summary>
+    /// Provides access to values that are calculated with the Coppock Curve indicator.
+    /// </summary>
+    public interface ICoppockCurve
+    {
+        /// <summary>
+        /// Gets the ROCLong value.
+        /// </summary>
+        int ROCLong { get; }
+
+        /// <summary>
+        /// Gets the ROCShort value.
+        /// </summary>
+        int ROCShort { get; }
+
+        /// <summary>
+        /// Gets the WMAPeriod value.
+        /// </summary>
+        int WMAPeriod { get; }
+
+        /// <summary>
+        /// Gets the IChartDataSeries that specified the feed from which the underlying
+        /// indicator gets its value from.
+        /// </summary>
+        IChartDataSeries MainSeries { get; }
+
+        /// <summary>
+        /// Gets the values that the indicator provides.
+        /// </summary>
+        /// <remarks>
+        /// <para>
+        /// This data represents the indicator calculated value for every new bar coming
+        /// from the IChartDataSeries object.
+        /// </para>
+        /// </remarks>
+        IIndicatorDataSeries Result { get; }
+    }
+}

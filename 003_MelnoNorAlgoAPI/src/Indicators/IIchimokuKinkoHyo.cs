@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IIchimokuKinkoHyo{IChartDataSeries MainSeries{get;}IIndicatorDataSeries ConvLineSeries{get;}IIndicatorDataSeries BaseLineSeries{get;}IIndicatorDataSeries LendingSpanASeries{get;}IIndicatorDataSeries LendingSpanBSeries{get;}IIndicatorDataSeries LaggingSpanSeries{get;}}}

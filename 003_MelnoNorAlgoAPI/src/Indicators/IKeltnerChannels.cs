@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IKeltnerChannels{int Period{get;}IChartDataSeries MainSeries{get;}IIndicatorDataSeries UpperSeries{get;}IIndicatorDataSeries LowerSeries{get;}IIndicatorDataSeries MiddleSeries{get;}}}

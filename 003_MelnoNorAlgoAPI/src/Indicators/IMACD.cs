@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IMACD{int ShortPeriod{get;}int LongPeriod{get;}int SignalPeriod{get;}IChartDataSeries MainSeries{get;}IIndicatorDataSeries MACDSeries{get;}IIndicatorDataSeries SignalSeries{get;}IIndicatorDataSeries HistogramSeries{get;}}}

@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IMacdHistogram{int LongPeriod{get;}int ShortPeriod{get;}int SignalPeriod{get;}IChartDataSeries MainSeries{get;}IIndicatorDataSeries Histogram{get;}IIndicatorDataSeries Signal{get;}}}

@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IMovingAverageEnvelope{int Period{get;}IChartDataSeries MainSeries{get;}IIndicatorDataSeries UpperEnvelope{get;}IIndicatorDataSeries LowerEnvelope{get;}}}

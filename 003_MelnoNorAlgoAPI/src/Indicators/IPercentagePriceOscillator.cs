@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IPercentagePriceOscillator{int Period1{get;}int Period2{get;}int Period3{get;}IChartDataSeries MainSeries{get;}IIndicatorDataSeries PPOOutputSeries{get;}IIndicatorDataSeries SignalSeries{get;}IIndicatorDataSeries PPOHistogramSeries{get;}}}

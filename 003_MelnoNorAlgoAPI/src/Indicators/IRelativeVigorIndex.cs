@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IRelativeVigorIndex{int Period{get;}IChartDataSeries MainSeries{get;}IIndicatorDataSeries RVISeries{get;}IIndicatorDataSeries SignalSeries{get;}}}

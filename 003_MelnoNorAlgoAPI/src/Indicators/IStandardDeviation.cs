@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IStandardDeviation{int Period{get;}CalculationSource Source{get;}int StdDev{get;}MovingAverageType MaType{get;}IChartDataSeries MainSeries{get;}IIndicatorDataSeries Result{get;}}}

@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IStochasticMomentumIndex{int KPeriod{get;}int KSmooth{get;}int KDoubleSmooth{get;}int DPeriod{get;}IChartDataSeries MainSeries{get;}IIndicatorDataSeries DINSeries{get;}IIndicatorDataSeries DOutSeries{get;}}}

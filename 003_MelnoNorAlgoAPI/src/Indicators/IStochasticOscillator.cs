@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IStochasticOscillator{int KPeriod{get;}int KSlowing{get;}int DPeriod{get;}IChartDataSeries MainSeries{get;}IIndicatorDataSeries PercentD{get;}IIndicatorDataSeries PercentK{get;}}}

@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Indicators{public interface IWilliamsAccumulationDistribution{IChartDataSeries MainSeries{get;}IIndicatorDataSeries Result{get;}}}

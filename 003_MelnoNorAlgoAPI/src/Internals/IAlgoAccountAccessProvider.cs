@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Internals{public interface IAlgoAccountAccessProvider{IAlgoAccount GetAccount(int accountId);}}

@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Internals{public interface IAlgoAccountInfoProvider{IPendingOrders PendingOrders{get;}IPositions Positions{get;}}}

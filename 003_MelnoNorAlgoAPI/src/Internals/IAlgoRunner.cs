@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Internals{public interface IAlgoRunner{void Start();void Stop();}}

@@ -1,0 +1,1 @@
+namespace MelnoNor.Algo.API.Internals{public enum LogMessageType{Info,Trading,Error,Warning}}

@@ -1,0 +1,21 @@
+using MelnoNor.Trading.ComponentModel;
+using System.Windows;
+using MelnoNor.Trading.Depth;
+
+namespace MelnoNor.Trading.Components.WPF.Depth
+{
+    /// <summary>
+    /// The UI that a market depth component hands to its host.
+    /// </summary>
+    public interface IMarketDepthControl
+    {
+        #region Properties
+
+        /// <summary>
+        /// This is the UI control to be fed to <see cref="MelnoNor.Trading.Components.WPF.DealingRates.DealingRateControl"/>
+        /// </summary>
+        FrameworkElement Control { get; }
+
+        #endregion
+    }
+}

@@ -1,0 +1,10 @@
+namespace MelnoNor.Trading.Components.WPF.OrderTemplates
+{
+    public interface ITemplateQuantityCalcualationStrategyFactory
+    {
+        /// <summary>
+        /// Picks the quantity strategy that fits the given configuration.
+        /// </summary>
+        ITemplateQuantityCalcualationStrategy Create(OrderTemplatesConfiguration configuration);
+    }
+}

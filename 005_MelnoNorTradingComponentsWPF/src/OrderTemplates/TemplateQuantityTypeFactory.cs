@@ -1,0 +1,3 @@
+namespace MelnoNor.Trading.Components.WPF.OrderTemplates
+{
+}
