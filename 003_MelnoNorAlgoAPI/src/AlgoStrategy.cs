@@ -24,13 +24,13 @@ namespace MelnoNor.Algo.API
         /// <param name="instrument">instrument.</param>
         /// <param name="tradeSide"> Side of the trade i.e. buy or sell</param>
         /// <param name="quantity">how many lots.</param>
-        /// <param name="takeProfitPips">take profit pips relative to current level.</param>
-        /// <param name="stopLossPips">stop loss pips relative to current level.</param>
-        public Task<TradeResponse> PlaceMarketOrderAsync(IInstrument instrument, TradeSide tradeSide, double quantity, int? takeProfitPips, int? stopLossPips)
+        /// <param name="takeProfitInPips">take profit pips relative to current level.</param>
+        /// <param name="stopLossInPips">stop loss pips relative to current level.</param>
+        public Task<TradeResponse> PlaceMarketOrderAsync(IInstrument instrument, TradeSide tradeSide, double quantity, int? takeProfitInPips = null, int? stopLossInPips = null)
         {
             // Pure pass-through: pip distances and quantity go to the provider unvalidated, and a
             // null take profit or stop loss is forwarded as null.
-            return TradeProvider.PlaceMarketOrderAsync(instrument, tradeSide, quantity, takeProfitPips, stopLossPips);
+            return TradeProvider.PlaceMarketOrderAsync(instrument, tradeSide, quantity, takeProfitInPips, stopLossInPips);
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace MelnoNor.Algo.API
         /// <param name="targetPrice">price at which the order should be active.</param>
         /// <param name="takeProfitPips">take profit pips relative to target price level.</param>
         /// <param name="stopLossPips">stop loss pips relative to target price level.</param>
-        public Task<TradeResponse> PlaceLimitOrderAsync(IInstrument instrument, TradeSide tradeSide, double quantity, double targetPrice, int? takeProfitPips, int? stopLossPips)
+        public Task<TradeResponse> PlaceLimitOrderAsync(IInstrument instrument, TradeSide tradeSide, double quantity, double targetPrice, int? takeProfitPips = null, int? stopLossPips = null)
         {
             // For limit and stop orders the pip distances are measured from targetPrice, not from
             // the current price.
@@ -74,7 +74,7 @@ namespace MelnoNor.Algo.API
         /// <param name="targetPrice">price at which the order should be active.</param>
         /// <param name="takeProfitPips">take profit pips relative to target price level.</param>
         /// <param name="stopLossPips">stop loss pips relative to target price level.</param>
-        public Task<TradeResponse> PlaceStopOrderAsync(IInstrument instrument, TradeSide tradeSide, double quantity, double targetPrice, int? takeProfitPips, int? stopLossPips)
+        public Task<TradeResponse> PlaceStopOrderAsync(IInstrument instrument, TradeSide tradeSide, double quantity, double targetPrice, int? takeProfitPips = null, int? stopLossPips = null)
         {
             // Unlike market orders, stop and limit orders have no overload that takes an account,
             // so they go to the provider's own account.
@@ -124,7 +124,7 @@ namespace MelnoNor.Algo.API
         /// <param name="position">the position to modify</param>
         /// <param name="takeProfitPips">take profit level relative to current level can be null.</param>
         /// <param name="stopLossPips">stop loss level relative to current level can be null.</param>
-        public Task<TradeResponse> ModifyPositionAsync(IPosition position, int? takeProfitPips, int? stopLossPips)
+        public Task<TradeResponse> ModifyPositionAsync(IPosition position, int? takeProfitPips, int? stopLossPips = null)
         {
             // Pips are relative to the current price, so the same values give different levels at
             // different times.

@@ -28,6 +28,11 @@ namespace MelnoNor.Algo.API
         /// <summary>
         /// plotted series line style is DashDotDot.
         /// </summary>
-        DashDotDot
+        DashDotDot,
+
+        /// <summary>
+        /// Same as Dot.
+        /// </summary>
+        Dotted = Dot
     }
 }

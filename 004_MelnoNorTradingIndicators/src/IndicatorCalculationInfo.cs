@@ -9,6 +9,25 @@ using MelnoNor.Algo.Internal.Tools;
 namespace MelnoNor.Trading.Indicators
 {
     /// <summary>
+    /// One Result Series + One Mandatory Series, and the bars copied from the main series.
+    /// </summary>
+    public class IndicatorCalculationInfo : IndicatorCalculationInfoBase
+    {
+        /// <summary>
+        /// The first-pass-done flag under the name the volume indicators use.
+        /// </summary>
+        public bool IsCalculatedFully { get => IsResultHavingValue; set => IsResultHavingValue = value; }
+
+        public bool IsExternalRefernce { get; set; }
+
+        public IIndicatorDataSeries Result1 { get; set; }
+
+        public readonly List<BarUpdate> ResultSeries1 = new List<BarUpdate>();
+
+        public readonly List<BarUpdate> MainSeriesInfo = new List<BarUpdate>();
+    }
+
+    /// <summary>
     /// One Result Series + Another 3 Mandatory Series.
     /// </summary>
     public class IndicatorCalculationInfo_1output_3SeriesRequired : IndicatorCalculationInfo_1output_2SeriesRequired

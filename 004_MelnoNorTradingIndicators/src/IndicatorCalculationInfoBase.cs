@@ -46,6 +46,10 @@ namespace MelnoNor.Trading.Indicators
                         return x.HighPrice - x.LowPrice;
                     case IndicatorCalculationMode.Median:
                         return (x.HighPrice + x.LowPrice) / 2;
+                    case IndicatorCalculationMode.Ohlc4:
+                        return (x.OpenPrice + x.HighPrice + x.LowPrice + x.ClosePrice) / 4;
+                    case IndicatorCalculationMode.Typical:
+                        return (x.HighPrice + x.LowPrice + x.ClosePrice) / 3;
                     case IndicatorCalculationMode.Volume:
                         return (double)x.TickVolume;
                     default:

@@ -14,6 +14,8 @@ namespace MelnoNor.Trading.Indicators
         Custom,
         SMA,
         Median,
-        HML
+        HML,
+        Ohlc4,
+        Typical
     }
 }

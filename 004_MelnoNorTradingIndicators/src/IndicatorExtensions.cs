@@ -11,7 +11,7 @@ namespace MelnoNor.Trading.Indicators
         /// Copies each Time and Value pair, in enumeration order, into a new list; an empty series
         /// yields an empty one.
         /// </summary>
-        public static IndicatorInputSeries ToIndicatorInputDataList(this IIndicatorDataSeries inputList)
+        public static IndicatorInputSeries ToIndicatorInputDataList<T>(this T inputList) where T : IIndicatorDataSeries
         {
             IndicatorInputSeries series = new IndicatorInputSeries();
             foreach (IIndicatorData input in inputList)

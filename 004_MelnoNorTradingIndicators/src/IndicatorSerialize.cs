@@ -130,7 +130,7 @@ namespace MelnoNor.Trading.Indicators
         }
         
         /// <summary>
-        /// Same mapping for CalculationSource, where anything else also gives None.
+        /// Same mapping for CalculationSource, plus the three sources made of several prices; anything else gives None.
         /// </summary>
         public static IndicatorCalculationMode GetMode(CalculationSource source)
         {
@@ -144,6 +144,12 @@ namespace MelnoNor.Trading.Indicators
                     return IndicatorCalculationMode.LowPrice;
                 case CalculationSource.Close:
                     return IndicatorCalculationMode.ClosePrice;
+                case CalculationSource.Ohlc4:
+                    return IndicatorCalculationMode.Ohlc4;
+                case CalculationSource.Typical:
+                    return IndicatorCalculationMode.Typical;
+                case CalculationSource.Median:
+                    return IndicatorCalculationMode.Median;
                 default:
                     return IndicatorCalculationMode.None;
             }

@@ -29,6 +29,14 @@ namespace MelnoNor.Algo.API.Indicators
         /// <summary>
         /// Close price source
         /// </summary>
-        ClosePrice = 4
+        ClosePrice = 4,
+
+        /// <summary>
+        /// Short spellings of the price sources above, and sources derived from several prices.
+        /// HLC, Candle and MainBarData only mark that an indicator reads whole bars.
+        /// </summary>
+        Open = OpenPrice, High = HighPrice, Low = LowPrice, Close = ClosePrice,
+        Ohlc4 = 5, Typical = 6, Median = 7,
+        HLC = None, Candle = None, MainBarData = None
     }
 }

@@ -1,1 +1,4 @@
-namespace MelnoNor.Algo.API.Indicators{public enum MovingAverageType{Simple=1,Exponential=2,TimeSeries=3,Triangular=4,Variable=5,VIDYA=6,WellesWilderSmoothing=7,Weighted=8}}
+namespace MelnoNor.Algo.API.Indicators{public enum MovingAverageType{Simple=1,Exponential=2,TimeSeries=3,Triangular=4,Variable=5,VIDYA=6,WellesWilderSmoothing=7,Weighted=8,
+SMA=Simple,Simpe=Simple,SimpleMovingAverage=Simple,EMA=Exponential,ExponentialMovingAverage=Exponential,TimeSeriesMovingAverage=TimeSeries,Tirangular=Triangular,TriangularMovingAverage=Triangular,
+VariableMovingAverage=Variable,VIDYAMovingAverage=VIDYA,WWS=WellesWilderSmoothing,WellesWilderSmoothingMovingAverage=WellesWilderSmoothing,WellesWilderMovingAverage=WellesWilderSmoothing,WeightedMovingAverage=Weighted,
+Gaussian=9}}
