@@ -92,12 +92,9 @@ namespace MelnoNor.Trading.Indicators
         /// </summary>
         public override void Calculate()
         {
+            CalculationInfo.CalculationLimitCount = MainSeries.Count;
             if (!CalculationInfo.IsResultHavingValue)
             {
-                // CalculationLimitCount is set only on the first call and never refreshed, unlike
-                // the other indicators here, so later calls keep the bar count from that first
-                // call.
-                CalculationInfo.CalculationLimitCount = MainSeries.Count;
                 CalculationInfo.MainSeries = MainSeries;
                 CalculationInfo.CalculationSource = CalculationSource.Open;
                 CalculationInfo.CalculationMode = IndicatorCalculationMode.ClosePrice;

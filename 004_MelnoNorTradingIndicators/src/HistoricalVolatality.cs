@@ -43,9 +43,9 @@ namespace MelnoNor.Trading.Indicators
                 CalculationInfo.OutputSeries = HistoricalVolatalityData;
             }
             CalculationInfo.CalculationLimitCount = MainSeries.Count;
-            // Starts at record 2 on the first pass, then at output count plus 2. For example, 30
-            // values already output resume at record 32.
-            CalculationInfo.CalcualtionRecordStartIndex = (CalculationInfo.IsResultHavingValue) ? HistoricalVolatalityData.Count + 2 : 2;
+            // Starts at record 2 on the first pass, then at the count of log returns plus 2. For
+            // example, 30 returns already worked out resume at record 32.
+            CalculationInfo.CalcualtionRecordStartIndex = (CalculationInfo.IsResultHavingValue) ? CalculationInfo.InterMediateseries.Count + 2 : 2;
             //perform the Required Calculations 
             Volatality.HistoricalVolatility(CalculationInfo);
             // Later calls only process bars beyond the existing output.

@@ -660,8 +660,8 @@ namespace MelnoNor.Trading.FinancialCalculators
                 }
             }
 
-            /// Band Shift
-            Shift = (Shift / 100);
+            /// Band Shift, in percent; the stored Shift is left as it is for the next call
+            double bandShift = (Shift / 100);
 
                 /// Calcualte the Up (BandUper) and Down (BandLower)
             for (int i = CalculationStartIndex; i < CalculationLimit; i++)
@@ -669,20 +669,21 @@ namespace MelnoNor.Trading.FinancialCalculators
                 /// Get the Time
                 DateTime idt = InputSeries[i].TradeTime;
 
-                /// Get the value
-                double value = InputSeries[i].Value;
+                /// Get the value: the average at bar i (MASeries ends at the last bar), or the input where there is none
+                int m = MASeries.Count - CalculationLimit + i;
+                double value = m >= 0 ? MASeries[m].Value : InputSeries[i].Value;
 
                 /// Apply the Shift
-                value += (value * Shift);
+                value += (value * bandShift);
 
                 /// Add the Up (BandUper)
                 UPOutputSeries.Add(idt, value);
 
                 /// Get the value
-                value = InputSeries[i].Value;
+                value = m >= 0 ? MASeries[m].Value : InputSeries[i].Value;
 
                 /// Apply the Shift
-                value -= (value * Shift);
+                value -= (value * bandShift);
 
                 /// Add the Down (BandLower)
                 DownOutputSeries.Add(idt, value);

@@ -76,9 +76,9 @@ namespace MelnoNor.Trading.FinancialCalculators
                 double Denom1 = sum_xsqr - sum_x * sum_x / i;
                 double Denom2 = sum_ysqr - sum_y * sum_y / i;
                 double Slope = Num1 / Denom1;
-                // The intercept subtracts the slope times the truncated half-period rather than
-                // the mean of x. For period 5 that is mean(y) - 2*Slope, while the mean of x is 3.
-                double Intercept = 1.0 / i * sum_y - (int)(i / 2.0) * Slope;
+                // The intercept is mean(y) - Slope * mean(x), the mean of x = 1..period being
+                // (period + 1) / 2, so the forecast is the line's value at the last bar.
+                double Intercept = 1.0 / i * sum_y - (i + 1) / 2.0 * Slope;
                 double Forcast = i * Slope + Intercept;
 
                 if ((Num1 * Num1) != 0.0 && (Denom1 * Denom2) != 0.0)

@@ -91,7 +91,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                 // 0.2, so each new value moves 20% of the way toward the input.
                 double K = 2D / (CalcualtionPeriod + 1);
                 // The loop runs to the end of the input, not to CalculationLimit.
-                for (int i = CalculationIndex; i < InputSeries.Count; i++) {
+                for (int i = CalculationIndex - 1; i < InputSeries.Count; i++) {
                     // On an empty output the series is seeded with a single SMA at index
                     // CalculationIndex - 1. Every later step reads its previous value back from
                     // the output, which is what lets a later call resume from where the last one
@@ -510,9 +510,8 @@ namespace MelnoNor.Trading.FinancialCalculators
 
             LinearRegression.Regression(InputSeries, Period, CalculationStartIndex, CalculationLimit, null, null, Forcastseries, null);
 
-            // This copies forecast points from index CalculationStartIndex - 1 through the end of
-            // Forcastseries, keeping each point's own time.
-            for (int i = CalculationStartIndex - 1; i < Forcastseries.Count; i++) {
+            // This copies the forecast points not yet in the output, keeping each point's own time.
+            for (int i = OutputSeries.Count; i < Forcastseries.Count; i++) {
                 double forecastVal = Forcastseries[i].Value;
                 DateTime dateTime = Forcastseries[i].Time;
                 OutputSeries.Add(dateTime, forecastVal);

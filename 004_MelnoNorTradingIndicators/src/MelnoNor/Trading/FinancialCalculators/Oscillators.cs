@@ -108,30 +108,30 @@ namespace MelnoNor.Trading.FinancialCalculators
 			switch (MAType)
 			{
 				case MovingAverageType.SimpleMovingAverage:
-					// Each average starts at CalculationstartIndex + CalculationPeriod, so the
+					// Each average starts at MASeries.Count + CalculationPeriod, so the
 					// first window is complete.
-					MovingAverage.SimpleMovingAverage(InputSeries, CalculationPeriod, CalculationstartIndex + CalculationPeriod, CalculationLimit, MASeries);
+					MovingAverage.SimpleMovingAverage(InputSeries, CalculationPeriod, MASeries.Count + CalculationPeriod, CalculationLimit, MASeries);
 					break;
 				case MovingAverageType.ExponentialMovingAverage:
-					MovingAverage.ExponentialMovingAverage(InputSeries, CalculationPeriod, CalculationstartIndex + CalculationPeriod, CalculationLimit, MASeries);
+					MovingAverage.ExponentialMovingAverage(InputSeries, CalculationPeriod, MASeries.Count + CalculationPeriod, CalculationLimit, MASeries);
 					break;
 				case MovingAverageType.TimeSeriesMovingAverage:
-					MovingAverage.TimeSeriesMovingAverage(InputSeries, CalculationPeriod, CalculationstartIndex + CalculationPeriod, CalculationLimit, MASeries, CalculationSeries);
+					MovingAverage.TimeSeriesMovingAverage(InputSeries, CalculationPeriod, MASeries.Count + CalculationPeriod, CalculationLimit, MASeries, CalculationSeries);
 					break;
 				case MovingAverageType.TriangularMovingAverage:
-					MovingAverage.TriangularMovingAverage(InputSeries, CalculationPeriod, CalculationstartIndex + CalculationPeriod, CalculationLimit, CalculationSeries, MASeries);
+					MovingAverage.TriangularMovingAverage(InputSeries, CalculationPeriod, MASeries.Count + CalculationPeriod, CalculationLimit, CalculationSeries, MASeries);
 					break;
 				case MovingAverageType.VariableMovingAverage:
-					MovingAverage.VariableMovingAverage(InputSeries, CalculationPeriod, CalculationstartIndex + CalculationPeriod, CalculationLimit, MASeries, CalculationSeries);
+					MovingAverage.VariableMovingAverage(InputSeries, CalculationPeriod, MASeries.Count + CalculationPeriod, CalculationLimit, MASeries, CalculationSeries);
 					break;
 				case MovingAverageType.VIDYAMovingAverage:
-					MovingAverage.VIDYA(InputSeries, CalculationPeriod, CalculationstartIndex + CalculationPeriod, CalculationLimit, R2Scale, MASeries, CalculationSeries);
+					MovingAverage.VIDYA(InputSeries, CalculationPeriod, MASeries.Count + CalculationPeriod, CalculationLimit, R2Scale, MASeries, CalculationSeries);
 					break;
 				case MovingAverageType.WellesWilderSmoothingMovingAverage:
-					MovingAverage.WellesWilderSmoothingMovingAverage(InputSeries, CalculationPeriod, CalculationstartIndex + CalculationPeriod, CalculationLimit, MASeries);
+					MovingAverage.WellesWilderSmoothingMovingAverage(InputSeries, CalculationPeriod, MASeries.Count + CalculationPeriod, CalculationLimit, MASeries);
 					break;
 				case MovingAverageType.WeightedMovingAverage:
-					MovingAverage.WeightedMovingAverage(InputSeries, CalculationPeriod, CalculationstartIndex + CalculationPeriod, CalculationLimit, MASeries);
+					MovingAverage.WeightedMovingAverage(InputSeries, CalculationPeriod, MASeries.Count + CalculationPeriod, CalculationLimit, MASeries);
 					break;
 				default:
 					break;
@@ -139,18 +139,18 @@ namespace MelnoNor.Trading.FinancialCalculators
 
 			for (int i = CalculationstartIndex; i < CalculationLimit; i++)
 			{
-				// Integer division centres the average. With CalculationPeriod 20, j = i - 9, so
-				// MASeries[i - 10] is subtracted.
-				int j = i - (CalculationPeriod / 2) + 1;
+				// DPO is the price CalculationPeriod / 2 + 1 bars back minus the average at bar i.
+				// With CalculationPeriod 20, bar 30 gives price[19] - MASeries[11].
+				int j = i - CalculationPeriod + 1;
 
 				// When j falls outside MASeries, MA keeps its value from the previous bar. Before
-				// any hit it is 0, so the first outputs equal the raw price.
-				if (j > 0 && j < MASeries.Count)
+				// any hit it is 0.
+				if (j >= 0 && j < MASeries.Count)
 				{
-					MA = MASeries[j - 1].Value;
+					MA = MASeries[j].Value;
 				}
 
-				double valueSeries = InputSeries[i].Value - MA;
+				double valueSeries = InputSeries[i - CalculationPeriod / 2 - 1].Value - MA;
 
 				var tradeTime = InputSeries[i].TradeTime;
 				OutputSeries.Add(tradeTime, valueSeries);
@@ -435,7 +435,7 @@ namespace MelnoNor.Trading.FinancialCalculators
 
 				// When the condition fails, the signal value from the previous index is reused,
 				// starting from 0.
-				if (i >= SignalPeriod - 1 && i < SignalSeries.Count)
+				if (i >= SignalPeriod - 1 && i - (SignalPeriod - 1) < SignalSeries.Count)
 				{
 					valueSignal = SignalSeries[i - (SignalPeriod - 1)].Value;
 				}
@@ -654,7 +654,9 @@ namespace MelnoNor.Trading.FinancialCalculators
 
 			double af2 = MinAF;
 
-			for (int i = CalculationstartIndex; i < CalculationLimit; i++)
+			// The state is rebuilt from the output's first bar on every call, and only the bars from
+			// CalculationstartIndex on are added.
+			for (int i = CalculationstartIndex - OutptSeries.Count; i < CalculationLimit; i++)
 			{
 				if (pos == 1)
 				{
@@ -711,7 +713,8 @@ namespace MelnoNor.Trading.FinancialCalculators
 				#endregion
 
 				var tradeTime = InputSeries[i].TradeTime;
-				OutptSeries.Add(tradeTime, fsar);
+				if (i >= CalculationstartIndex)
+					OutptSeries.Add(tradeTime, fsar);
 			}
 		}
 
@@ -980,32 +983,32 @@ namespace MelnoNor.Trading.FinancialCalculators
 			switch (MAType)
 			{
 				case MovingAverageType.SimpleMovingAverage:
-					MovingAverage.SimpleMovingAverage(InputSeries, CalculationLongPeriod, CalculationstartIndex + CalculationLongPeriod, CalculationLimit, LongMA);
-					MovingAverage.SimpleMovingAverage(InputSeries, CalculationShortPeriod, CalculationstartIndex + CalculationShortPeriod, CalculationLimit, ShortMA);
+					MovingAverage.SimpleMovingAverage(InputSeries, CalculationLongPeriod, LongMA.Count + CalculationLongPeriod, CalculationLimit, LongMA);
+					MovingAverage.SimpleMovingAverage(InputSeries, CalculationShortPeriod, ShortMA.Count + CalculationShortPeriod, CalculationLimit, ShortMA);
 					break;
 				case MovingAverageType.ExponentialMovingAverage:
-					MovingAverage.ExponentialMovingAverage(InputSeries, CalculationLongPeriod, CalculationstartIndex + CalculationLongPeriod, CalculationLimit, LongMA);
-					MovingAverage.ExponentialMovingAverage(InputSeries, CalculationShortPeriod, CalculationstartIndex + CalculationShortPeriod, CalculationLimit, ShortMA);
+					MovingAverage.ExponentialMovingAverage(InputSeries, CalculationLongPeriod, LongMA.Count + CalculationLongPeriod, CalculationLimit, LongMA);
+					MovingAverage.ExponentialMovingAverage(InputSeries, CalculationShortPeriod, ShortMA.Count + CalculationShortPeriod, CalculationLimit, ShortMA);
 					break;
 				case MovingAverageType.TimeSeriesMovingAverage:
-					MovingAverage.TimeSeriesMovingAverage(InputSeries, CalculationLongPeriod, CalculationstartIndex + CalculationLongPeriod, CalculationLimit, LongMA, CalculationSeries);
-					MovingAverage.TimeSeriesMovingAverage(InputSeries, CalculationShortPeriod, CalculationstartIndex + CalculationShortPeriod, CalculationLimit, ShortMA, CalculationSeries);
+					MovingAverage.TimeSeriesMovingAverage(InputSeries, CalculationLongPeriod, LongMA.Count + CalculationLongPeriod, CalculationLimit, LongMA, CalculationSeries);
+					MovingAverage.TimeSeriesMovingAverage(InputSeries, CalculationShortPeriod, ShortMA.Count + CalculationShortPeriod, CalculationLimit, ShortMA, CalculationSeries);
 					break;
 				case MovingAverageType.TriangularMovingAverage:
-					MovingAverage.TriangularMovingAverage(InputSeries, CalculationLongPeriod, CalculationstartIndex + CalculationLongPeriod, CalculationLimit, CalculationSeries, LongMA);
-					MovingAverage.TriangularMovingAverage(InputSeries, CalculationShortPeriod, CalculationstartIndex + CalculationShortPeriod, CalculationLimit, CalculationSeries, ShortMA);
+					MovingAverage.TriangularMovingAverage(InputSeries, CalculationLongPeriod, LongMA.Count + CalculationLongPeriod, CalculationLimit, CalculationSeries, LongMA);
+					MovingAverage.TriangularMovingAverage(InputSeries, CalculationShortPeriod, ShortMA.Count + CalculationShortPeriod, CalculationLimit, CalculationSeries, ShortMA);
 					break;
 				case MovingAverageType.VariableMovingAverage:
-					MovingAverage.VariableMovingAverage(InputSeries, CalculationLongPeriod, CalculationstartIndex + CalculationLongPeriod, CalculationLimit, LongMA, CalculationSeries);
-					MovingAverage.VariableMovingAverage(InputSeries, CalculationShortPeriod, CalculationstartIndex + CalculationShortPeriod, CalculationLimit, ShortMA, CalculationSeries);
+					MovingAverage.VariableMovingAverage(InputSeries, CalculationLongPeriod, LongMA.Count + CalculationLongPeriod, CalculationLimit, LongMA, CalculationSeries);
+					MovingAverage.VariableMovingAverage(InputSeries, CalculationShortPeriod, ShortMA.Count + CalculationShortPeriod, CalculationLimit, ShortMA, CalculationSeries);
 					break;
 				case MovingAverageType.VIDYAMovingAverage:
-					MovingAverage.VIDYA(InputSeries, CalculationLongPeriod, CalculationstartIndex + CalculationLongPeriod, CalculationLimit, R2Scale, LongMA, CalculationSeries);
-					MovingAverage.VIDYA(InputSeries, CalculationShortPeriod, CalculationstartIndex + CalculationShortPeriod, CalculationLimit, R2Scale, ShortMA, CalculationSeries);
+					MovingAverage.VIDYA(InputSeries, CalculationLongPeriod, LongMA.Count + CalculationLongPeriod, CalculationLimit, R2Scale, LongMA, CalculationSeries);
+					MovingAverage.VIDYA(InputSeries, CalculationShortPeriod, ShortMA.Count + CalculationShortPeriod, CalculationLimit, R2Scale, ShortMA, CalculationSeries);
 					break;
 				case MovingAverageType.WellesWilderSmoothingMovingAverage:
-					MovingAverage.WellesWilderSmoothingMovingAverage(InputSeries, CalculationLongPeriod, CalculationstartIndex + CalculationLongPeriod, CalculationLimit, LongMA);
-					MovingAverage.WellesWilderSmoothingMovingAverage(InputSeries, CalculationShortPeriod, CalculationstartIndex + CalculationShortPeriod, CalculationLimit, ShortMA);
+					MovingAverage.WellesWilderSmoothingMovingAverage(InputSeries, CalculationLongPeriod, LongMA.Count + CalculationLongPeriod, CalculationLimit, LongMA);
+					MovingAverage.WellesWilderSmoothingMovingAverage(InputSeries, CalculationShortPeriod, ShortMA.Count + CalculationShortPeriod, CalculationLimit, ShortMA);
 					break;
 				case MovingAverageType.WeightedMovingAverage:
 					// Only the weighted case resumes from the MA series counts. The other cases
@@ -1034,9 +1037,9 @@ namespace MelnoNor.Trading.FinancialCalculators
 
 				// Long MA item k belongs to bar k + CalculationLongPeriod - 1. Before that bar the
 				// output is 0.
-				if (i >= CalculationLongPeriod - 1)
+				if (i + CalculationShortPeriod >= CalculationLongPeriod)
 				{
-					longMAValue = LongMA[i - (CalculationLongPeriod - 1)].Value;
+					longMAValue = LongMA[i + CalculationShortPeriod - CalculationLongPeriod].Value;
 					hasData2 = true;
 				}
 
@@ -1479,15 +1482,16 @@ namespace MelnoNor.Trading.FinancialCalculators
 				double valueTMA1 = 0.0;
 				double valueTMA2 = 0.0;
 
-				// A missing average contributes 0, so early points equal just one average or 0.
-				if (i >= CalculationPeriod1 - 1 && i - (CalculationPeriod1 - 1) < TMA1Series.Count)
+				// TMA[k] belongs to bar k + 2 * (period - 1). A missing average contributes 0, so
+				// early points equal just one average or 0.
+				if (i >= 2 * (CalculationPeriod1 - 1) && i - 2 * (CalculationPeriod1 - 1) < TMA1Series.Count)
 				{
-					valueTMA1 = TMA1Series[i - (CalculationPeriod1 - 1)].Value;
+					valueTMA1 = TMA1Series[i - 2 * (CalculationPeriod1 - 1)].Value;
 				}
 
-				if (i >= CalculationPeriod2 - 1 && i - (CalculationPeriod2 - 1) < TMA2Series.Count)
+				if (i >= 2 * (CalculationPeriod2 - 1) && i - 2 * (CalculationPeriod2 - 1) < TMA2Series.Count)
 				{
-					valueTMA2 = TMA2Series[i - (CalculationPeriod2 - 1)].Value;
+					valueTMA2 = TMA2Series[i - 2 * (CalculationPeriod2 - 1)].Value;
 				}
 
 				double valueTMACD = valueTMA1 - valueTMA2;

@@ -248,20 +248,20 @@ namespace MelnoNor.Trading.FinancialCalculators
             Oscillators.PriceROC(InputSeries, RocLong, SMASeries.Count + RocLong, calculationLimit, SMASeries);
             Oscillators.PriceROC(InputSeries, RocShort, EMASeries.Count + RocShort, calculationLimit, EMASeries);
 
-            for (int _index = OutPutSeries.Count; _index < calculationLimit; _index++)
+            for (int _index = WMASeries.Count + Math.Max(RocLong, RocShort); _index < calculationLimit; _index++)
             {
                 DateTime TradeTime = InputSeries[_index].TradeTime;
-                // Nothing is written for indices before RocShort - 1. After that, one WMASeries
-                // entry is added per index, even when the ROCs are not ready.
+                // One WMASeries entry is added per index from the first one both ROCs have (each
+                // ROC series starts at its own period), resuming after the entries already there.
                 if (!(_index < (RocShort - 1)))
                 {
-                    if ((_index - (RocShort - 1)) < SMASeries.Count)
+                    if ((_index - RocLong) < SMASeries.Count)
                     {
-                        _firstRocValue = SMASeries[_index - (RocShort - 1)].Value;
+                        _firstRocValue = SMASeries[_index - RocLong].Value;
                         _firstRocExists = true;
-                        if (((_index >= (RocLong - 1)) && ((_index - (RocLong - 1)) < EMASeries.Count)))
+                        if (((_index >= RocShort) && ((_index - RocShort) < EMASeries.Count)))
                         {
-                            _secondRocValue = EMASeries[_index - (RocLong - 1)].Value;
+                            _secondRocValue = EMASeries[_index - RocShort].Value;
                             _secondRocExists = true;
                         }
                         // Until both ROC values have existed at least once, _rocSum stays 0. After

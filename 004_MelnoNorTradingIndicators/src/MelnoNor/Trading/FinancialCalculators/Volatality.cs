@@ -307,9 +307,9 @@ namespace MelnoNor.Trading.FinancialCalculators
                 // positive for the log to be finite.
                 for (var i = CalculationStartIndex; i < CalculationLimit; i++)
                 {
-                    // Log return of consecutive values. Example: 110 after 100 gives log10(1.1) ≈
-                    // 0.0414.
-                    var val = Math.Log10(InputSeries[i].Value / InputSeries[i - 1].Value);
+                    // Log return of consecutive values. Example: 110 after 100 gives ln(1.1) ≈
+                    // 0.0953.
+                    var val = Math.Log(InputSeries[i].Value / InputSeries[i - 1].Value);
                     time = InputSeries[i].TradeTime;
                     InputInterMediateseries.Add(time, val);
                 }
@@ -319,9 +319,8 @@ namespace MelnoNor.Trading.FinancialCalculators
                                         CalculationPeriod,
                                         StdDeviationSeries.Count + CalculationPeriod,
                                         InputInterMediateseries.Count, StdDeviationSeries);
-                // Output count follows the deviation series from CalculationStartIndex, not the
-                // input bars.
-                for (var i = CalculationStartIndex; i < StdDeviationSeries.Count; i++)
+                // The output takes the deviation points not yet in it.
+                for (var i = HistoricalVolatalitySeries.Count; i < StdDeviationSeries.Count; i++)
                 {
                     var val = StdDeviationSeries[i].Value*Math.Sqrt(300);
                     time = StdDeviationSeries[i].Time;
