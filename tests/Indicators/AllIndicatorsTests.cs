@@ -11,7 +11,7 @@ namespace MelbeLor.Tests
         public void EveryEnabledIndicatorComputesAndASecondPassAppendsOnlyTheNewBars()
         {
             var types = Harness.Enabled().ToList();
-            Assert.Equal(78, types.Count);
+            Assert.Equal(79, types.Count); // the 78 of the first commit and GatorOscillator
             var failures = types.Select(type =>
             {
                 try

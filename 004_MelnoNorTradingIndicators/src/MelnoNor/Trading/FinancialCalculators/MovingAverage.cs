@@ -410,8 +410,8 @@ namespace MelnoNor.Trading.FinancialCalculators
 
             CopyIndicatorSeries(CalculationInfo.MainSeries, CalculationInfo.SMMAInputSeries, CalculationInfo.CustomFunction);
 
-            // CalculationInfo.SMA carries the previous window mean across calls. It has to be kept
-            // together with SMMAOutputSeries.
+            // CalculationInfo.SMA carries the previous smoothed value across calls. It has to be
+            // kept together with SMMAOutputSeries.
             SmoothedMovingAverage(CalculationInfo.SMMAInputSeries, CalculationInfo.CalculationPeriod, CalculationInfo.CalcualtionRecordStartIndex, CalculationInfo.CalculationLimitCount,
                 ref CalculationInfo.SMA, CalculationInfo.SMMAOutputSeries);
         }
@@ -426,28 +426,18 @@ namespace MelnoNor.Trading.FinancialCalculators
         /// <param name="OutputSeries">List receiving Smoothed Moving Average of the input values</param>
         public static void SmoothedMovingAverage(IndicatorInputSeries InputSeries, int CalculationPeriod, int CalculationStartIndex, int CalculationLimit, ref double SMA, IIndicatorDataSeries OutputSeries) {
 
-            for (int i = CalculationStartIndex; i < CalculationLimit; i++) {
+            // As for the simple average the start index is 1-based: the seed SMA sits at index
+            // CalculationStartIndex - 1 and the smoothing goes on from the next index.
+            for (int i = CalculationStartIndex - 1; i < CalculationLimit; i++) {
                 if (OutputSeries.Count == 0) {
                     SimpleMovingAverage(InputSeries, CalculationPeriod, CalculationStartIndex, CalculationStartIndex, OutputSeries);
                     SMA = OutputSeries[0].Value;
                 }
                 else {
-                    double inputValue = InputSeries[i].Value;
-                    double MeanVal = 0d;
-                    int j = 0;
-                    int z = 0;
-
-                    // This sums the window ending at i. When it finishes, inputValue holds the
-                    // oldest bar of the window (index i - CalculationPeriod + 1).
-                    for (j = 0, z = i; j < CalculationPeriod; j++, z--) {
-                        inputValue = InputSeries[z].Value;
-                        MeanVal += inputValue;
-                    }
-                    // The output uses the SMA from the previous step; only afterwards is SMA
-                    // replaced by the current window mean. Swapping these two lines would change
-                    // every value.
-                    double val = ((SMA * CalculationPeriod) - SMA + inputValue) / CalculationPeriod;
-                    SMA = MeanVal / CalculationPeriod;
+                    // SMMA = (previous SMMA * (period - 1) + input) / period; SMA carries the
+                    // previous value across calls.
+                    double val = ((SMA * CalculationPeriod) - SMA + InputSeries[i].Value) / CalculationPeriod;
+                    SMA = val;
 
                     DateTime tradeTime = InputSeries[i].TradeTime;
                     OutputSeries.Add(tradeTime, val);
