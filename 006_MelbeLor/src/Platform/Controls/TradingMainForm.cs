@@ -1,0 +1,77 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Skins;
+using MelnoNor.Trading.Connection;
+using MelnoNor.Trading.Settings;
+
+namespace MelnoNor.Trading.Platform.Controls
+{
+    /// <summary>
+    /// The platform's main window: the logo, the windows' menu and the connection's status.
+    /// </summary>
+    public class TradingMainForm : Form
+    {
+        private readonly TradingServerConnection connection;
+        private readonly ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
+
+        public TradingMainForm(TradingServerConnection connection)
+        {
+            this.connection = connection;
+            Text = ApplicationConfiguration.ApplicationTitle;
+            Icon = ApplicationConfiguration.Images.ApplicationIcon;
+            ClientSize = new Size(900, 600);
+            StartPosition = FormStartPosition.CenterScreen;
+
+            MainMenu = new MenuStrip();
+            var status = new StatusStrip();
+            status.Items.Add(statusLabel);
+            var logo = new PictureBox
+            {
+                Image = ApplicationConfiguration.Images.Company_Logo_Big,
+                SizeMode = PictureBoxSizeMode.CenterImage,
+                Dock = DockStyle.Top,
+                Height = 80,
+            };
+            Controls.Add(logo);
+            Controls.Add(MainMenu);
+            Controls.Add(status);
+            MainMenuStrip = MainMenu;
+            statusLabel.Text = string.Format(CultureInfo.InvariantCulture, "Connecting to {0}:{1} ...",
+                ApplicationConfiguration.Server, ApplicationConfiguration.Port);
+
+            ApplySkin(this, EventArgs.Empty);
+            UserLookAndFeel.Default.StyleChanged += ApplySkin;
+        }
+
+        /// <summary>The menu from which the platform's windows are opened.</summary>
+        public MenuStrip MainMenu { get; }
+
+        public string StatusText { get { return statusLabel.Text; } }
+
+        /// <summary>Shows the server and the count of symbols received, or why it can't be reached.</summary>
+        public void ShowConnectionStatus(Exception error)
+        {
+            statusLabel.Text = error == null
+                ? string.Format(CultureInfo.InvariantCulture, "Connected to {0}:{1} - {2} symbols",
+                    connection.Server, connection.Port, connection.Symbols.Count)
+                : string.Format(CultureInfo.InvariantCulture, "Not connected to {0}:{1} - {2}",
+                    ApplicationConfiguration.Server, ApplicationConfiguration.Port, error.Message);
+        }
+
+        private void ApplySkin(object sender, EventArgs e)
+        {
+            var skin = CommonSkins.GetSkin(UserLookAndFeel.Default);
+            BackColor = skin.Colors["Control"];
+            ForeColor = skin.Colors["ControlText"];
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            UserLookAndFeel.Default.StyleChanged -= ApplySkin;
+            base.OnFormClosed(e);
+        }
+    }
+}
