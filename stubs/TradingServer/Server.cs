@@ -5,6 +5,7 @@
 //   client -> server: REQ|requestId|COMMAND|args...
 //   server -> client: RES|requestId|OK|fields... or RES|requestId|ERR|reason
 // Fields are separated by '|' and numbers use the invariant culture.
+// Bars.cs and Accounts.cs add their requests and pushes, described at their tops.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,9 +30,15 @@ namespace TradingServer
             listener = new TcpListener(IPAddress.Loopback, port);
             Market = new Market();
             Handlers["TIME"] = (session, args) => new[] { DateTime.UtcNow.Ticks.ToString(CultureInfo.InvariantCulture) };
+            Bars = new BarHistory(this, TimeSpan.FromSeconds(10), 300, 20);
+            Accounts = new Accounts(this);
         }
 
         public Market Market { get; }
+
+        public BarHistory Bars { get; }
+
+        public Accounts Accounts { get; }
 
         public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
 
