@@ -205,6 +205,28 @@ namespace MelnoNor.Trading.FinancialCalculators
 
         #endregion
 
+        #region Gaussian Moving Average
+
+        /// <summary>
+        /// Calculates a Gaussian-weighted moving average: the CalculationPeriod values ending at each index, weighted by
+        /// exp(-(k - c)^2 / (2 * s^2)) for the k-th value of the window, with c the window's centre ((period - 1) / 2) and
+        /// s = period / 6, so the window spans three deviations either side. The start index is 1-based, as for the
+        /// simple moving average.
+        /// </summary>
+        public static void GaussianMovingAverage(IndicatorInputSeries InputSeries, int CalculationPeriod, int CalculationStartIndex, int CalculationLimit, IIndicatorDataSeries OutputSeries) {
+            double sigma = CalculationPeriod / 6.0, centre = (CalculationPeriod - 1) / 2.0;
+            double[] weights = Enumerable.Range(0, CalculationPeriod).Select(k => Math.Exp(-(k - centre) * (k - centre) / (2 * sigma * sigma))).ToArray();
+            for (int i = CalculationStartIndex - 1; i < CalculationLimit; i++) {
+                double sum = 0;
+                for (int k = 0; k < CalculationPeriod; k++) {
+                    sum += InputSeries[i - CalculationPeriod + 1 + k].Value * weights[k];
+                }
+                OutputSeries.Add(InputSeries[i].TradeTime, sum / weights.Sum());
+            }
+        }
+
+        #endregion
+
         #region Welles Wilder Smoothing Moving Average
         internal static void WellesWilderSmoothingMovingAverage(WellesWilderSmoothingAverageInfo CalculationInfo) {
 

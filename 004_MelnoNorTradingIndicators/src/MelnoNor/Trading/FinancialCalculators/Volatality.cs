@@ -54,9 +54,9 @@ namespace MelnoNor.Trading.FinancialCalculators
 
                 calculatedVal1 = Math.Abs(high - low);
 
-                // The first-point case is decided by an empty output, not by i. When resuming, the
-                // previous close is read from bar i - 1, so i must be at least 1 there.
-                if (OutputSeries.Count == 0)
+                // Only bar 0, which has no previous close, takes high - low alone; every later bar
+                // also reads the close of bar i - 1.
+                if (i == 0)
                 {
                     previousTR = calculatedVal1; // First element in the series
                     OutputSeries.Add(tradeTime, previousTR);

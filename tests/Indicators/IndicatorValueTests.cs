@@ -1,0 +1,199 @@
+using System;
+using System.Linq;
+using MelnoNor.Algo.API;
+using MelnoNor.Algo.API.Indicators;
+using MelnoNor.Trading.FinancialCalculators;
+using MelnoNor.Trading.Indicators;
+using Xunit;
+
+namespace MelbeLor.Tests
+{
+    /// <summary>
+    /// Values of each calculator family against their definitions, worked out here bar by bar. Each output point is matched
+    /// to its bar by time, and the first bar with a value is checked through the point count.
+    /// </summary>
+    public class IndicatorValueTests
+    {
+        const int N = 90;
+        static readonly Bars B = Bars.Make(N);
+        static double O(int i) => B[i].OpenPrice;
+        static double H(int i) => B[i].HighPrice;
+        static double L(int i) => B[i].LowPrice;
+        static double C(int i) => B[i].ClosePrice;
+        static double Typical(int i) => (H(i) + L(i) + C(i)) / 3;
+        static double Ohlc4(int i) => (O(i) + H(i) + L(i) + C(i)) / 4;
+
+        static double Sma(Func<int, double> f, int p, int i) => Enumerable.Range(i - p + 1, p).Average(f);
+        static double Std(Func<int, double> f, int p, int i) => Math.Sqrt(Enumerable.Range(i - p + 1, p).Average(j => Math.Pow(f(j) - Sma(f, p, i), 2)));
+        /// <summary>Exponential (factor 2 / (p + 1)) or smoothed (factor 1 / p) average at bar i, seeded with the SMA at bar p - 1.</summary>
+        static double Smooth(Func<int, double> f, int p, int i, double k, int seedBar = -1)
+        {
+            seedBar = seedBar < 0 ? p - 1 : seedBar;
+            double e = Sma(f, p, seedBar);
+            for (int j = seedBar + 1; j <= i; j++) e += k * (f(j) - e);
+            return e;
+        }
+        static double Ema(Func<int, double> f, int p, int i) => Smooth(f, p, i, 2.0 / (p + 1));
+        static double Smma(Func<int, double> f, int p, int i) => Smooth(f, p, i, 1.0 / p);
+        static double Wma(Func<int, double> f, int p, int i) => Enumerable.Range(0, p).Sum(j => f(i - j) * (p - j)) / (p * (p + 1) / 2.0);
+        static double Highest(int p, int i) => Enumerable.Range(i - p + 1, p).Max(H);
+        static double Lowest(int p, int i) => Enumerable.Range(i - p + 1, p).Min(L);
+        static double TrueRange(int i) => i == 0 ? H(0) - L(0) : Math.Max(H(i) - L(i), Math.Max(Math.Abs(H(i) - C(i - 1)), Math.Abs(L(i) - C(i - 1))));
+        static double Atr(int p, int i) => Smooth(TrueRange, p, i, 1.0 / p, p);
+
+        /// <summary>Checks every point against the expected value of its bar, and that the first one is at bar first.</summary>
+        static void Check(IIndicatorDataSeries series, int first, Func<int, double> expected)
+        {
+            Assert.Equal(N - first, series.Count);
+            foreach (var point in series)
+            {
+                int i = B.List.FindIndex(b => b.TradeTime == point.Time);
+                Assert.True(Math.Abs(expected(i) - point.Value) < 1e-9 * (1 + Math.Abs(point.Value)), $"{series.Name} at bar {i}: {point.Value}, expected {expected(i)}");
+            }
+        }
+
+        static T Run<T>(Action<T> set = null) where T : AlgoIndicator
+        {
+            var indicator = Harness.Create(B, set);
+            indicator.Calculate();
+            return indicator;
+        }
+
+        [Fact]
+        public void MovingAveragesFollowTheirDefinitionsFromTheDefaultSource()
+        {
+            Check(Run<SimpleMovingAverage>().SMA, 13, i => Sma(Ohlc4, 14, i));
+            Check(Run<WeightedMovingAverage>().WMA, 13, i => Wma(Ohlc4, 14, i));
+            Check(Run<SmoothedMovingAverage>().SMMA, 13, i => Smma(Ohlc4, 14, i));
+            Check(Run<TriangularMovingAverage>().TMA, 26, i => Enumerable.Range(i - 13, 14).Average(j => Sma(Ohlc4, 14, j)));
+            Check(Run<ExponentialMovingAverage>().EMA, 13, i => Ema(C, 14, i));
+            Check(Run<ExponentialMovingAverage>(x => x.Source = CalculationSource.Median).EMA, 13, i => Ema(j => (H(j) + L(j)) / 2, 14, i));
+        }
+
+        [Fact]
+        public void BandsSitAroundTheirAverage()
+        {
+            var bollinger = Run<BollingerBands>();
+            Check(bollinger.BBMiddle, 13, i => Ema(Typical, 14, i));
+            // The deviation is taken around the middle band.
+            Check(bollinger.BBUpper, 13, i => Ema(Typical, 14, i) + 2 * Math.Sqrt(Enumerable.Range(i - 13, 14).Average(j => Math.Pow(Typical(j) - Ema(Typical, 14, i), 2))));
+            var keltner = Run<KeltnerChannels>();
+            // Keltner's average starts at bar 14, with the average true range.
+            Check(keltner.KeltnerBase, 14, i => Smooth(Typical, 14, i, 2.0 / 15, 14));
+            Check(keltner.keltnerUpper, 14, i => Smooth(Typical, 14, i, 2.0 / 15, 14) + 2 * Atr(14, i));
+            var envelope = Run<MovingAverageEnvelope>();
+            Check(envelope.MAEnvelopeUpper, 14, i => Ema(Typical, 14, i) * 1.001);
+            Check(envelope.MAEnvelopeLower, 14, i => Ema(Typical, 14, i) * 0.999);
+        }
+
+        [Fact]
+        public void IndexIndicatorsFollowTheirDefinitions()
+        {
+            double gain = 0, loss = 0;
+            var rsi = new double[N];
+            for (int i = 1; i < N; i++)
+            {
+                double up = Math.Max(C(i) - C(i - 1), 0), down = Math.Max(C(i - 1) - C(i), 0);
+                gain = i <= 14 ? gain + up / 14 : (gain * 13 + up) / 14;
+                loss = i <= 14 ? loss + down / 14 : (loss * 13 + down) / 14;
+                rsi[i] = 100 - 100 / (1 + gain / loss);
+            }
+            Check(Run<RelativeStrengthIndex>().RSI, 14, i => rsi[i]);
+            Check(Run<AverageTrueRangeData>().AVTR, 14, i => Atr(14, i));
+            Check(Run<StandardDeviation>().StdDevdata, 13, i => Std(C, 14, i));
+            Check(Run<CommodityChannelIndex>().CCI, 19, i => (Typical(i) - Sma(Typical, 20, i)) / (0.015 * Enumerable.Range(i - 19, 20).Average(j => Math.Abs(Typical(j) - Sma(Typical, 20, i)))));
+            Check(Run<KairiRelativeIndex>().KAIRI, 13, i => 100 * (C(i) - Sma(C, 14, i)) / Sma(C, 14, i));
+            Check(Run<ComparativeRelativeStrengthIndex>().ComparativeRSI, 8, i => C(i) / C(i - 8));
+            Check(Run<PerformanceIndex>().PerformanceIndexData, 2, i => 100 * C(i) / C(0));
+            Check(Run<RAVI>().RAVIData, 13, i => 100 * Math.Abs(Sma(C, 8, i) - Sma(C, 14, i)) / Sma(C, 14, i));
+        }
+
+        [Fact]
+        public void DirectionalMovementFollowsWilder()
+        {
+            double tr = 0, plus = 0, minus = 0;
+            var dx = new double[N];
+            var dip = new double[N];
+            for (int i = 1; i < N; i++)
+            {
+                double up = H(i) - H(i - 1), down = L(i - 1) - L(i);
+                tr = (i <= 14 ? tr : tr * 13 / 14) + TrueRange(i);
+                plus = (i <= 14 ? plus : plus * 13 / 14) + (up > down && up > 0 ? up : 0);
+                minus = (i <= 14 ? minus : minus * 13 / 14) + (down > up && down > 0 ? down : 0);
+                dip[i] = 100 * plus / tr;
+                dx[i] = 100 * Math.Abs(plus - minus) / (plus + minus);
+            }
+            var dmi = Run<DirectionalMovementIndex>();
+            Check(dmi.DIP, 14, i => dip[i]);
+            Check(dmi.DMI, 14, i => dx[i]);
+            var average = Run<AverageDirectionalIndex>(x => x.Period = 14);
+            Func<int, double> adx14 = i => Smooth(j => dx[j], 14, i, 1.0 / 14, 27);
+            Check(average.ADX, 27, adx14);
+            Check(average.ADXR, 41, i => (adx14(i) + adx14(i - 14)) / 2);
+        }
+
+        [Fact]
+        public void OscillatorsFollowTheirDefinitions()
+        {
+            var macd = Run<MACD>();
+            Check(macd.MACDSeries, 26, i => Ema(C, 12, i) - Ema(C, 26, i));
+            Check(Run<WilliamsPercentageRange>().WilliamsPctR, 13, i => -100 * (Highest(14, i) - C(i)) / (Highest(14, i) - Lowest(14, i)));
+            Check(Run<PriceROC>().PriceROCData, 8, i => (C(i) - C(i - 8)) / C(i - 8) * 100);
+            var gator = Run<GatorOscillator>();
+            Func<int, double> median = j => (H(j) + L(j)) / 2;
+            Check(gator.Gator, 20, i => Math.Abs(Smma(median, 13, i - 8) - Smma(median, 8, i - 5)));
+        }
+
+        [Fact]
+        public void VolatilityIndicatorsFollowTheirDefinitions()
+        {
+            Check(Run<TrueRange>().TR, 1, TrueRange);
+            var donchian = Run<DonChainChannelInidcator>();
+            Check(donchian.UpperDonChain, 19, i => Highest(20, i));
+            Check(donchian.MiddleDonChain, 19, i => (Highest(20, i) + Lowest(20, i)) / 2);
+            Func<int, double> logReturn = j => Math.Log(C(j) / C(j - 1));
+            Check(Run<HistoricalVolatality>().HistoricalVolatalityData, 9, i => Std(logReturn, 8, i) * Math.Sqrt(300));
+            Func<int, double> slope = i => (Enumerable.Range(1, 9).Sum(x => x * C(i - 9 + x)) - 45 * Enumerable.Range(1, 9).Sum(x => C(i - 9 + x)) / 9) / (285 - 45 * 45 / 9.0);
+            Check(Run<LinearRegressionIntercept>().RegressionIntercept, 8, i => Sma(C, 9, i) - 5 * slope(i));
+        }
+
+        [Fact]
+        public void PricesOfEachBar()
+        {
+            Check(Run<TypicalPrice>().TypicalPriceData, 1, Typical);
+            Check(Run<WeightedClose>().WeightedCloseData, 1, i => (H(i) + L(i) + 2 * C(i)) / 4);
+            Check(Run<Median>().MedianData, 0, i => (H(i) + L(i)) / 2);
+        }
+
+        [Fact]
+        public void GaussianAverageWeightsTheWindowByABellCurve()
+        {
+            var input = new IndicatorInputSeries();
+            foreach (var bar in B) input.Add(bar.TradeTime, bar.ClosePrice);
+            var output = IndicatorDataHelper.CreateIndicatorDataSeries();
+            MovingAverage.GaussianMovingAverage(input, 7, 7, N, output);
+            double[] w = Enumerable.Range(0, 7).Select(k => Math.Exp(-(k - 3) * (k - 3) / (2 * 7 / 6.0 * 7 / 6.0))).ToArray();
+            Check(output, 6, i => Enumerable.Range(0, 7).Sum(k => C(i - 6 + k) * w[k]) / w.Sum());
+        }
+
+        [Fact]
+        public void DefaultSourcesOfSeveralPricesYieldValues()
+        {
+            var info = new SimpleMovingAverageInfo();
+            foreach (var source in new[] { CalculationSource.Ohlc4, CalculationSource.Typical, CalculationSource.Median })
+            {
+                info.CalculationMode = IndicatorDataInfo.GetMode(source);
+                Assert.Equal(source == CalculationSource.Ohlc4 ? Ohlc4(5) : source == CalculationSource.Typical ? Typical(5) : (H(5) + L(5)) / 2, info.CustomFunction(B[5]), 9);
+            }
+        }
+
+        [Fact]
+        public void PrimesAndFieldsForTheBandCalculators()
+        {
+            Assert.Equal(new long[] { 2, 3, 5, 7, 11, 13, 97 }, new long[] { 0, 1, 2, 3, 4, 5, 7, 9, 11, 13, 91, 97 }.Where(GeneralFunction.IsPrime));
+            var field = new Field(3, "f");
+            field.Value(1, DateTime.MinValue, 4.5);
+            Assert.Equal(new[] { 0, 0, 4.5, 0 }, new[] { -1, 0, 1, 3 }.Select(field.ValueEx));
+        }
+    }
+}
