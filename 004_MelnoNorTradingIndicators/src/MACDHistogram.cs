@@ -48,7 +48,7 @@ namespace MelnoNor.Trading.Indicators
         /// Gets or sets the signal period.
         /// </summary>
         /// <value>The signal period.</value>
-        [InputParameter("ShortPeriod", DefaultValue = 12)]
+        [InputParameter("SignalPeriod", DefaultValue = 9)]
         public int SignalPeriod
         {
             get { return _signalPeriod; }
@@ -60,7 +60,7 @@ namespace MelnoNor.Trading.Indicators
         /// Gets or sets the short period.
         /// </summary>
         /// <value>The short period.</value>
-        [InputParameter("SignalPeriod", DefaultValue = 9)]
+        [InputParameter("ShortPeriod", DefaultValue = 12)]
         public int ShortPeriod
         {
             get { return _shortPeriod; }

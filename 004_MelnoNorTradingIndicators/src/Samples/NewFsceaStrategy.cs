@@ -59,18 +59,20 @@ namespace MelnoNor.Trading.Indicators.Samples
 
             // Get Indicator values
             ema = this.Indicators.MovingAverage(CalculationSource.Close, TrendPeriod, MovingAverageType.Exponential);
-            macd = this.Indicators.MacdHistogram(CalculationSource.Close, 12, 26, 9);
+            macd = this.Indicators.MacdHistogram(CalculationSource.Close, 26, 12, 9);
 
             var diginpip = Symbol.PriceTickSize;
 
-            var MacdCur = macd.Histogram[currentbar].Value;
-            var MacdPrev = macd.Histogram[currentbar - 1].Value;
-            var SignalCur = macd.Signal[currentbar].Value;
-            var SignalPrev = macd.Signal[currentbar - 1].Value;
-            // Reads the EMA TrendShift bars back; needs at least TrendShift + 2 bars so no index
-            // goes negative.
-            var ma_0 = ema.Result[currentbar - TrendShift].Value;
-            var ma_1 = ema.Result[currentbar - 1 - TrendShift].Value;
+            // The outputs start later than the bars, so their last values are read from their own
+            // ends.
+            var MacdCur = macd.Histogram[macd.Histogram.Count - 1].Value;
+            var MacdPrev = macd.Histogram[macd.Histogram.Count - 2].Value;
+            var SignalCur = macd.Signal[macd.Signal.Count - 1].Value;
+            var SignalPrev = macd.Signal[macd.Signal.Count - 2].Value;
+            // Reads the EMA TrendShift values back; needs at least TrendShift + 2 values so no
+            // index goes negative.
+            var ma_0 = ema.Result[ema.Result.Count - 1 - TrendShift].Value;
+            var ma_1 = ema.Result[ema.Result.Count - 2 - TrendShift].Value;
 
             if (!IsPosOpen)
             {

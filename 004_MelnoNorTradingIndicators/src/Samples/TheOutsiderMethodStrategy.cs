@@ -33,12 +33,12 @@ namespace MelnoNor.Trading.Indicators.Samples
                 return;
             var movingAverage = Indicators.MovingAverage(SourceSeries, MaPeriod, MAType);
 
-            // Takes the second-to-last entry, the bar before the newest one. MainSeries is read at
-            // the same index, which assumes both series have the same length.
+            // Takes the second-to-last entry, the bar before the newest one, of the average and of
+            // MainSeries, each counted from its own end since the average starts later.
             int index = movingAverage.Result.Count - 2;
 
             double maValue = movingAverage.Result[index].Value;
-            var barData = MainSeries[index];
+            var barData = MainSeries[MainSeries.Count - 2];
 
             TradeSide? tradeSide = null;
 
@@ -94,7 +94,7 @@ namespace MelnoNor.Trading.Indicators.Samples
             // the fill is handled.
             int index = movingAverage.Result.Count - 2;
 
-            var barUpdate = MainSeries[index];
+            var barUpdate = MainSeries[MainSeries.Count - 2];
 
             if (position.TradeSide == TradeSide.Buy)
             {
