@@ -86,8 +86,8 @@ namespace MelbeLor.Tests
             Check(envelope.MAEnvelopeLower, 14, i => Ema(Typical, 14, i) * 0.999);
         }
 
-        [Fact]
-        public void IndexIndicatorsFollowTheirDefinitions()
+        /// <summary>Wilder's RSI over 14 bars, from bar 14 on.</summary>
+        static double[] Rsi()
         {
             double gain = 0, loss = 0;
             var rsi = new double[N];
@@ -98,6 +98,46 @@ namespace MelbeLor.Tests
                 loss = i <= 14 ? loss + down / 14 : (loss * 13 + down) / 14;
                 rsi[i] = 100 - 100 / (1 + gain / loss);
             }
+            return rsi;
+        }
+
+        static double Swing(int i)
+        {
+            double toHigh = Math.Abs(H(i) - C(i - 1)), toLow = Math.Abs(L(i) - C(i - 1)), range = H(i) - L(i), body = Math.Abs(C(i - 1) - O(i - 1));
+            double r = toHigh >= Math.Max(toLow, range) ? toHigh - toLow / 2 + body / 4 : toLow >= Math.Max(toHigh, range) ? toLow - toHigh / 2 + body / 4 : range + body / 4;
+            return 50 * (C(i) - C(i - 1) + (C(i) - O(i)) / 2 + (C(i - 1) - O(i - 1)) / 4) / r * Math.Max(toHigh, toLow) / 12;
+        }
+
+        [Fact]
+        public void IndexIndicatorsBuiltOnAveragesFollowTheirDefinitions()
+        {
+            var rsi = Rsi();
+            double arsi = C(13);
+            var expected = new double[N];
+            for (int i = 14; i < N; i++) expected[i] = arsi += 2 * Math.Abs(rsi[i] / 100 - 0.5) * (C(i) - arsi);
+            Check(Run<AdaptiveRelativeStrengthIndex>().ARSI, 14, i => expected[i]);
+            Check(Run<SwingIndex>().SI, 2, Swing);
+            Check(Run<AccumulativeSwingIndex>().ASI, 2, i => Enumerable.Range(1, i).Sum(Swing));
+            Func<int, double> range = j => H(j) - L(j);
+            Func<int, double> once = j => Smooth(range, 9, j, 0.2);
+            Check(Run<MassIndex>().MassIndexData, 40, i => Enumerable.Range(i - 24, 25).Sum(j => once(j) / Smooth(once, 9, j, 0.2, 16)));
+            Func<int, double> change = j => C(j) - C(j - 8);
+            Func<int, double> size = j => Math.Abs(change(j));
+            Func<Func<int, double>, int, double> tsi = (f, i) => Smooth(j => Smooth(f, 25, j, 2 / 26.0, 32), 13, i, 2 / 14.0, 44);
+            Check(Run<TrueStrengthIndex>().TSI, 44, i => 100 * tsi(change, i) / tsi(size, i));
+            Func<int, double> distance = j => C(j) - (Highest(9, j) + Lowest(9, j)) / 2;
+            Func<int, double> width = j => Highest(9, j) - Lowest(9, j);
+            Func<Func<int, double>, int, double> twice = (f, i) => Smooth(j => Smooth(f, 3, j, 0.5, 10), 9, i, 0.2, 18);
+            Func<int, double> smi = i => 100 * twice(distance, i) / (0.5 * twice(width, i));
+            var momentum = Run<StochasticMomentumIndex>();
+            Check(momentum.StochasticMomentumIndexDataUpper, 18, smi);
+            Check(momentum.StochasticMomentumIndexDataLower, 26, i => Sma(smi, 9, i));
+        }
+
+        [Fact]
+        public void IndexIndicatorsFollowTheirDefinitions()
+        {
+            var rsi = Rsi();
             Check(Run<RelativeStrengthIndex>().RSI, 14, i => rsi[i]);
             Check(Run<AverageTrueRangeData>().AVTR, 14, i => Atr(14, i));
             Check(Run<StandardDeviation>().StdDevdata, 13, i => Std(C, 14, i));
