@@ -226,7 +226,7 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
         {
             var viewModel = (DealingRateCellViewModel)DataContext;
             ResetOrderButtonInputBindings();
-            BuyButton.IsEnabled = SellButton.IsEnabled = viewModel.PlaceOrderMode != DealingRateOrderTriggerMode.Disable && 
+            BuyButton.IsEnabled = SellButton.IsEnabled = viewModel.PlaceOrderMode != MelnoNor.Trading.Trade.OrderTriggerMode.Disable && 
                 viewModel.CellProperty.CanEnableOrderButton;
         }
 

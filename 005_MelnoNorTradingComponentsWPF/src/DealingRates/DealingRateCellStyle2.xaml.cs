@@ -6,11 +6,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Interactivity;
-using MelnoNor.Enumerations;
-using MelnoNor.Trading.Components.Styles.DealingRates;
 
 namespace MelnoNor.Trading.Components.WPF.DealingRates
 {
+	using Grid = System.Windows.Controls.Grid;
 	public class DealingRateCellStyle2 : DealingRateCell, System.Windows.Markup.IComponentConnector
 	{
 		public DealingRateCellStyle2()

@@ -9,6 +9,7 @@ using MelnoNor.Trading.DealingRates;
 using MelnoNor.Trading.Components.WPF.SkinSupport;
 namespace MelnoNor.Trading.Components.WPF.DealingRates
 {
+    using Grid = System.Windows.Controls.Grid;
     /// <summary>
     /// Interaction logic for DealingRateCellStyle3.xaml
     /// </summary>

@@ -10,8 +10,6 @@ using MelnoNor.Trading.Localization;
 using MelnoNor.Trading.Components.Commands;
 using MelnoNor.Trading.Commands;
 using MelnoNor.Trading.Helpers;
-using MelnoNor.Trading.Components.Menu;
-using MelnoNor.Trading.Entities.Trade.Orders;
 using MelnoNor.Trading.Trade;
 using MelnoNor.Trading.Components.WPF.Properties;
 using MelnoNor.Trading.Security;

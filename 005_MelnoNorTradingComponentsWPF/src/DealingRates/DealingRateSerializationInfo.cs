@@ -49,10 +49,10 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
 		}
 
 		/// <summary>
-		/// Holds the saved cell style; null when none was stored.
+		/// Holds the saved cell style; the first style when none was stored.
 		/// </summary>
 		[SerializationFieldName( DealingRateCellStyle )]
-		private DealingRateCellStyle dealingRateCellStyleInfo = null;
+		private DealingRateCellStyle dealingRateCellStyleInfo;
 		public DealingRateCellStyle DealingRateCellStyleInfo
 		{
 			get

@@ -1,6 +1,5 @@
 using MelnoNor.Trading.ComponentModel;
 using System.Windows;
-using MelnoNor.Trading.Depth;
 
 namespace MelnoNor.Trading.Components.WPF.Depth
 {

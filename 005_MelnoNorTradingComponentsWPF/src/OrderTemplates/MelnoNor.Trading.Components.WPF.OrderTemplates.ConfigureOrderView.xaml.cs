@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using MelnoNor.Trading.Components.WPF.ImageResources;
 using MelnoNor.Trading.Components.WPF.SkinSupport;
 using Brushes = System.Windows.Media.Brushes;
 

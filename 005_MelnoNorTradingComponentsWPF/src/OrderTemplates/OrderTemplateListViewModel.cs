@@ -8,7 +8,6 @@ using MelnoNor.Trading.Commands;
 using MelnoNor.Trading.Components.WPF.Commands;
 using MelnoNor.Trading.Data;
 using MelnoNor.Trading.Trade;
-using MelnoNor.Trading.Components.WPF.OrderTemplates.Commands;
 using MelnoNor.Trading.Components.WPF.OrderTemplates.Services;
 
 namespace MelnoNor.Trading.Components.WPF.OrderTemplates

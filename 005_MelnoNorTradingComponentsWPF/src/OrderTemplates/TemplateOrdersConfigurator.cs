@@ -20,7 +20,7 @@ namespace MelnoNor.Trading.Components.WPF.OrderTemplates
             this.calculator = calculator;
         }
 
-        public void Configure(ViewModels.OrderTemplatesConfiguration configuration, IEnumerable<TemplateOrder> orders)
+        public void Configure(OrderTemplatesConfiguration configuration, IEnumerable<TemplateOrder> orders)
         {
             if (configuration == null) throw new ArgumentNullException("configuration");
             if (orders == null) throw new ArgumentNullException("orders");

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
-using MelnoNor.Collections;
 using MelnoNor.Trading.Components.WPF.Annotations;
 using MelnoNor.Trading.Data;
 using MelnoNor.Trading.Notifications;

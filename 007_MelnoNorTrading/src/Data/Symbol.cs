@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using MelnoNor.Trading.Settings;
 
 namespace MelnoNor.Trading.Data
 {
@@ -24,8 +26,37 @@ namespace MelnoNor.Trading.Data
         public double Low { get; private set; }
         public double Open { get; private set; }
         public DateTime Time { get; private set; }
+        /// <summary>The last traded price; the server sends none, so 0 (no trade).</summary>
+        public double Last { get; private set; }
+        /// <summary>The close of the previous session; the first price received stands for it.</summary>
+        public double PreviousClose { get { return Open; } }
+        public double Spread { get { return Ask - Bid; } }
+        public double Volume { get; private set; }
+        public double Tick { get; private set; }
+        public double PriceTick { get { return Math.Pow(10, -DotPosition); } }
+        public int TypeId { get; set; }
+        public string ItemType { get; set; } = string.Empty;
+        public int CurrencyId { get; set; }
+        public bool Enabled { get; set; } = true;
+        /// <summary>The size of one lot in units of the symbol.</summary>
+        public double ContractSize { get; set; } = 1;
+        public SessionSetting Session { get; set; }
+        public string FormattedBid { get { return Format(Bid); } }
+        public string FormattedAsk { get { return Format(Ask); } }
+        public string FormattedLast { get { return Format(Last); } }
+        public string FormattedHigh { get { return Format(High); } }
+        public string FormattedLow { get { return Format(Low); } }
+        public int MostSignificantDigitLength { get { return 2; } }
+        public int LeastSignificantDigitLength { get { return DotPosition % 2 == 1 ? 1 : 0; } }
+
+        private string Format(double price)
+        {
+            return price.ToString("F" + DotPosition.ToString(CultureInfo.InvariantCulture), CultureInfo.CurrentCulture);
+        }
 
         public event EventHandler<PriceUpdateEventArgs> PriceUpdated;
+
+        public override string ToString() { return ItemCode; }
 
         /// <summary>
         /// Takes a new price: the old one becomes the previous price, the first one the open,
@@ -44,6 +75,7 @@ namespace MelnoNor.Trading.Data
             High = Math.Max(High, bid);
             Low = Math.Min(Low, bid);
             Time = time;
+            Tick++;
             PriceUpdated?.Invoke(this, new PriceUpdateEventArgs(this));
         }
     }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using MelnoNor.Trading.DealingRates;
 
 namespace MelnoNor.Trading.Settings
 {
@@ -22,6 +23,9 @@ namespace MelnoNor.Trading.Settings
         public static bool WatchlistNoLiveIndication { get; set; }
         public static bool EnableMarketCancelOrEdit { get; set; }
         public static bool StockExchangeTrader { get; set; }
+
+        /// <summary>The highest cell style level the dealing rates offer.</summary>
+        public static DealingRatesCellStyleLevel EnabledDealingRatesCellStyleLevel { get; set; } = DealingRatesCellStyleLevel.Level2;
 
         /// <summary>The application's images.</summary>
         public static class Images

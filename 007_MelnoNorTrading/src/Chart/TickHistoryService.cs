@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using MelnoNor.Trading.Data;
+
+namespace MelnoNor.Trading.Chart
+{
+    /// <summary>
+    /// Keeps the latest ticks of the symbols it watches and answers history requests with them:
+    /// the trading server sends prices as they change and keeps no history of its own.
+    /// </summary>
+    public class TickHistoryService : IChartHistoryService
+    {
+        private readonly Dictionary<string, List<BarData>> ticks = new Dictionary<string, List<BarData>>(StringComparer.OrdinalIgnoreCase);
+        private readonly int capacity;
+
+        public TickHistoryService(IEnumerable<ISymbol> symbols, int capacity = 1000)
+        {
+            this.capacity = capacity;
+            foreach (ISymbol symbol in symbols)
+            {
+                ticks[Key(symbol.ItemCode)] = new List<BarData>();
+                symbol.PriceUpdated += Symbol_PriceUpdated;
+            }
+        }
+
+        private static string Key(string itemCode) { return itemCode.Replace("/", string.Empty); }
+
+        private void Symbol_PriceUpdated(object sender, PriceUpdateEventArgs e)
+        {
+            List<BarData> list = ticks[Key(e.Symbol.ItemCode)];
+            lock (list)
+            {
+                list.Add(new BarData { TradeDate = e.Symbol.Time, OpenPrice = e.Symbol.Bid, ClosePrice = e.Symbol.Ask, IsNewBar = true });
+                if (list.Count > capacity) { list.RemoveAt(0); }
+            }
+        }
+
+        /// <summary>The latest ticks of the symbol (the request's count at most); fails for a symbol not watched.</summary>
+        public Task<HistoryRequestAnswer> GetHistoryDataAsync(HistoryDataInfo info)
+        {
+            List<BarData> list;
+            if (!ticks.TryGetValue(Key(info.Symbol), out list))
+            {
+                var failed = new TaskCompletionSource<HistoryRequestAnswer>();
+                failed.SetException(new KeyNotFoundException("No history of " + info.Symbol));
+                return failed.Task;
+            }
+            lock (list)
+            {
+                return Task.FromResult(new HistoryRequestAnswer(list.Skip(Math.Max(0, list.Count - info.Count)).ToList()));
+            }
+        }
+    }
+}
