@@ -35,7 +35,16 @@ namespace DevExpress.XtraBars
 
         internal abstract ToolStripItem MenuItem { get; }
 
-        internal BarManager Manager { get; set; }
+        private BarManager manager;
+
+        /// <summary>The item's manager, or that of the sub-item it is in.</summary>
+        internal BarManager Manager
+        {
+            get { return manager ?? Parent?.Manager; }
+            set { manager = value; }
+        }
+
+        internal BarSubItem Parent { get; set; }
 
         public int Id { get; set; }
         public string Name { get { return MenuItem.Name; } set { MenuItem.Name = value; } }
@@ -86,7 +95,7 @@ namespace DevExpress.XtraBars
 
         public void AddItem(BarItem child)
         {
-            child.Manager = child.Manager ?? Manager;
+            child.Parent = this;
             item.DropDownItems.Add(child.MenuItem);
         }
 

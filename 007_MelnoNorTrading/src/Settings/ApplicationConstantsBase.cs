@@ -50,27 +50,20 @@ namespace MelnoNor.Trading.Settings
         public abstract bool IsTradableApplication { get; }
     }
 
-    /// <summary>The platform's constants; the program sets them at its start.</summary>
+    /// <summary>The platform's constants; the program sets those it changes at its start.</summary>
     public class ApplicationConstants : ApplicationConstantsBase
     {
         private SynchronizationContext synchronizer;
-        private Icon applicationIcon;
 
-        public override Icon ApplicationIcon
-        {
-            get { return applicationIcon ?? ApplicationConfiguration.Images.ApplicationIcon; }
-        }
+        public override Icon ApplicationIcon { get { return ApplicationConfiguration.Images.ApplicationIcon; } }
 
-        public void SetApplicationIcon(Icon icon) { applicationIcon = icon; }
-
-        /// <summary>The context of the thread that first asks for it, unless one is set.</summary>
+        /// <summary>The context of the thread that first asks for it: the UI thread.</summary>
         public override SynchronizationContext Synchronizer
         {
             get { return synchronizer ?? (synchronizer = SynchronizationContext.Current ?? new SynchronizationContext()); }
         }
 
-        public void SetSynchronizer(SynchronizationContext context) { synchronizer = context; }
-
+        /// <summary>The history the charts load, e.g. a <see cref="TickHistoryService"/> over the server's symbols.</summary>
         public IChartHistoryService HistoryService { get; set; }
         public override IChartHistoryService ChartHistoryService { get { return HistoryService; } }
 
@@ -78,23 +71,19 @@ namespace MelnoNor.Trading.Settings
         public TimeSpan ServerTimeOffset { get; set; }
         public override DateTime ServerMessageTime { get { return DateTime.UtcNow + ServerTimeOffset; } }
 
-        public bool SkipOrderConfirmation { get; set; }
-        public override bool DontAskConfirmationB4PlaceOrder { get { return SkipOrderConfirmation; } }
+        public override bool DontAskConfirmationB4PlaceOrder { get { return false; } }
 
         public override AppLocalizer Localizer { get { return AppLocalizer.Default; } }
 
-        public DealingRatesCellStyleLevel CellStyleLevel { get; set; } = DealingRatesCellStyleLevel.Level1;
-        public override DealingRatesCellStyleLevel DefaultDealingRatesCellStyleLevel { get { return CellStyleLevel; } }
+        public override DealingRatesCellStyleLevel DefaultDealingRatesCellStyleLevel { get { return DealingRatesCellStyleLevel.Level1; } }
 
-        public DealingRateCellStyle CellStyle { get; set; } = DealingRateCellStyle.Original;
-        public override DealingRateCellStyle DefaultDealingRateCellStyle { get { return CellStyle; } }
+        public override DealingRateCellStyle DefaultDealingRateCellStyle { get { return DealingRateCellStyle.Original; } }
 
         public OrderTriggerMode TriggerMode { get; set; } = OrderTriggerMode.Double;
         public override OrderTriggerMode PlaceOrderTriggerMode { get { return TriggerMode; } }
 
         public override bool DesignMode { get { return false; } }
 
-        public bool Tradable { get; set; } = true;
-        public override bool IsTradableApplication { get { return Tradable; } }
+        public override bool IsTradableApplication { get { return true; } }
     }
 }
