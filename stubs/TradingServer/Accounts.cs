@@ -20,8 +20,8 @@
 // symbol's last digit. A market order fills at the ask (Buy) or the bid (Sell); a Limit order fills when the
 // price reaches its target from above (Buy) or below (Sell), a Stop order the other way round. The take
 // profit and stop loss of a market order are measured from its fill price, of a pending order from its
-// target, of a modified position from its current closing price. Quantities are units of the symbol; the
-// profit of a symbol quoted in another currency than USD (USDxxx) is converted at the bid.
+// target, of a modified position from its current closing price. Quantities are lots (ContractSize units
+// of the symbol); the profit of a symbol quoted in another currency than USD (USDxxx) is converted at the bid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -50,7 +50,7 @@ namespace TradingServer
 
         public double Profit(double quantity)
         {
-            double profit = (Buy ? ClosePrice - EntryPrice : EntryPrice - ClosePrice) * quantity;
+            double profit = (Buy ? ClosePrice - EntryPrice : EntryPrice - ClosePrice) * quantity * Symbol.ContractSize;
             return Math.Round(Symbol.Code.StartsWith("USD", StringComparison.Ordinal) ? profit / Symbol.Bid : profit, 2);
         }
 
@@ -58,7 +58,7 @@ namespace TradingServer
 
         public double Margin(double leverage)
         {
-            return Math.Round(Quantity * (Symbol.Code.StartsWith("USD", StringComparison.Ordinal) ? 1 : EntryPrice) / leverage, 2);
+            return Math.Round(Quantity * Symbol.ContractSize * (Symbol.Code.StartsWith("USD", StringComparison.Ordinal) ? 1 : EntryPrice) / leverage, 2);
         }
     }
 
@@ -103,7 +103,7 @@ namespace TradingServer
         public Accounts(Server server)
         {
             this.server = server;
-            accounts.Add(new ServerAccount { Id = 1001, Balance = 100000, Leverage = 100 });
+            accounts.Add(new ServerAccount { Id = 1001, Balance = 1000000, Leverage = 100 });
             accounts.Add(new ServerAccount { Id = 1002, Balance = 10000, Leverage = 50 });
             server.Handlers["ACCOUNTS"] = (c, a) => Locked(() => accounts.SelectMany(Fields).ToArray());
             server.Handlers["POSITIONS"] = (c, a) => Locked(() => positions.Values.Where(p => p.AccountId == Account(a[0]).Id).SelectMany(Fields).ToArray());

@@ -14,6 +14,8 @@ namespace TradingServer
         public double Ask;
         public double Spread;
         public DateTime Time;
+        /// <summary>The units of a lot.</summary>
+        public double ContractSize = 100000;
 
         public double TickSize { get { return Math.Pow(10, -Digits); } }
     }
@@ -26,6 +28,7 @@ namespace TradingServer
             Add(2, "GBPUSD", "British Pound vs US Dollar", 5, 1.26700, 0.00015);
             Add(3, "USDJPY", "US Dollar vs Japanese Yen", 3, 151.200, 0.015);
             Add(4, "XAUUSD", "Gold vs US Dollar", 2, 2350.00, 0.40);
+            Find("XAUUSD").ContractSize = 100;
         }
 
         public List<ServerSymbol> Symbols { get; } = new List<ServerSymbol>();

@@ -26,6 +26,10 @@ namespace MelnoNor.Trading.Platform.Controls
             StartPosition = FormStartPosition.CenterScreen;
 
             MainMenu = new MenuStrip();
+            var windows = new ToolStripMenuItem("Windows");
+            windows.DropDownItems.Add("Indicators", null, (s, e) => new IndicatorsForm(connection).Show(this));
+            windows.DropDownItems.Add("Algo strategies", null, (s, e) => new AlgoStrategiesForm(connection).Show(this));
+            MainMenu.Items.Add(windows);
             var status = new StatusStrip();
             status.Items.Add(statusLabel);
             var logo = new PictureBox
