@@ -11,6 +11,8 @@ using Xunit;
 
 namespace MelbeLor.Tests.Components
 {
+    // Creates a WinForms control: it runs with the other window tests, not beside them.
+    [Collection("Platform")]
     public class TradingUserControlTests
     {
         private class Panel : TradingUserControl, IOrderTriggerMode
