@@ -17,6 +17,7 @@ namespace MelnoNor.Algo
     {
         private readonly IChartDataSeries series;
         private readonly Dictionary<string, Entry> indicators = new Dictionary<string, Entry>();
+        private readonly Dictionary<string, MovingAverageOf> gaussians = new Dictionary<string, MovingAverageOf>();
 
         private class Entry
         {
@@ -81,7 +82,30 @@ namespace MelnoNor.Algo
                 case MovingAverageType.VIDYA:
                     var vidya = VIDYA(source, periods);
                     return new MovingAverageOf { Period = vidya.Period, MainSeries = vidya.MainSeries, Result = vidya.Result };
+                case MovingAverageType.Gaussian: return GaussianMovingAverage(source, periods);
                 default: throw new NotSupportedException("The indicator library has no " + maType + " moving average.");
+            }
+        }
+
+        /// <summary>The library has a Gaussian-weighted average but no indicator for it: it is
+        /// calculated here on the source values that the simple average of the same inputs reads.</summary>
+        private IMovingAverage GaussianMovingAverage(CalculationSource source, int periods)
+        {
+            var sma = (SimpleMovingAverageInfo)SimpleMovingAverage(source, periods);
+            string key = "Gaussian(" + source + "," + periods + ")";
+            lock (indicators)
+            {
+                MovingAverageOf gaussian;
+                if (!gaussians.TryGetValue(key, out gaussian))
+                {
+                    gaussians[key] = gaussian = new MovingAverageOf { Period = periods, MainSeries = series, Result = new IndicatorSeries(new DataFactory()) };
+                }
+                var input = sma.SMAInputSeries;
+                if (input.Count >= periods)
+                {
+                    MelnoNor.Trading.FinancialCalculators.MovingAverage.GaussianMovingAverage(input, periods, gaussian.Result.Count + periods, input.Count, gaussian.Result);
+                }
+                return gaussian;
             }
         }
 

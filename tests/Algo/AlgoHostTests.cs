@@ -68,10 +68,11 @@ namespace MelbeLor.Tests.Algo
                 () => host.RelativeStrengthIndex(CalculationSource.Close, 14),
                 () => host.HistoricalVolatility(20),
                 () => host.TypicalPrice(),
+                () => host.MovingAverage(CalculationSource.Close, 6, MovingAverageType.Gaussian),
             };
             Func<object, IIndicatorDataSeries> result = info =>
                 (info as ISimpleMovingAverage)?.SMA ?? (info as IMACD)?.MACDSeries ?? (info as IBollingerBands)?.Upper
-                ?? (info as IRelativeStrengthIndex)?.RSI ?? (info as IHistoricalVolatility)?.Result ?? ((ITypicalPrice)info).Result;
+                ?? (info as IRelativeStrengthIndex)?.RSI ?? (info as IHistoricalVolatility)?.Result ?? (info as IMovingAverage)?.Result ?? ((ITypicalPrice)info).Result;
             var first = calls.Select(c => c()).ToArray();
             var counts = first.Select(i => result(i).Count).ToArray();
             Assert.All(first, i => Assert.True(result(i).Count > 0 && result(i).All(d => !double.IsNaN(d.Value)), i.GetType().Name));
@@ -89,6 +90,10 @@ namespace MelbeLor.Tests.Algo
             }
             Assert.Equal((bar.HighPrice + bar.LowPrice + bar.ClosePrice) / 3, result(again[5]).Last().Value, 9);
             Assert.Equal(bar.TradeTime, result(again[0]).Last().Time);
+            // Gaussian weights over 6 bars: exp(-(k - 2.5)^2 / 2), sigma = 1
+            var w = Enumerable.Range(0, 6).Select(k => Math.Exp(-(k - 2.5) * (k - 2.5) / 2)).ToArray();
+            var closes = series.Skip(series.Count - 6).Select(b => b.ClosePrice).ToArray();
+            Assert.Equal(closes.Select((c, k) => c * w[k]).Sum() / w.Sum(), result(again[6]).Last().Value, 9);
         }
 
         [Fact]
