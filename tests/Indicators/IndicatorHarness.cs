@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using MelnoNor.Algo;
 using MelnoNor.Algo.API;
 using MelnoNor.Algo.API.Data;
 using MelnoNor.Algo.API.Indicators;
@@ -10,26 +11,10 @@ using MelnoNor.Trading.Indicators;
 
 namespace MelbeLor.Tests
 {
-    /// <summary>A bar made in the test.</summary>
-    public class Bar : IBarUpdate
+    /// <summary>The host's bar series over bars made in the test, oldest first.</summary>
+    public class Bars : ChartDataSeries
     {
-        public double OpenPrice { get; set; }
-        public double HighPrice { get; set; }
-        public double LowPrice { get; set; }
-        public double ClosePrice { get; set; }
-        public DateTime TradeTime { get; set; }
-        public int TickVolume { get; set; }
-    }
-
-    /// <summary>The host's bar series: a list of bars, oldest first.</summary>
-    public class Bars : IChartDataSeries
-    {
-        public readonly List<IBarUpdate> List = new List<IBarUpdate>();
-        public string Name => "test";
-        public int Count => List.Count;
-        public IBarUpdate this[int index] => List[index];
-        public IEnumerator<IBarUpdate> GetEnumerator() => List.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => List.GetEnumerator();
+        public Bars() : base("test") { }
 
         /// <summary>n bars of a wave with a drift; bar i opens at the previous close.</summary>
         public static Bars Make(int n)
@@ -44,7 +29,7 @@ namespace MelbeLor.Tests
         {
             double open = close;
             close = 100 + 10 * Math.Sin(i * 0.3) + 0.2 * i + 3 * Math.Cos(i * 1.7);
-            List.Add(new Bar
+            Add(new Bar
             {
                 TradeTime = new DateTime(2024, 1, 1).AddMinutes(i), OpenPrice = open, ClosePrice = close,
                 HighPrice = Math.Max(open, close) + 1 + (i % 3), LowPrice = Math.Min(open, close) - 1 - (i % 2), TickVolume = 10 + i % 7
@@ -55,23 +40,15 @@ namespace MelbeLor.Tests
     /// <summary>Sets up indicators the way the host does: default inputs, main series and empty outputs.</summary>
     public static class Harness
     {
-        public static IEnumerable<Type> Enabled() => typeof(IndicatorDataInfo).Assembly.GetTypes()
-            .Where(t => typeof(AlgoIndicator).IsAssignableFrom(t) && !t.IsAbstract && t.GetCustomAttribute<IndicatorAttribute>() != null);
+        public static IEnumerable<Type> Enabled() => ScriptParameters.Indicators();
 
         public static T Create<T>(IChartDataSeries bars, Action<T> set = null) where T : AlgoIndicator => (T)Create(typeof(T), bars, x => set?.Invoke((T)x));
 
         public static AlgoIndicator Create(Type type, IChartDataSeries bars, Action<AlgoIndicator> set = null)
         {
             var indicator = (AlgoIndicator)Activator.CreateInstance(type);
-            foreach (var p in type.GetProperties())
-            {
-                var input = p.GetCustomAttribute<InputParameterAttribute>();
-                if (input?.DefaultValue != null && p.CanWrite)
-                    p.SetValue(indicator, p.PropertyType.IsEnum ? Enum.ToObject(p.PropertyType, input.DefaultValue) : Convert.ChangeType(input.DefaultValue, p.PropertyType));
-                if (p.GetCustomAttribute<OutputParameterAttribute>() != null)
-                    p.SetValue(indicator, IndicatorDataHelper.CreateIndicatorDataSeries(p.Name));
-            }
-            indicator.MainSeries = bars;
+            ScriptParameters.SetDefaults(indicator);
+            ScriptParameters.Prepare(indicator, bars, null);
             set?.Invoke(indicator);
             return indicator;
         }

@@ -47,7 +47,7 @@ namespace MelbeLor.Tests
             Assert.Equal(N - first, series.Count);
             foreach (var point in series)
             {
-                int i = B.List.FindIndex(b => b.TradeTime == point.Time);
+                int i = B.ToList().FindIndex(b => b.TradeTime == point.Time);
                 Assert.True(Math.Abs(expected(i) - point.Value) < 1e-9 * (1 + Math.Abs(point.Value)), $"{series.Name} at bar {i}: {point.Value}, expected {expected(i)}");
             }
         }
