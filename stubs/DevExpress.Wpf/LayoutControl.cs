@@ -1,7 +1,11 @@
 // Stand-in for DevExpress.Xpf.LayoutControl: FlowLayoutControl, a panel that lays its children out
 // in rows (wrapping at its width) with LayerSpace between them, and lets the user drag a child to
-// another place, raising EndDrag when the drag ends; called members only.
+// another place, raising EndDrag when the drag ends; its children can be made from ItemsSource and
+// ItemTemplate; called members only.
 using System;
+using System.Collections;
+using System.Collections.Specialized;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -17,7 +21,75 @@ namespace DevExpress.Xpf.LayoutControl
             "LayerSpace", typeof(double), typeof(FlowLayoutControl),
             new FrameworkPropertyMetadata(7.0, FrameworkPropertyMetadataOptions.AffectsMeasure));
 
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
+            "ItemsSource", typeof(IEnumerable), typeof(FlowLayoutControl), new PropertyMetadata(null, OnItemsChanged));
+
+        public static readonly DependencyProperty ItemTemplateProperty = DependencyProperty.Register(
+            "ItemTemplate", typeof(DataTemplate), typeof(FlowLayoutControl), new PropertyMetadata(null, OnItemsChanged));
+
         public FlowLayoutControl() { Background = Brushes.Transparent; }
+
+        /// <summary>The items shown, one child each made from <see cref="ItemTemplate"/>; followed as the collection changes.</summary>
+        public IEnumerable ItemsSource
+        {
+            get { return (IEnumerable)GetValue(ItemsSourceProperty); }
+            set { SetValue(ItemsSourceProperty, value); }
+        }
+
+        /// <summary>The template of a child: its root, with the item as its DataContext.</summary>
+        public DataTemplate ItemTemplate
+        {
+            get { return (DataTemplate)GetValue(ItemTemplateProperty); }
+            set { SetValue(ItemTemplateProperty, value); }
+        }
+
+        private static void OnItemsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = (FlowLayoutControl)d;
+            if (e.Property == ItemsSourceProperty)
+            {
+                var old = e.OldValue as INotifyCollectionChanged;
+                if (old != null) { old.CollectionChanged -= control.Items_CollectionChanged; }
+                var items = e.NewValue as INotifyCollectionChanged;
+                if (items != null) { items.CollectionChanged += control.Items_CollectionChanged; }
+            }
+            control.Items_CollectionChanged(control, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+
+        private void Items_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (!Dispatcher.CheckAccess())
+            {
+                Dispatcher.BeginInvoke(new Action(() => Items_CollectionChanged(sender, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset))));
+                return;
+            }
+            if (e.Action == NotifyCollectionChangedAction.Add)
+            {
+                int index = e.NewStartingIndex < 0 ? Children.Count : Math.Min(e.NewStartingIndex, Children.Count);
+                foreach (object item in e.NewItems) { Children.Insert(index++, CreateChild(item)); }
+            }
+            else if (e.Action == NotifyCollectionChangedAction.Remove)
+            {
+                foreach (object item in e.OldItems)
+                {
+                    var child = Children.OfType<FrameworkElement>().FirstOrDefault(c => Equals(c.DataContext, item));
+                    if (child != null) { Children.Remove(child); }
+                }
+            }
+            else
+            {
+                Children.Clear();
+                if (ItemsSource == null) { return; }
+                foreach (object item in ItemsSource) { Children.Add(CreateChild(item)); }
+            }
+        }
+
+        private UIElement CreateChild(object item)
+        {
+            var child = (ItemTemplate != null ? ItemTemplate.LoadContent() : null) as FrameworkElement ?? new ContentPresenter { Content = item };
+            child.DataContext = item;
+            return child;
+        }
 
         /// <summary>Space between the children, across and down.</summary>
         public double LayerSpace

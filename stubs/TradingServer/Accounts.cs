@@ -129,6 +129,19 @@ namespace TradingServer
             server.Ticked += OnTicked;
         }
 
+        /// <summary>Adds the amount (a stake when below zero) to the account's balance and reports the account;
+        /// refused when the balance doesn't cover a stake.</summary>
+        public void Transfer(string accountId, double amount)
+        {
+            lock (sync)
+            {
+                var a = Account(accountId);
+                if (a.Balance + amount < 0) { throw new RefusedException("Not enough balance"); }
+                a.Balance += amount;
+                Push("ACCOUNT", Fields(a));
+            }
+        }
+
         private string[] Locked(Func<string[]> handler)
         {
             lock (sync) { return handler(); }

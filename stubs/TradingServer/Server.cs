@@ -5,7 +5,8 @@
 //   client -> server: REQ|requestId|COMMAND|args...
 //   server -> client: RES|requestId|OK|fields... or RES|requestId|ERR|reason
 // Fields are separated by '|' and numbers use the invariant culture.
-// Bars.cs and Accounts.cs add their requests and pushes, described at their tops.
+// Bars.cs, Accounts.cs, MarketData.cs and BinaryOptions.cs add their requests and pushes, described at their tops.
+// TIME answers the server's clock: RES|requestId|OK|utc-ticks.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -32,6 +33,8 @@ namespace TradingServer
             Handlers["TIME"] = (session, args) => new[] { DateTime.UtcNow.Ticks.ToString(CultureInfo.InvariantCulture) };
             Bars = new BarHistory(this, TimeSpan.FromSeconds(10), 300, 20);
             Accounts = new Accounts(this);
+            MarketData = new MarketData(this);
+            BinaryOptions = new BinaryOptions(this);
         }
 
         public Market Market { get; }
@@ -39,6 +42,10 @@ namespace TradingServer
         public BarHistory Bars { get; }
 
         public Accounts Accounts { get; }
+
+        public MarketData MarketData { get; }
+
+        public BinaryOptions BinaryOptions { get; }
 
         public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
 

@@ -34,6 +34,8 @@ namespace MelnoNor.Trading.BinaryOptions
             LockOutInterval = lockOutInterval;
         }
 
+        /// <summary>The trading server's number of the contract.</summary>
+        public int Id { get; set; }
         public BinaryOptionInstrument BinaryOptionInstrument { get; }
         public DateTime ExpiryTime { get; }
         /// <summary>The payout in percent of the stake, paid on top of it when the option wins.</summary>
