@@ -16,6 +16,7 @@ namespace DevExpress.Xpf.LayoutControl
     public class FlowLayoutControl : Panel
     {
         private UIElement dragged;
+        private Point pressed;
 
         public static readonly DependencyProperty LayerSpaceProperty = DependencyProperty.Register(
             "LayerSpace", typeof(double), typeof(FlowLayoutControl),
@@ -149,17 +150,40 @@ namespace DevExpress.Xpf.LayoutControl
         {
             base.OnPreviewMouseLeftButtonDown(e);
             dragged = ChildAt(e.GetPosition(this));
+            pressed = e.GetPosition(this);
+        }
+
+        /// <summary>A child dragged further than the system's drag distance keeps the mouse until it is released, inside or out.</summary>
+        protected override void OnPreviewMouseMove(MouseEventArgs e)
+        {
+            base.OnPreviewMouseMove(e);
+            if (dragged != null && e.LeftButton == MouseButtonState.Pressed && !IsMouseCaptured)
+            {
+                Vector moved = e.GetPosition(this) - pressed;
+                if (Math.Abs(moved.X) > SystemParameters.MinimumHorizontalDragDistance || Math.Abs(moved.Y) > SystemParameters.MinimumVerticalDragDistance)
+                {
+                    CaptureMouse();
+                }
+            }
         }
 
         protected override void OnPreviewMouseLeftButtonUp(MouseButtonEventArgs e)
         {
             base.OnPreviewMouseLeftButtonUp(e);
+            bool captured = IsMouseCaptured;
+            if (captured) { ReleaseMouseCapture(); }
             UIElement target = ChildAt(e.GetPosition(this));
             if (dragged != null && target != null && target != dragged)
             {
                 int index = InternalChildren.IndexOf(target);
                 InternalChildren.Remove(dragged);
                 InternalChildren.Insert(index, dragged);
+                dragged = null;
+                EndDrag?.Invoke(this, EventArgs.Empty);
+            }
+            else if (dragged != null && captured && target == null)
+            {
+                // Dropped outside the children: the drag ends there (the dealing rates detach the cell).
                 dragged = null;
                 EndDrag?.Invoke(this, EventArgs.Empty);
             }

@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;
+using MelnoNor.Trading.ComponentModel;
 using MelnoNor.Trading.Connection;
+using MelnoNor.Trading.Platform.Components;
 using MelnoNor.Trading.Settings;
 
 namespace MelnoNor.Trading.Platform.Controls
@@ -16,6 +19,8 @@ namespace MelnoNor.Trading.Platform.Controls
     {
         private readonly TradingServerConnection connection;
         private readonly ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
+        private readonly List<ToolStripMenuItem> componentItems = new List<ToolStripMenuItem>();
+        private TradingComponents components;
 
         public TradingMainForm(TradingServerConnection connection)
         {
@@ -29,6 +34,13 @@ namespace MelnoNor.Trading.Platform.Controls
             var windows = new ToolStripMenuItem("Windows");
             windows.DropDownItems.Add("Indicators", null, (s, e) => new IndicatorsForm(connection).Show(this));
             windows.DropDownItems.Add("Algo strategies", null, (s, e) => new AlgoStrategiesForm(connection).Show(this));
+            windows.DropDownItems.Add(new ToolStripSeparator());
+            foreach (var component in new[] { TradingComponent.DealingRateControlWin, TradingComponent.Ticker, TradingComponent.BinaryOptionsSimple, TradingComponent.OrderTemplates })
+            {
+                var item = new ToolStripMenuItem(TradingComponents.Caption(component), null, (s, e) => Components.Open(component, null, true)) { Enabled = false };
+                componentItems.Add(item);
+                windows.DropDownItems.Add(item);
+            }
             MainMenu.Items.Add(windows);
             var status = new StatusStrip();
             status.Items.Add(statusLabel);
@@ -54,6 +66,25 @@ namespace MelnoNor.Trading.Platform.Controls
         public MenuStrip MainMenu { get; }
 
         public string StatusText { get { return statusLabel.Text; } }
+
+        /// <summary>The WPF components opened from the Windows menu; their items are enabled once the server's data has loaded.</summary>
+        public TradingComponents Components
+        {
+            get { return components; }
+            set
+            {
+                components = value;
+                components.Status += (s, e) => BeginInvoke(new Action(() => ShowStatus(e.Data)));
+            }
+        }
+
+        public void ShowStatus(string text) { statusLabel.Text = text; }
+
+        /// <summary>Enables the components' menu items.</summary>
+        public void EnableComponents()
+        {
+            foreach (var item in componentItems) { item.Enabled = true; }
+        }
 
         /// <summary>Shows the server and the count of symbols received, or why it can't be reached.</summary>
         public void ShowConnectionStatus(Exception error)
