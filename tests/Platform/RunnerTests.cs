@@ -32,7 +32,10 @@ namespace MelbeLor.Tests.Platform
                 ApplicationConfiguration.Server = "127.0.0.1";
                 ApplicationConfiguration.Port = server.Port;
                 ApplicationConfiguration.DefaultTheme = "Dark";
-                var runner = new TradingApplicationRunner();
+                // An empty layout: no component opens after the connection.
+                string layout = System.IO.Path.GetTempFileName();
+                MelnoNor.Trading.Serialization.Layout.Save(layout, new MelnoNor.Trading.Serialization.LayoutItem[0]);
+                var runner = new TradingApplicationRunner { LayoutPath = layout };
                 try
                 {
                     Pump(runner.Connected);
@@ -51,7 +54,7 @@ namespace MelbeLor.Tests.Platform
                     var form = (TradingMainForm)runner.MainForm;
                     Assert.Equal("Connected to 127.0.0.1:" + server.Port + " - 4 symbols", form.StatusText);
                 }
-                finally { runner.MainForm.Dispose(); runner.Dispose(); }
+                finally { runner.MainForm.Dispose(); runner.Dispose(); System.IO.File.Delete(layout); }
             }
         }
 

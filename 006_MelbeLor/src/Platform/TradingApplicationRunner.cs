@@ -40,7 +40,7 @@ namespace MelnoNor.Trading.Platform
             Connected = Connection.ConnectAsync(ApplicationConfiguration.Server, ApplicationConfiguration.Port);
             Connected.ContinueWith(t => form.ShowConnectionStatus(t.Exception?.GetBaseException()), ui);
             Loaded = Connected.ContinueWith(t => Feeds.LoadAsync(), TaskContinuationOptions.OnlyOnRanToCompletion).Unwrap()
-                .ContinueWith(t => OnLoaded(form, t.Exception?.GetBaseException()), ui);
+                .ContinueWith(t => OnLoaded(form, t), ui);
             form.FormClosing += (s, e) => SaveLayout();
         }
 
@@ -59,11 +59,12 @@ namespace MelnoNor.Trading.Platform
         public Task Loaded { get; }
 
         /// <summary>Sets the constants the components read, enables them and restores the layout.</summary>
-        private void OnLoaded(TradingMainForm form, Exception error)
+        private void OnLoaded(TradingMainForm form, Task loaded)
         {
-            if (error != null)
+            if (loaded.Status != TaskStatus.RanToCompletion)
             {
-                if (Connected.Status == TaskStatus.RanToCompletion) { form.ShowConnectionStatus(error); }
+                // Not connected: the connection's status is shown already.
+                if (loaded.IsFaulted) { form.ShowConnectionStatus(loaded.Exception.GetBaseException()); }
                 return;
             }
             var constants = ApplicationConstantsBase.Current as ApplicationConstants;

@@ -74,7 +74,11 @@ namespace MelnoNor.Trading.Platform.Controls
             set
             {
                 components = value;
-                components.Status += (s, e) => BeginInvoke(new Action(() => ShowStatus(e.Data)));
+                components.Status += (s, e) =>
+                {
+                    if (!InvokeRequired) { ShowStatus(e.Data); }
+                    else if (IsHandleCreated) { BeginInvoke(new Action(() => ShowStatus(e.Data))); }
+                };
             }
         }
 
