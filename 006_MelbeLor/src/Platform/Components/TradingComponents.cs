@@ -153,7 +153,7 @@ namespace MelnoNor.Trading.Platform.Components
         /// <summary>Registers the window of a component that has been made and shows it.</summary>
         private void Show(ComponentForm form, TradingUserControl component)
         {
-            form.SetComponent(component);
+            if (form.Component == null) { form.SetComponent(component); }
             forms.Add(form);
             form.FormClosed += (s, e) => forms.Remove(form);
             opening = null;
@@ -182,10 +182,17 @@ namespace MelnoNor.Trading.Platform.Components
             var saved = info as DealingRateSerializationInfo;
             var form = NewForm(Caption(TradingComponent.DealingRateControlWin), new Size(760, 420), true);
             var win = CreateDealingRates(form, DealingRateControlMode.PanelMode, new DealingRateOrderCommand(Placer), saved);
-            var groups = saved?.DealingRateGroupsInfoCollections ?? new DealingRateGroupSerializationInfo[0];
-            foreach (ISymbol symbol in SavedSymbols(groups.SelectMany(g => g.DealingRateSymbolsInfo ?? new DealingRateSymbolSerializationInfo[0]).Select(s => s.ItemCode)))
+            var cells = (saved?.DealingRateGroupsInfoCollections ?? new DealingRateGroupSerializationInfo[0])
+                .SelectMany(g => g.DealingRateSymbolsInfo ?? new DealingRateSymbolSerializationInfo[0]).ToList();
+            foreach (ISymbol symbol in SavedSymbols(cells.Select(c => c.ItemCode)))
             {
-                win.AddDealingRateSymbol(symbol);
+                var cell = win.AddDealingRateSymbol(symbol);
+                var cellInfo = cells.FirstOrDefault(c => c.ItemCode == symbol.ItemCode);
+                if (cellInfo == null) { continue; }
+                // The saved quantity is the index of the lots chosen.
+                cell.CurrentCellStyleLevel = cellInfo.CellStyleLevel;
+                cell.SlideValue = cellInfo.SliderValue;
+                cell.LotsIndex = cellInfo.Quantity;
             }
             if (saved != null) { win.DealingRateControl.SetDealingRateCellStyle(saved.DealingRateCellStyleInfo); }
             win.DealingRateControl.OnDetachDealingRateCell += (s, e) => Open(() => OpenDetachedCell(e));
@@ -215,6 +222,8 @@ namespace MelnoNor.Trading.Platform.Components
         private DealingRateControlWin CreateDealingRates(ComponentForm form, DealingRateControlMode mode, Commands.ICommand placeOrder, ComponentSerializationInfo info)
         {
             var win = new DealingRateControlWin(mode, form);
+            // In its dock panel from the start: the panel's caption counts the symbols.
+            form.SetComponent(win);
             var factories = new ComponentFactories(Feeds);
             var control = win.DealingRateControl;
             control.PlaceOrderCommand = placeOrder;
@@ -280,6 +289,7 @@ namespace MelnoNor.Trading.Platform.Components
             win.Initialize();
             win.Localize();
             foreach (ISymbol symbol in SavedSymbols(saved?.TickerSymbolsInfo?.Select(s => s.ItemCode))) { win.AddTickerSymbol(symbol); }
+            if (saved != null && saved.SymbolFontSize > 0) { win.TickerControl.SetControlFontSize(saved.SymbolFontSize); }
             win.TickerControl.ManageSymbols += (s, e) =>
             {
                 var chosen = SymbolsDialog.Choose(form, Feeds.Connection.Symbols, win.GetCurrentSymbols());

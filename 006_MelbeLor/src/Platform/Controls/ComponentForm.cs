@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using MelnoNor.Trading.Components.Common;
+using MelnoNor.Trading.Components.Docking;
 using MelnoNor.Trading.Settings;
 
 namespace MelnoNor.Trading.Platform.Controls
@@ -33,13 +34,17 @@ namespace MelnoNor.Trading.Platform.Controls
 
         public string StatusText { get { return statusLabel.Text; } }
 
-        /// <summary>Fills the window with the component.</summary>
+        /// <summary>Fills the window with the component, in a dock panel whose caption (e.g. with the count of symbols) is the window's title.</summary>
         public void SetComponent(TradingUserControl component)
         {
             Component = component;
+            var panel = new DockPanelEx { Dock = DockStyle.Fill, Text = Text };
+            panel.PanelInfo.Text = Text;
+            panel.TextChanged += (s, e) => Text = panel.Text;
             component.Dock = DockStyle.Fill;
-            Controls.Add(component);
-            component.BringToFront();
+            panel.Controls.Add(component);
+            Controls.Add(panel);
+            panel.BringToFront();
         }
 
         /// <summary>Runs the action on the window's thread, unless the window is gone.</summary>
