@@ -163,7 +163,8 @@ namespace MelbeLor.Tests.Platform
             // Where the ticker opens (Windows) it is saved from its window; where WPF can't load, its
             // load error is shown and its saved info is kept.
             bool opened = runner.Components.Forms.Any();
-            if (!opened) { Assert.StartsWith("Price ticker could not be opened (the WPF components need Windows)", form.StatusText); }
+            if (!opened) { Assert.StartsWith("Price ticker could not be opened (the WPF components need Windows)", form.MessageText);
+            Assert.StartsWith("Connected to", form.StatusText); }
             File.Delete(layoutPath);
             runner.SaveLayout();
 

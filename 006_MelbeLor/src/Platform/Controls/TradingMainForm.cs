@@ -19,6 +19,7 @@ namespace MelnoNor.Trading.Platform.Controls
     {
         private readonly TradingServerConnection connection;
         private readonly ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
+        private readonly ToolStripStatusLabel messageLabel = new ToolStripStatusLabel { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
         private readonly List<ToolStripMenuItem> componentItems = new List<ToolStripMenuItem>();
         private TradingComponents components;
 
@@ -44,6 +45,7 @@ namespace MelnoNor.Trading.Platform.Controls
             MainMenu.Items.Add(windows);
             var status = new StatusStrip();
             status.Items.Add(statusLabel);
+            status.Items.Add(messageLabel);
             var logo = new PictureBox
             {
                 Image = ApplicationConfiguration.Images.Company_Logo_Big,
@@ -67,6 +69,9 @@ namespace MelnoNor.Trading.Platform.Controls
 
         public string StatusText { get { return statusLabel.Text; } }
 
+        /// <summary>The last message of the platform's components, shown beside the connection's status.</summary>
+        public string MessageText { get { return messageLabel.Text; } }
+
         /// <summary>The WPF components opened from the Windows menu; their items are enabled once the server's data has loaded.</summary>
         public TradingComponents Components
         {
@@ -82,7 +87,7 @@ namespace MelnoNor.Trading.Platform.Controls
             }
         }
 
-        public void ShowStatus(string text) { statusLabel.Text = text; }
+        public void ShowStatus(string text) { messageLabel.Text = text; }
 
         /// <summary>Enables the components' menu items.</summary>
         public void EnableComponents()
