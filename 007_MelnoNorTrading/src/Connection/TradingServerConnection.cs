@@ -29,7 +29,6 @@ namespace MelnoNor.Trading.Connection
 
         public string Server { get; private set; }
         public int Port { get; private set; }
-        public bool IsConnected { get { return tcp != null && tcp.Connected; } }
 
         /// <summary>The symbols received from the server, in the order it sent them.</summary>
         public IList<Symbol> Symbols
@@ -37,14 +36,8 @@ namespace MelnoNor.Trading.Connection
             get { lock (symbols) { return symbols.Values.OrderBy(s => s.Id).ToList(); } }
         }
 
-        /// <summary>Raised once all the symbols have been received.</summary>
-        public event EventHandler SymbolsReceived;
-
         /// <summary>Raised for each line the server pushes that is not a symbol, a quote or an answer.</summary>
         public event EventHandler<ServerMessageEventArgs> MessageReceived;
-
-        /// <summary>Raised when the connection closes.</summary>
-        public event EventHandler Disconnected;
 
         /// <summary>Connects and waits until the server has sent its symbols.</summary>
         public async Task ConnectAsync(string server, int port)
@@ -107,7 +100,6 @@ namespace MelnoNor.Trading.Connection
                 foreach (var p in pending.Values) { p.TrySetException(new IOException("The trading server closed the connection.")); }
                 pending.Clear();
             }
-            Disconnected?.Invoke(this, EventArgs.Empty);
         }
 
         private void Dispatch(string[] f)
@@ -121,7 +113,6 @@ namespace MelnoNor.Trading.Connection
                     break;
                 case "READY":
                     ready.TrySetResult(true);
-                    SymbolsReceived?.Invoke(this, EventArgs.Empty);
                     break;
                 case "QUOTE":
                     FindSymbol(f[1])?.UpdatePrice(ParseDouble(f[2]), ParseDouble(f[3]), new DateTime(long.Parse(f[4], Invariant), DateTimeKind.Utc));

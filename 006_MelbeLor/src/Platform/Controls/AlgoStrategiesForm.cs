@@ -79,8 +79,6 @@ namespace MelnoNor.Trading.Platform.Controls
 
         public ComboBox Strategies { get { return strategies; } }
 
-        public AlgoRunner Runner { get { return runner; } }
-
         public void StartStrategy()
         {
             var strategy = (AlgoStrategy)Activator.CreateInstance((Type)strategies.SelectedItem);
