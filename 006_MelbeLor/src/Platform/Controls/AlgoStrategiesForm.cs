@@ -13,11 +13,8 @@ namespace MelnoNor.Trading.Platform.Controls
     /// Runs a sample strategy on a symbol: its parameters, start and stop, its messages, and the
     /// account's positions and balance as the server reports them.
     /// </summary>
-    public class AlgoStrategiesForm : Form
+    public class AlgoStrategiesForm : ScriptForm
     {
-        private readonly TradingServerConnection connection;
-        private readonly ComboBox symbols = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 };
-        private readonly ComboBox strategies = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 260 };
         private readonly Button start = new Button { Text = "Start", AutoSize = true };
         private readonly Button stop = new Button { Text = "Stop", AutoSize = true, Enabled = false };
         private readonly Label account = new Label { Dock = DockStyle.Top, Height = 24, Padding = new Padding(4) };
@@ -25,63 +22,38 @@ namespace MelnoNor.Trading.Platform.Controls
         private AlgoRunner runner;
         private MessageLog log;
 
-        public AlgoStrategiesForm(TradingServerConnection connection)
+        public AlgoStrategiesForm(TradingServerConnection connection) : base(connection, "Strategy", ScriptParameters.Strategies())
         {
-            this.connection = connection;
             Text = "Algo strategies";
             ClientSize = new Size(1000, 620);
-            Parameters = new ScriptParameterGrid { Dock = DockStyle.Left, Width = 260 };
-            Positions = new DataGridView
-            {
-                Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill,
-            };
+            Positions = NewGrid(DataGridViewAutoSizeColumnsMode.Fill);
             foreach (var column in new[] { "Id", "Symbol", "Side", "Quantity", "Entry", "Take profit", "Stop loss", "Profit", "Pips", "Order" })
             {
                 Positions.Columns.Add(column, column);
             }
             Messages = new ListBox { Dock = DockStyle.Bottom, Height = 200, HorizontalScrollbar = true };
-            var top = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
-            top.Controls.AddRange(new Control[] { new Label { Text = "Symbol", AutoSize = true, Padding = new Padding(6) }, symbols,
-                new Label { Text = "Strategy", AutoSize = true, Padding = new Padding(6) }, strategies, start, stop });
+            TopBar.Controls.AddRange(new Control[] { start, stop });
             Controls.Add(Positions);
             Controls.Add(account);
             Controls.Add(new Splitter { Dock = DockStyle.Left });
             Controls.Add(Parameters);
             Controls.Add(new Splitter { Dock = DockStyle.Bottom });
             Controls.Add(Messages);
-            Controls.Add(top);
+            Controls.Add(TopBar);
 
-            symbols.Items.AddRange(connection.Symbols.Select(s => (object)s.ItemCode).ToArray());
-            strategies.DisplayMember = "Name";
-            strategies.Items.AddRange(ScriptParameters.Strategies().Cast<object>().ToArray());
-            strategies.SelectedIndexChanged += (s, e) =>
-            {
-                var strategy = Activator.CreateInstance((Type)strategies.SelectedItem);
-                ScriptParameters.SetDefaults(strategy);
-                Parameters.ShowInputs(strategy);
-            };
             start.Click += (s, e) => StartStrategy();
             stop.Click += (s, e) => StopStrategy();
             refresh.Tick += (s, e) => ShowAccount();
             refresh.Start();
-            if (symbols.Items.Count > 0) { symbols.SelectedIndex = 0; }
-            if (strategies.Items.Count > 0) { strategies.SelectedIndex = 0; }
         }
-
-        public ScriptParameterGrid Parameters { get; }
 
         public DataGridView Positions { get; }
 
         public ListBox Messages { get; }
 
-        public ComboBox Symbols { get { return symbols; } }
-
-        public ComboBox Strategies { get { return strategies; } }
-
         public void StartStrategy()
         {
-            var strategy = (AlgoStrategy)Activator.CreateInstance((Type)strategies.SelectedItem);
+            var strategy = (AlgoStrategy)Activator.CreateInstance(ScriptType);
             try { Parameters.ApplyInputs(strategy); }
             catch (FormatException e) { Messages.Items.Add(e.Message); return; }
             log = new MessageLog();
@@ -90,10 +62,10 @@ namespace MelnoNor.Trading.Platform.Controls
                 Messages.Items.Add(message);
                 Messages.TopIndex = Messages.Items.Count - 1;
             });
-            runner = new AlgoRunner(connection, strategy, (string)symbols.SelectedItem, log);
-            log.WriteInfo("Starting " + strategy + " on " + symbols.SelectedItem);
+            runner = new AlgoRunner(connection, strategy, (string)Symbols.SelectedItem, log);
+            log.WriteInfo("Starting " + strategy + " on " + Symbols.SelectedItem);
             runner.Start();
-            start.Enabled = symbols.Enabled = strategies.Enabled = Parameters.Enabled = false;
+            start.Enabled = Symbols.Enabled = Scripts.Enabled = Parameters.Enabled = false;
             stop.Enabled = true;
         }
 
@@ -103,7 +75,7 @@ namespace MelnoNor.Trading.Platform.Controls
             log.WriteInfo("Stopping " + runner.Script);
             runner.Stop();
             runner = null;
-            start.Enabled = symbols.Enabled = strategies.Enabled = Parameters.Enabled = true;
+            start.Enabled = Symbols.Enabled = Scripts.Enabled = Parameters.Enabled = true;
             stop.Enabled = false;
         }
 
@@ -124,12 +96,6 @@ namespace MelnoNor.Trading.Platform.Controls
                 if (i >= Positions.Rows.Count) { Positions.Rows.Add(values); }
                 else { Positions.Rows[i].SetValues(values); }
             }
-        }
-
-        private void Post(Action action)
-        {
-            try { if (IsHandleCreated && !IsDisposed) { BeginInvoke(action); } }
-            catch (InvalidOperationException) { }
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)

@@ -15,55 +15,26 @@ namespace MelnoNor.Trading.Platform.Controls
     /// Runs an indicator of the library on a symbol's bars from the server and shows each of its
     /// outputs per bar, newest first, updated as bars close.
     /// </summary>
-    public class IndicatorsForm : Form
+    public class IndicatorsForm : ScriptForm
     {
-        private readonly TradingServerConnection connection;
-        private readonly ComboBox symbols = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 };
-        private readonly ComboBox indicators = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 260 };
         private readonly Button run = new Button { Text = "Run", AutoSize = true };
         private readonly Label status = new Label { AutoSize = true, Padding = new Padding(6) };
         private AlgoRunner runner;
 
-        public IndicatorsForm(TradingServerConnection connection)
+        public IndicatorsForm(TradingServerConnection connection) : base(connection, "Indicator", ScriptParameters.Indicators())
         {
-            this.connection = connection;
             Text = "Indicators";
             ClientSize = new Size(900, 560);
-            Parameters = new ScriptParameterGrid { Dock = DockStyle.Left, Width = 260 };
-            Values = new DataGridView
-            {
-                Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells,
-            };
-            var top = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
-            top.Controls.AddRange(new Control[] { new Label { Text = "Symbol", AutoSize = true, Padding = new Padding(6) }, symbols,
-                new Label { Text = "Indicator", AutoSize = true, Padding = new Padding(6) }, indicators, run, status });
+            Values = NewGrid(DataGridViewAutoSizeColumnsMode.AllCells);
+            TopBar.Controls.AddRange(new Control[] { run, status });
             Controls.Add(Values);
             Controls.Add(new Splitter { Dock = DockStyle.Left });
             Controls.Add(Parameters);
-            Controls.Add(top);
-
-            symbols.Items.AddRange(connection.Symbols.Select(s => (object)s.ItemCode).ToArray());
-            indicators.DisplayMember = "Name";
-            indicators.Items.AddRange(ScriptParameters.Indicators().Cast<object>().ToArray());
-            indicators.SelectedIndexChanged += (s, e) =>
-            {
-                var indicator = Activator.CreateInstance((Type)indicators.SelectedItem);
-                ScriptParameters.SetDefaults(indicator);
-                Parameters.ShowInputs(indicator);
-            };
+            Controls.Add(TopBar);
             run.Click += (s, e) => Run();
-            if (symbols.Items.Count > 0) { symbols.SelectedIndex = 0; }
-            if (indicators.Items.Count > 0) { indicators.SelectedIndex = 0; }
         }
 
-        public ScriptParameterGrid Parameters { get; }
-
         public DataGridView Values { get; }
-
-        public ComboBox Symbols { get { return symbols; } }
-
-        public ComboBox Indicators { get { return indicators; } }
 
         public string Status { get { return status.Text; } }
 
@@ -71,7 +42,7 @@ namespace MelnoNor.Trading.Platform.Controls
         public void Run()
         {
             StopRunner();
-            var type = (Type)indicators.SelectedItem;
+            var type = ScriptType;
             var indicator = (AlgoIndicator)Activator.CreateInstance(type);
             try { Parameters.ApplyInputs(indicator); }
             catch (FormatException e) { status.Text = e.Message; return; }
@@ -84,7 +55,7 @@ namespace MelnoNor.Trading.Platform.Controls
 
             var log = new MessageLog();
             log.Written += (kind, message) => Post(() => status.Text = message);
-            runner = new AlgoRunner(connection, indicator, (string)symbols.SelectedItem, log);
+            runner = new AlgoRunner(connection, indicator, (string)Symbols.SelectedItem, log);
             var current = runner;
             runner.Calculated += () =>
             {
@@ -102,14 +73,8 @@ namespace MelnoNor.Trading.Platform.Controls
                     status.Text = string.Format(CultureInfo.InvariantCulture, "{0} on {1}: {2} bars", type.Name, current.Series.Name, rows.Count);
                 });
             };
-            status.Text = "Loading " + symbols.SelectedItem + " ...";
+            status.Text = "Loading " + Symbols.SelectedItem + " ...";
             runner.Start();
-        }
-
-        private void Post(Action action)
-        {
-            try { if (IsHandleCreated && !IsDisposed) { BeginInvoke(action); } }
-            catch (InvalidOperationException) { }
         }
 
         private void StopRunner()
