@@ -71,7 +71,7 @@ namespace MelnoNor.Algo
             TradeSide = (TradeSide)Enum.Parse(typeof(TradeSide), f[i + 4]);
             Quantity = AccountBook.Double(f[i + 5]);
             EntryPrice = AccountBook.Double(f[i + 6]);
-            EntryTime = new DateTime(long.Parse(f[i + 7], CultureInfo.InvariantCulture), DateTimeKind.Utc);
+            EntryTime = TradingServerConnection.ParseTime(f[i + 7]);
             TakeProfit = AccountBook.Level(f[i + 8]);
             StopLoss = AccountBook.Level(f[i + 9]);
             UnrealizedProfit = AccountBook.Double(f[i + 10]);

@@ -25,7 +25,7 @@ namespace MelnoNor.Algo
         {
             return new Bar
             {
-                TradeTime = new DateTime(long.Parse(f[i], CultureInfo.InvariantCulture), DateTimeKind.Utc),
+                TradeTime = TradingServerConnection.ParseTime(f[i]),
                 OpenPrice = TradingServerConnection.ParseDouble(f[i + 1]),
                 HighPrice = TradingServerConnection.ParseDouble(f[i + 2]),
                 LowPrice = TradingServerConnection.ParseDouble(f[i + 3]),

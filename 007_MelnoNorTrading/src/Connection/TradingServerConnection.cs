@@ -80,6 +80,9 @@ namespace MelnoNor.Trading.Connection
 
         public static double ParseDouble(string s) { return double.Parse(s, Invariant); }
 
+        /// <summary>A time the server sends: UTC ticks.</summary>
+        public static DateTime ParseTime(string s) { return new DateTime(long.Parse(s, Invariant), DateTimeKind.Utc); }
+
         private void ReadLoop()
         {
             try
@@ -115,7 +118,7 @@ namespace MelnoNor.Trading.Connection
                     ready.TrySetResult(true);
                     break;
                 case "QUOTE":
-                    FindSymbol(f[1])?.UpdatePrice(ParseDouble(f[2]), ParseDouble(f[3]), new DateTime(long.Parse(f[4], Invariant), DateTimeKind.Utc));
+                    FindSymbol(f[1])?.UpdatePrice(ParseDouble(f[2]), ParseDouble(f[3]), ParseTime(f[4]));
                     break;
                 case "RES":
                     TaskCompletionSource<string[]> tcs;

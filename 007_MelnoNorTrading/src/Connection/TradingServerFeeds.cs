@@ -59,7 +59,7 @@ namespace MelnoNor.Trading.Connection
         {
             DateTime sent = DateTime.UtcNow;
             var time = await Connection.RequestAsync("TIME").ConfigureAwait(false);
-            ServerTimeOffset = new DateTime(long.Parse(time[0], Invariant), DateTimeKind.Utc) - sent;
+            ServerTimeOffset = TradingServerConnection.ParseTime(time[0]) - sent;
 
             var f = await Connection.RequestAsync("ACCOUNTS").ConfigureAwait(false);
             lock (accounts)
@@ -124,7 +124,7 @@ namespace MelnoNor.Trading.Connection
             Symbol symbol = Connection.FindSymbol(f[i + 1]);
             if (symbol == null) { return null; }
             return new BinaryOptionContract(new BinaryOptionInstrument(symbol, int.Parse(f[i + 2], Invariant)),
-                new DateTime(long.Parse(f[i + 3], Invariant), DateTimeKind.Utc),
+                TradingServerConnection.ParseTime(f[i + 3]),
                 TradingServerConnection.ParseDouble(f[i + 4]), TradingServerConnection.ParseDouble(f[i + 5]))
             {
                 Id = int.Parse(f[i], Invariant),
