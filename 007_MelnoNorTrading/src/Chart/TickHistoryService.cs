@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using MelnoNor.Trading.Binders;
 using MelnoNor.Trading.Data;
 
 namespace MelnoNor.Trading.Chart
@@ -10,7 +11,7 @@ namespace MelnoNor.Trading.Chart
     /// Keeps the latest ticks of the symbols it watches and answers history requests with them:
     /// the trading server sends prices as they change and keeps no history of its own.
     /// </summary>
-    public class TickHistoryService : IChartHistoryService
+    public class TickHistoryService : IChartHistoryService, IDataSubscriber
     {
         private readonly Dictionary<string, List<BarData>> ticks = new Dictionary<string, List<BarData>>(StringComparer.OrdinalIgnoreCase);
         private readonly int capacity;
@@ -21,18 +22,19 @@ namespace MelnoNor.Trading.Chart
             foreach (ISymbol symbol in symbols)
             {
                 ticks[Key(symbol.ItemCode)] = new List<BarData>();
-                symbol.PriceUpdated += Symbol_PriceUpdated;
+                new SymbolTickBinder(symbol, this);
             }
         }
 
         private static string Key(string itemCode) { return itemCode.Replace("/", string.Empty); }
 
-        private void Symbol_PriceUpdated(object sender, PriceUpdateEventArgs e)
+        /// <summary>Keeps each tick of a symbol as its binder hands it to the charts.</summary>
+        public void BarUpdate(string symbol, Periodicity barType, int barSize, BarData bar)
         {
-            List<BarData> list = ticks[Key(e.Symbol.ItemCode)];
+            List<BarData> list = ticks[Key(symbol)];
             lock (list)
             {
-                list.Add(new BarData { TradeDate = e.Symbol.Time, OpenPrice = e.Symbol.Bid, ClosePrice = e.Symbol.Ask, IsNewBar = true });
+                list.Add(bar);
                 if (list.Count > capacity) { list.RemoveAt(0); }
             }
         }
