@@ -1011,8 +1011,6 @@ namespace MelnoNor.Trading.FinancialCalculators
 					MovingAverage.WellesWilderSmoothingMovingAverage(InputSeries, CalculationShortPeriod, ShortMA.Count + CalculationShortPeriod, CalculationLimit, ShortMA);
 					break;
 				case MovingAverageType.WeightedMovingAverage:
-					// Only the weighted case resumes from the MA series counts. The other cases
-					// start at CalculationstartIndex plus the period.
 					MovingAverage.WeightedMovingAverage(InputSeries, CalculationLongPeriod, LongMA.Count + CalculationLongPeriod, CalculationLimit, LongMA);
 					MovingAverage.WeightedMovingAverage(InputSeries, CalculationShortPeriod, ShortMA.Count + CalculationShortPeriod, CalculationLimit, ShortMA);
 					break;
