@@ -102,10 +102,7 @@ namespace MelnoNor.Trading.FinancialCalculators
         public static void AverageTrueRange(IChartDataSeries InputSeries, int CalculationPeriod, int CalculationStartIndex, int CalculationLimit,
             IIndicatorDataSeries AverageTrueRangeSeries, IIndicatorDataSeries TrueRangeSeries)
         {
-            for (int i = TrueRangeSeries.Count; i < CalculationLimit; i++)
-            {
-                TrueRangeSeries.Add(InputSeries[i].TradeTime, TrueRange(InputSeries, i));
-            }
+            Volatality.TrueRange(InputSeries, TrueRangeSeries.Count, CalculationLimit, TrueRangeSeries);
             for (int i = CalculationStartIndex; i < CalculationLimit; i++)
             {
                 double atr = 0;
