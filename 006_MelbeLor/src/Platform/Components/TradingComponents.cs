@@ -339,7 +339,13 @@ namespace MelnoNor.Trading.Platform.Components
             });
             Feeds.ContractOpened += opened;
             Feeds.ContractClosed += closed;
-            form.FormClosed += (s, e) => { Feeds.ContractOpened -= opened; Feeds.ContractClosed -= closed; };
+            form.FormClosed += (s, e) =>
+            {
+                Feeds.ContractOpened -= opened;
+                Feeds.ContractClosed -= closed;
+                // The cells' charts stop following their symbols' prices with the window.
+                foreach (var cell in win.GetBinaryOptionCells()) { (cell.ChartVM?.Binder)?.Dispose(); }
+            };
             Show(form, win);
         }
 
