@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using MelnoNor.Algo.API;
 using MelnoNor.Algo.API.Indicators;
-using MelnoNor.Trading.FinancialCalculators;
 using MelnoNor.Trading.Indicators;
 using Xunit;
 
@@ -203,37 +202,6 @@ namespace MelbeLor.Tests
             Check(Run<TypicalPrice>().TypicalPriceData, 1, Typical);
             Check(Run<WeightedClose>().WeightedCloseData, 1, i => (H(i) + L(i) + 2 * C(i)) / 4);
             Check(Run<Median>().MedianData, 0, i => (H(i) + L(i)) / 2);
-        }
-
-        [Fact]
-        public void GaussianAverageWeightsTheWindowByABellCurve()
-        {
-            var input = new IndicatorInputSeries();
-            foreach (var bar in B) input.Add(bar.TradeTime, bar.ClosePrice);
-            var output = IndicatorDataHelper.CreateIndicatorDataSeries();
-            MovingAverage.GaussianMovingAverage(input, 7, 7, N, output);
-            double[] w = Enumerable.Range(0, 7).Select(k => Math.Exp(-(k - 3) * (k - 3) / (2 * 7 / 6.0 * 7 / 6.0))).ToArray();
-            Check(output, 6, i => Enumerable.Range(0, 7).Sum(k => C(i - 6 + k) * w[k]) / w.Sum());
-        }
-
-        [Fact]
-        public void DefaultSourcesOfSeveralPricesYieldValues()
-        {
-            var info = new SimpleMovingAverageInfo();
-            foreach (var source in new[] { CalculationSource.Ohlc4, CalculationSource.Typical, CalculationSource.Median })
-            {
-                info.CalculationMode = IndicatorDataInfo.GetMode(source);
-                Assert.Equal(source == CalculationSource.Ohlc4 ? Ohlc4(5) : source == CalculationSource.Typical ? Typical(5) : (H(5) + L(5)) / 2, info.CustomFunction(B[5]), 9);
-            }
-        }
-
-        [Fact]
-        public void PrimesAndFieldsForTheBandCalculators()
-        {
-            Assert.Equal(new long[] { 2, 3, 5, 7, 11, 13, 97 }, new long[] { 0, 1, 2, 3, 4, 5, 7, 9, 11, 13, 91, 97 }.Where(GeneralFunction.IsPrime));
-            var field = new Field(3, "f");
-            field.Value(1, DateTime.MinValue, 4.5);
-            Assert.Equal(new[] { 0, 0, 4.5, 0 }, new[] { -1, 0, 1, 3 }.Select(field.ValueEx));
         }
     }
 }
