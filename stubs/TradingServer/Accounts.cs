@@ -20,8 +20,9 @@
 // symbol's last digit. A market order fills at the ask (Buy) or the bid (Sell); a Limit order fills when the
 // price reaches its target from above (Buy) or below (Sell), a Stop order the other way round. The take
 // profit and stop loss of a market order are measured from its fill price, of a pending order from its
-// target, of a modified position from its current closing price. Quantities are lots (ContractSize units
-// of the symbol); the profit of a symbol quoted in another currency than USD (USDxxx) is converted at the bid.
+// target, of a modified position from its current closing price. A pending order whose fill the free margin
+// doesn't cover is cancelled. Quantities are lots (ContractSize units of the symbol); the profit of a symbol
+// quoted in another currency than USD (USDxxx) is converted at the bid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -194,13 +195,15 @@ namespace TradingServer
             return Fields(o);
         }
 
+        private bool Covers(ServerAccount account, ServerPosition p)
+        {
+            return p.Margin(account.Leverage) <= Equity(account) - Margin(account);
+        }
+
         /// <summary>Opens the position if the account's free margin covers it.</summary>
         private void Open(ServerAccount account, ServerPosition p)
         {
-            if (p.Margin(account.Leverage) > Equity(account) - Margin(account))
-            {
-                throw new RefusedException("Not enough free margin");
-            }
+            if (!Covers(account, p)) { throw new RefusedException("Not enough free margin"); }
             positions[p.Id] = p;
             Push("POSITION", "OPENED", Fields(p));
             Push("ACCOUNT", Fields(account));
@@ -228,7 +231,7 @@ namespace TradingServer
             return Fields(part);
         }
 
-        /// <summary>Fills the orders whose price is reached, closes positions at their take profit or stop loss, and reports the profits.</summary>
+        /// <summary>Fills the orders whose price is reached (cancels those the free margin doesn't cover), closes positions at their take profit or stop loss, and reports the profits.</summary>
         private void OnTicked()
         {
             lock (sync)
@@ -241,9 +244,10 @@ namespace TradingServer
                         Id = ++lastId, AccountId = o.AccountId, PendingId = o.Id, Symbol = o.Symbol, Buy = o.Buy, Quantity = o.Quantity,
                         EntryPrice = o.Buy ? o.Symbol.Ask : o.Symbol.Bid, EntryTime = DateTime.UtcNow, TakeProfit = o.TakeProfit, StopLoss = o.StopLoss,
                     };
+                    var account = accounts.First(x => x.Id == o.AccountId);
+                    if (!Covers(account, p)) { Push("ORDER", "CANCELLED", Fields(o)); continue; }
                     Push("ORDER", "FILLED", Fields(o));
-                    try { Open(accounts.First(x => x.Id == o.AccountId), p); }
-                    catch (RefusedException) { }
+                    Open(account, p);
                 }
                 foreach (var p in positions.Values.ToList())
                 {
