@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using MelnoNor.Trading.Settings;
+using MelnoNor.Trading.Utilities;
 
 namespace MelnoNor.Trading.Data
 {
@@ -51,7 +52,7 @@ namespace MelnoNor.Trading.Data
 
         private string Format(double price)
         {
-            return price.ToString("F" + DotPosition.ToString(CultureInfo.InvariantCulture), CultureInfo.CurrentCulture);
+            return price.ToString(StringConstants.FixedNumberformat(DotPosition), CultureInfo.CurrentCulture);
         }
 
         public event EventHandler<PriceUpdateEventArgs> PriceUpdated;
