@@ -34,9 +34,7 @@ namespace DevExpress.Skins
 {
     public static class SkinManager
     {
-        public static bool AllowFormSkins { get; private set; }
-
-        public static void EnableFormSkins() { AllowFormSkins = true; }
+        public static void EnableFormSkins() { }
     }
 
     public class SkinColors

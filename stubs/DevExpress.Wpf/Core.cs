@@ -25,19 +25,9 @@ namespace DevExpress.Xpf.Core
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
 
         public static void SetThemeName(DependencyObject element, string value) { element.SetValue(ThemeNameProperty, value); }
-
-        public static string GetThemeName(DependencyObject element) { return (string)element.GetValue(ThemeNameProperty); }
     }
 
     public class ValueChangedEventArgs<T> : EventArgs
     {
-        public ValueChangedEventArgs(T oldValue, T newValue)
-        {
-            OldValue = oldValue;
-            NewValue = newValue;
-        }
-
-        public T OldValue { get; }
-        public T NewValue { get; }
     }
 }
