@@ -176,8 +176,10 @@ namespace MelnoNor.Trading.Connection
 
         private void OnDepth(string[] f)
         {
+            // Read once: a depth grid unsubscribes on its own thread, maybe between a check and the call.
+            var depthUpdated = DepthUpdated;
             Symbol symbol = Connection.FindSymbol(f[1]);
-            if (symbol == null || DepthUpdated == null) { return; }
+            if (symbol == null || depthUpdated == null) { return; }
             int levels = (f.Length - 2) / 4;
             var bids = new MarketDepthSide[levels];
             var offers = new MarketDepthSide[levels];
@@ -187,7 +189,7 @@ namespace MelnoNor.Trading.Connection
                 bids[l] = new MarketDepthSide { Price = TradingServerConnection.ParseDouble(f[i]), Quantity = TradingServerConnection.ParseDouble(f[i + 1]) };
                 offers[l] = new MarketDepthSide { Price = TradingServerConnection.ParseDouble(f[i + 2]), Quantity = TradingServerConnection.ParseDouble(f[i + 3]) };
             }
-            DepthUpdated(this, new MarketDepthEventArgs(symbol, bids, offers));
+            depthUpdated(this, new MarketDepthEventArgs(symbol, bids, offers));
         }
     }
 
