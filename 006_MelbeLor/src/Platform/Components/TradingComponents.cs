@@ -72,9 +72,12 @@ namespace MelnoNor.Trading.Platform.Components
         /// <summary>Raised with each load error of a component, and each answer to an order.</summary>
         public event EventHandler<EventArgs<string>> Status;
 
+        /// <summary>Shows the text in each window; called on the threads of the server's answers and pushes.</summary>
         private void ShowStatus(string text)
         {
-            foreach (var form in forms.ToArray()) { form.ShowStatus(text); }
+            ComponentForm[] open;
+            lock (forms) { open = forms.ToArray(); }
+            foreach (var form in open) { form.ShowStatus(text); }
             Status?.Invoke(this, new EventArgs<string>(text));
         }
 
@@ -154,8 +157,8 @@ namespace MelnoNor.Trading.Platform.Components
         private void Show(ComponentForm form, TradingUserControl component)
         {
             if (form.Component == null) { form.SetComponent(component); }
-            forms.Add(form);
-            form.FormClosed += (s, e) => forms.Remove(form);
+            lock (forms) { forms.Add(form); }
+            form.FormClosed += (s, e) => { lock (forms) { forms.Remove(form); } };
             opening = null;
             form.Show(owner);
         }
