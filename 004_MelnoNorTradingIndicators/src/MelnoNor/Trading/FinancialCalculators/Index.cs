@@ -76,10 +76,9 @@ namespace MelnoNor.Trading.FinancialCalculators
         {
             for (int i = Math.Max(CalculationStartIndex, CalculationPeriod) - 1; i < CalculationLimit; i++)
             {
-                double mean = 0, sum = 0;
+                double mean = 0;
                 for (int j = i - CalculationPeriod + 1; j <= i; j++) mean += InputSeries[j].Value / CalculationPeriod;
-                for (int j = i - CalculationPeriod + 1; j <= i; j++) sum += (InputSeries[j].Value - mean) * (InputSeries[j].Value - mean);
-                OutputSeries.Add(InputSeries[i].TradeTime, Math.Sqrt(sum / CalculationPeriod));
+                OutputSeries.Add(InputSeries[i].TradeTime, TASDK.CalculateStandardDeviation(InputSeries, mean, i, CalculationPeriod));
             }
         }
 
