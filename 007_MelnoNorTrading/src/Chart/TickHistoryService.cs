@@ -9,7 +9,8 @@ namespace MelnoNor.Trading.Chart
 {
     /// <summary>
     /// Keeps the latest ticks of the symbols it watches and answers history requests with them:
-    /// the trading server sends prices as they change and keeps no history of its own.
+    /// the trading server keeps no history of ticks (its BARS are bars of the bid, not the bid and
+    /// ask ticks the charts draw).
     /// </summary>
     public class TickHistoryService : IChartHistoryService, IDataSubscriber
     {
