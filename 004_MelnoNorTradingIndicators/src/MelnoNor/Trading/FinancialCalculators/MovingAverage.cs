@@ -216,12 +216,13 @@ namespace MelnoNor.Trading.FinancialCalculators
         public static void GaussianMovingAverage(IndicatorInputSeries InputSeries, int CalculationPeriod, int CalculationStartIndex, int CalculationLimit, IIndicatorDataSeries OutputSeries) {
             double sigma = CalculationPeriod / 6.0, centre = (CalculationPeriod - 1) / 2.0;
             double[] weights = Enumerable.Range(0, CalculationPeriod).Select(k => Math.Exp(-(k - centre) * (k - centre) / (2 * sigma * sigma))).ToArray();
+            double total = weights.Sum();
             for (int i = CalculationStartIndex - 1; i < CalculationLimit; i++) {
                 double sum = 0;
                 for (int k = 0; k < CalculationPeriod; k++) {
                     sum += InputSeries[i - CalculationPeriod + 1 + k].Value * weights[k];
                 }
-                OutputSeries.Add(InputSeries[i].TradeTime, sum / weights.Sum());
+                OutputSeries.Add(InputSeries[i].TradeTime, sum / total);
             }
         }
 
