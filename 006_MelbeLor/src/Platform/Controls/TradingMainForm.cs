@@ -33,14 +33,13 @@ namespace MelnoNor.Trading.Platform.Controls
 
             MainMenu = new MenuStrip();
             var windows = new ToolStripMenuItem("Windows");
-            windows.DropDownItems.Add("Indicators", null, (s, e) => new IndicatorsForm(connection).Show(this));
-            windows.DropDownItems.Add("Algo strategies", null, (s, e) => new AlgoStrategiesForm(connection).Show(this));
+            // Like the components, the algo windows list the server's symbols and read its accounts: they open once those have loaded.
+            AddWindowItem(windows, "Indicators", () => new IndicatorsForm(connection).Show(this));
+            AddWindowItem(windows, "Algo strategies", () => new AlgoStrategiesForm(connection).Show(this));
             windows.DropDownItems.Add(new ToolStripSeparator());
             foreach (var component in new[] { TradingComponent.DealingRateControlWin, TradingComponent.Ticker, TradingComponent.BinaryOptionsSimple, TradingComponent.OrderTemplates })
             {
-                var item = new ToolStripMenuItem(TradingComponents.Caption(component), null, (s, e) => Components.Open(component, null, true)) { Enabled = false };
-                componentItems.Add(item);
-                windows.DropDownItems.Add(item);
+                AddWindowItem(windows, TradingComponents.Caption(component), () => Components.Open(component, null, true));
             }
             MainMenu.Items.Add(windows);
             var status = new StatusStrip();
@@ -89,7 +88,14 @@ namespace MelnoNor.Trading.Platform.Controls
 
         public void ShowStatus(string text) { messageLabel.Text = text; }
 
-        /// <summary>Enables the components' menu items.</summary>
+        private void AddWindowItem(ToolStripMenuItem windows, string caption, Action open)
+        {
+            var item = new ToolStripMenuItem(caption, null, (s, e) => open()) { Enabled = false };
+            componentItems.Add(item);
+            windows.DropDownItems.Add(item);
+        }
+
+        /// <summary>Enables the windows' menu items.</summary>
         public void EnableComponents()
         {
             foreach (var item in componentItems) { item.Enabled = true; }
