@@ -23,25 +23,20 @@ namespace MelnoNor.Trading.FinancialCalculators
     }
 
     /// <summary>
-    /// A named column of values, one per bar index; indexes never written read as 0.
+    /// A column of values, one per bar index; indexes never written read as 0. The callers name the
+    /// column and time each value, but only the values are read back.
     /// </summary>
     public class Field
     {
         private readonly double[] values;
-        private readonly DateTime[] times;
 
         public Field(int size, string name)
         {
             values = new double[size];
-            times = new DateTime[size];
-            Name = name;
         }
-
-        public string Name { get; }
 
         public void Value(int i, DateTime t, double v)
         {
-            times[i] = t;
             values[i] = v;
         }
 
