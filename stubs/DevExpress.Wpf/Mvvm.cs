@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.Mvvm: DelegateCommand<T>, a command that runs an action; called members only.
+// Stand-in for DevExpress.Mvvm: DelegateCommand<T>, a command that always runs its action; called members only.
 using System;
 using System.Windows.Input;
 
@@ -7,23 +7,16 @@ namespace DevExpress.Mvvm
     public class DelegateCommand<T> : ICommand
     {
         private readonly Action<T> execute;
-        private readonly Func<T, bool> canExecute;
 
-        public DelegateCommand(Action<T> execute) : this(execute, null) { }
-
-        public DelegateCommand(Action<T> execute, Func<T, bool> canExecute)
+        public DelegateCommand(Action<T> execute)
         {
             this.execute = execute ?? throw new ArgumentNullException(nameof(execute));
-            this.canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged
-        {
-            add { CommandManager.RequerySuggested += value; }
-            remove { CommandManager.RequerySuggested -= value; }
-        }
+        /// <summary>Never raised: the command can always run.</summary>
+        public event EventHandler CanExecuteChanged { add { } remove { } }
 
-        public bool CanExecute(object parameter) { return canExecute == null || canExecute((T)parameter); }
+        public bool CanExecute(object parameter) { return true; }
 
         public void Execute(object parameter) { execute((T)parameter); }
     }
