@@ -117,14 +117,6 @@ namespace MelnoNor.Trading.FinancialCalculators
             }
         }
 
-        static double TrueRange(IChartDataSeries Bars, int i)
-        {
-            double range = Bars[i].HighPrice - Bars[i].LowPrice;
-            if (i == 0) return range;
-            double close = Bars[i - 1].ClosePrice;
-            return Math.Max(range, Math.Max(Math.Abs(Bars[i].HighPrice - close), Math.Abs(Bars[i].LowPrice - close)));
-        }
-
         #endregion
 
         #region Commodity Channel Index
@@ -207,13 +199,15 @@ namespace MelnoNor.Trading.FinancialCalculators
         /// </summary>
         static void DirectionalMovement(IChartDataSeries Bars, int CalculationPeriod, int CalculationLimit, double[] PlusDI, double[] MinusDI, double[] DX)
         {
+            IIndicatorDataSeries ranges = IndicatorDataHelper.CreateIndicatorDataSeries();
+            Volatality.TrueRange(Bars, 0, CalculationLimit, ranges);
             double tr = 0, plus = 0, minus = 0;
             for (int i = 1; i < CalculationLimit; i++)
             {
                 double up = Bars[i].HighPrice - Bars[i - 1].HighPrice, down = Bars[i - 1].LowPrice - Bars[i].LowPrice;
                 double plusDM = up > down && up > 0 ? up : 0, minusDM = down > up && down > 0 ? down : 0;
                 bool seeding = i <= CalculationPeriod;
-                tr = (seeding ? tr : tr - tr / CalculationPeriod) + TrueRange(Bars, i);
+                tr = (seeding ? tr : tr - tr / CalculationPeriod) + ranges[i].Value;
                 plus = (seeding ? plus : plus - plus / CalculationPeriod) + plusDM;
                 minus = (seeding ? minus : minus - minus / CalculationPeriod) + minusDM;
                 if (i < CalculationPeriod) continue;
