@@ -88,7 +88,17 @@ namespace MelbeLor.Tests.Platform
         {
             Start();
             var account = runner.Feeds.Accounts.First(a => a.AccountId == 1002);
-            var contract = runner.Feeds.Contracts.First(c => c.BinaryOptionInstrument.Symbol.ItemCode == "GBPUSD" && c.BinaryOptionInstrument.Interval == 300);
+            Func<BinaryOptionContract> gbpusd300 = () => runner.Feeds.Contracts.LastOrDefault(c => c.BinaryOptionInstrument.Symbol.ItemCode == "GBPUSD" && c.BinaryOptionInstrument.Interval == 300);
+            var contract = gbpusd300();
+            if (contract.ExpiryTime < DateTime.UtcNow.AddSeconds(15))
+            {
+                // Near its lock-out: wait for its expiry and take the contract that the server opens next.
+                while (DateTime.UtcNow <= contract.ExpiryTime) { System.Threading.Thread.Sleep(50); }
+                server.Tick();
+                var until = DateTime.UtcNow.AddSeconds(20);
+                while (gbpusd300().ExpiryTime <= DateTime.UtcNow && DateTime.UtcNow < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                contract = gbpusd300();
+            }
             Assert.Equal(85, contract.PayoutPercentage);
             Assert.True(contract.ExpiryTime > DateTime.UtcNow);
             var order = new BinaryOptionOrderGenerator(account).GenerateBinaryOptionOrder(contract, 100, contract.Price, contract.ExpiryTime,
