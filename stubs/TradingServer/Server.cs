@@ -1,5 +1,6 @@
 // Stand-in for the trading server: a line protocol over TCP on the loopback address.
-//   server -> client: SYMBOL|id|code|name|digits|bid|ask   once per symbol after the connection opens
+//   server -> client: SYMBOL|id|code|name|digits|bid|ask|contractSize
+//                                                           once per symbol after the connection opens; a lot is contractSize units
 //                     READY|count                           after the last symbol
 //                     QUOTE|code|bid|ask|time-ticks         each price change
 //   client -> server: REQ|requestId|COMMAND|args...
@@ -76,7 +77,7 @@ namespace TradingServer
             foreach (var s in Market.Symbols)
             {
                 session.Send("SYMBOL", s.Id.ToString(CultureInfo.InvariantCulture), s.Code, s.Name,
-                    s.Digits.ToString(CultureInfo.InvariantCulture), F(s.Bid), F(s.Ask));
+                    s.Digits.ToString(CultureInfo.InvariantCulture), F(s.Bid), F(s.Ask), F(s.ContractSize));
             }
             session.Send("READY", Market.Symbols.Count.ToString(CultureInfo.InvariantCulture));
             new Thread(session.Run) { IsBackground = true, Name = "session" }.Start();

@@ -140,25 +140,52 @@ namespace MelbeLor.Tests.Platform
         }
 
         [Fact]
-        public void MarketDepthRowsAreAddedThenUpdatedFromTheServer()
+        public void TemplateQuantitiesOnBalanceAndMarginAreLotsTheServerAccepts()
+        {
+            Start();
+            var configurator = new TemplateOrdersConfigurator(new OrderTemplateQuantityCalculator(new TemplateQuantityCalcualationStrategyFactory()));
+            var onBalance = new TemplateOrder { Account = runner.Feeds.Accounts.First(a => a.AccountId == 1002), Symbol = runner.Connection.FindSymbol("XAUUSD"), OrderType = OrderType.Market, OrderSide = TradingMode.Buy };
+            var onMargin = new TemplateOrder { Account = runner.Feeds.Accounts.First(a => a.AccountId == 1001), Symbol = runner.Connection.FindSymbol("EURUSD"), OrderType = OrderType.Market, OrderSide = TradingMode.Buy };
+            configurator.Configure(new OrderTemplatesConfiguration { IsQuantitySelected = true, QuantityType = TemplateQuantityType.AllocateOnBalance, Quantity = 1 }, new[] { onBalance });
+            configurator.Configure(new OrderTemplatesConfiguration { IsQuantitySelected = true, QuantityType = TemplateQuantityType.AllocateOnMargin, Quantity = 100 }, new[] { onMargin });
+            Assert.Equal(1, onBalance.CalculatedQuantity); // 1% of 10000 over the 100 ounces of a lot
+
+            var command = new TemplateOrderCommand(runner.Components.Placer);
+            var answers = new System.Collections.Concurrent.BlockingCollection<OrderAnsweredEventArgs>();
+            runner.Components.Placer.Answered += (s, e) => answers.Add(e);
+            command.Execute(onBalance);
+            command.Execute(onMargin);
+            var until = DateTime.UtcNow.AddSeconds(20);
+            while (answers.Count < 2 && DateTime.UtcNow < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+            Assert.Equal(2, answers.Count);
+            Assert.All(answers, a => Assert.Null(a.Error));
+
+            Assert.Equal(new[] { "XAUUSD", "Buy", "1" }, Await(runner.Connection.RequestAsync("POSITIONS", 1002)).Skip(3).Take(3));
+            Assert.Equal(new[] { "EURUSD", "Buy", onMargin.CalculatedQuantity.ToString(System.Globalization.CultureInfo.InvariantCulture) }, Await(runner.Connection.RequestAsync("POSITIONS", 1001)).Skip(3).Take(3));
+            // All the free margin, less under the margin of one step (0.1 lot, about 109 at 1:100).
+            var accounts = Await(runner.Connection.RequestAsync("ACCOUNTS"));
+            Assert.InRange(TradingServerConnection.ParseDouble(accounts[Array.IndexOf(accounts, "1001") + 3]), 999800, 1000000);
+        }
+
+        [Fact]
+        public void MarketDepthIsClearedThenHandedFiveLevelsBestFirst()
         {
             Start();
             var eurusd = runner.Connection.FindSymbol("EURUSD");
             Assert.NotNull(eurusd.Session);
             Assert.NotEqual(0, eurusd.Session.Color.A);
-            var added = new System.Collections.Generic.List<MarketDepthNotifier>();
-            var updated = new System.Collections.Generic.List<MarketDepthNotifier>();
+            var rows = new System.Collections.Generic.List<MarketDepthNotifier>();
+            var cleared = new System.Collections.Generic.List<int>();
             var twice = new TaskCompletionSource<bool>();
-            using (new MarketDepthBinder(runner.Feeds, eurusd, added.Add, n => { updated.Add(n); if (updated.Count == 5) { twice.TrySetResult(true); } }))
+            using (new MarketDepthBinder(runner.Feeds, eurusd, () => cleared.Add(rows.Count), n => { rows.Add(n); if (rows.Count == 10) { twice.TrySetResult(true); } }))
             {
                 server.Tick();
                 server.Tick();
                 Pump(twice.Task);
             }
-            Assert.Equal(5, added.Count);
-            Assert.Equal(added, updated);
-            Assert.True(added[0].BidPrice > added[1].BidPrice && added[0].OfferPrice < added[1].OfferPrice);
-            Assert.All(added, row => Assert.True(row.BidSide.Valid && row.OfferSide.Valid));
+            Assert.Equal(new[] { 0, 5 }, cleared.Take(2));
+            Assert.True(rows[0].BidPrice > rows[1].BidPrice && rows[0].OfferPrice < rows[1].OfferPrice);
+            Assert.All(rows, row => Assert.True(row.BidSide.Valid && row.OfferSide.Valid));
         }
 
         [Fact]

@@ -87,7 +87,7 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
 
         /// <summary>
         /// Order: register for theme changes, apply the current skin, build the depth view for the
-        /// current level, then bind the data.
+        /// current level (and the bid/ask chart), then bind the data.
         /// </summary>
         private void Bind()
         {
@@ -105,6 +105,7 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
         public void InitializeEmbededControls()
         {
             UpdateDepthControl();
+            UpdateChartControl();
         }
 
         public virtual void ApplySkin()
@@ -138,6 +139,7 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
             }
 
             UpdateDepthControl();
+            UpdateChartControl();
         }
 
         private void UpdateDepthControl()

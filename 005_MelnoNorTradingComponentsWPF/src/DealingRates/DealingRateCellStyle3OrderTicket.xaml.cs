@@ -12,6 +12,8 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
         {
             Resources.MergedDictionaries.Add(SharedResourceDictionary.SharedDictionary);
             InitializeComponent();
+            Buy.CommandParameter = ButtonMode.Buy;
+            Sell.CommandParameter = ButtonMode.Sell;
             // The base class subscribed its own Loaded handler first, so DPI scaling is applied
             // before this handler binds.
             Loaded += DealingRateCellStyle3OrderTicket_Loaded;

@@ -355,10 +355,10 @@ namespace MelnoNor.Trading.Components.WPF.Depth
                 {
                     MarketDepthSide bidSide = bindingSource[bidSideIndex].BidSide;
                     MarketDepthSide offerSide = bindingSource[offerSideIndex].OfferSide;
-                    // Copies from the listed rows into the incoming notifier; the listed rows
-                    // themselves stay as they were.
-                    depth.BidSide.Assign(bidSide);
-                    depth.OfferSide.Assign(offerSide);
+                    // Copies the incoming notifier's levels into the listed rows, which the grid
+                    // shows; the incoming notifier itself stays as it was.
+                    bidSide.Assign(depth.BidSide);
+                    offerSide.Assign(depth.OfferSide);
                 }
             }
         }

@@ -110,7 +110,7 @@ namespace MelnoNor.Trading.Connection
             switch (f[0])
             {
                 case "SYMBOL":
-                    var symbol = new Symbol(int.Parse(f[1], Invariant), f[2], f[3], byte.Parse(f[4], Invariant));
+                    var symbol = new Symbol(int.Parse(f[1], Invariant), f[2], f[3], byte.Parse(f[4], Invariant)) { ContractSize = ParseDouble(f[7]) };
                     symbol.UpdatePrice(ParseDouble(f[5]), ParseDouble(f[6]), DateTime.UtcNow);
                     lock (symbols) { symbols[symbol.ItemCode] = symbol; }
                     break;

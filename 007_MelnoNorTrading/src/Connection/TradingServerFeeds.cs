@@ -85,7 +85,9 @@ namespace MelnoNor.Trading.Connection
 
         /// <summary>
         /// The account of the fields at the index (id|balance|equity|margin|leverage), made with a group
-        /// that trades every symbol from 0.1 to 10 lots in steps of 0.1, its margin the leverage's share.
+        /// that trades every symbol from 0.1 to 10 lots in steps of 0.1. Each update sets the margin of
+        /// one lot at the current price, as the server charges it: the lot's units, in dollars at the ask
+        /// unless the symbol is the dollar against another currency (USDxxx), over the leverage.
         /// </summary>
         private Account UpdateAccount(string[] f, int i)
         {
@@ -95,12 +97,17 @@ namespace MelnoNor.Trading.Connection
             if (account == null)
             {
                 var group = new Group { Name = "Leverage " + f[i + 4] };
-                double leverage = TradingServerConnection.ParseDouble(f[i + 4]);
                 foreach (Symbol s in Connection.Symbols)
                 {
-                    group.SetGroupSettings(s.Id, new SymbolSetting { MinOrderQuantity = 0.1, MaxOrderQuantity = 10, OrderQuantityStep = 0.1, InitialMargin = 1 / leverage });
+                    group.SetGroupSettings(s.Id, new SymbolSetting { MinOrderQuantity = 0.1, MaxOrderQuantity = 10, OrderQuantityStep = 0.1 });
                 }
                 account = new Account(id, group);
+            }
+            double leverage = TradingServerConnection.ParseDouble(f[i + 4]);
+            foreach (Symbol s in Connection.Symbols)
+            {
+                double price = s.ItemCode.StartsWith("USD", StringComparison.Ordinal) ? 1 : s.Ask;
+                account.Group.GetGroupSettings(s.Id).InitialMargin = s.ContractSize * price / leverage;
             }
             account.Balance = TradingServerConnection.ParseDouble(f[i + 1]);
             account.Equity = TradingServerConnection.ParseDouble(f[i + 2]);

@@ -5,21 +5,21 @@ using MelnoNor.Trading.Data;
 namespace MelnoNor.Trading.DealingRates
 {
     /// <summary>
-    /// Feeds a symbol's market depth from the server to a depth grid: one row per level, handed to
-    /// add the first time it holds a quantity and to update afterwards.
+    /// Feeds a symbol's market depth from the server to a depth grid: each time the server sends
+    /// it, the grid is cleared, then handed a row per level, best first.
     /// </summary>
     public class MarketDepthBinder : IBinder
     {
         private readonly TradingServerFeeds feeds;
         private readonly ISymbol symbol;
-        private readonly System.Action<MarketDepthNotifier> add, update;
-        private MarketDepthNotifier[] rows = new MarketDepthNotifier[0];
+        private readonly System.Action clear;
+        private readonly System.Action<MarketDepthNotifier> update;
 
-        public MarketDepthBinder(TradingServerFeeds feeds, ISymbol symbol, System.Action<MarketDepthNotifier> add, System.Action<MarketDepthNotifier> update)
+        public MarketDepthBinder(TradingServerFeeds feeds, ISymbol symbol, System.Action clear, System.Action<MarketDepthNotifier> update)
         {
             this.feeds = feeds;
             this.symbol = symbol;
-            this.add = add;
+            this.clear = clear;
             this.update = update;
             feeds.DepthUpdated += Feeds_DepthUpdated;
         }
@@ -27,18 +27,13 @@ namespace MelnoNor.Trading.DealingRates
         private void Feeds_DepthUpdated(object sender, MarketDepthEventArgs e)
         {
             if (e.Symbol != symbol) { return; }
+            clear();
             for (int level = 0; level < e.Bids.Length; level++)
             {
-                bool added = level >= rows.Length;
-                if (added)
-                {
-                    System.Array.Resize(ref rows, level + 1);
-                    rows[level] = new MarketDepthNotifier(symbol);
-                }
-                rows[level].BidSide.Assign(e.Bids[level]);
-                rows[level].OfferSide.Assign(e.Offers[level]);
-                if (added) { add(rows[level]); }
-                else { update(rows[level]); }
+                var row = new MarketDepthNotifier(symbol);
+                row.BidSide.Assign(e.Bids[level]);
+                row.OfferSide.Assign(e.Offers[level]);
+                update(row);
             }
         }
 

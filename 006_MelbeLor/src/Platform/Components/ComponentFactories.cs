@@ -22,7 +22,9 @@ namespace MelnoNor.Trading.Platform.Components
         public IMarketDepthControl CreateMarketDepthControl(ISymbol symbol)
         {
             var control = new MarketDepthControlWPF(symbol) { TimerBasedUpdate = true };
-            control.Binder = new MarketDepthBinder(feeds, symbol, control.AddMarketDepthEntry, control.UpdateMarketDepthEntry);
+            // The five rows that timer mode fills, and the grid bound to them.
+            control.Initialize();
+            control.Binder = new MarketDepthBinder(feeds, symbol, control.ClearMarketDepthEntry, control.UpdateMarketDepthEntry);
             return control;
         }
 
