@@ -128,8 +128,8 @@ namespace MelnoNor.Trading.Indicators
 
             // Refreshed on every call so new bars are included.
             this.CalculationInfo.CalculationLimitCount = this.MainSeries.Count;
-            // The start index is keyed to ShortPeriod, held in CalculationPeriod. Example: 9 by
-            // default on the first call; with 50 histogram values the next call starts at 59.
+            // The start index is keyed to ShortPeriod, held in CalculationPeriod. Example: 12 by
+            // default on the first call; with 50 histogram values the next call starts at 62.
             this.CalculationInfo.CalcualtionRecordStartIndex = (this.CalculationInfo.IsResultHavingValue ? this.HistogramMACDSeries.Count + this.CalculationInfo.CalculationPeriod : this.CalculationInfo.CalculationPeriod);
 
             FCOscillators.MACDHistogram(this.CalculationInfo);

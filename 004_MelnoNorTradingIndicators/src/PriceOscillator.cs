@@ -89,8 +89,8 @@ namespace MelnoNor.Trading.Indicators
 
             // Refreshed every call so new bars fall inside the calculator's range.
             CalculationInfo.CalculationLimitCount = this.MainSeries.Count;
-            // There is no period offset here, unlike Momentum and PriceROC. For example, with 50
-            // values written, the next pass starts at bar 50.
+            // There is no period offset here, unlike Momentum and PriceROC: with 50 values written
+            // it is 50. The calculator resumes each average and the output from their own counts.
             CalculationInfo.CalcualtionRecordStartIndex = CalculationInfo.IsResultHavingValue ? this.PriceOscillatorData.Count : 0;
             Oscillators.PriceOscillator(CalculationInfo);
             // From now on the setup block is skipped and only the new bars are processed.

@@ -52,7 +52,6 @@ namespace DevExpress.Skins
     public class SkinElementColor
     {
         public Color BackColor { get; internal set; }
-        public Color ForeColor { get; internal set; }
     }
 
     public class SkinElement
@@ -73,7 +72,6 @@ namespace DevExpress.Skins
             });
             var panel = new SkinElement();
             panel.Color.BackColor = control;
-            panel.Color.ForeColor = controlText;
             elements[CommonSkins.SkinGroupPanel] = panel;
         }
 

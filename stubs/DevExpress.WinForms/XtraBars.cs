@@ -14,11 +14,11 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarDockStyle { None, Top, Bottom, Left, Right, Standalone }
+    public enum BarDockStyle { None, Top, Bottom, Left, Right }
 
-    public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
+    public enum BarItemPaintStyle { CaptionInMenu }
 
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+    public enum BarItemVisibility { Always, Never }
 
     public class ItemClickEventArgs : EventArgs
     {

@@ -22,9 +22,9 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ButtonPredefines { Combo, Ellipsis, Close, OK }
+    public enum ButtonPredefines { Combo }
 
-    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+    public enum TextEditStyles { DisableTextEditor }
 
     public class EditorButton
     {

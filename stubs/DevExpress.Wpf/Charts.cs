@@ -15,7 +15,7 @@ using System.Windows.Media;
 
 namespace DevExpress.Xpf.Charts
 {
-    public enum ScaleType { Auto, Qualitative, Numerical, DateTime }
+    public enum ScaleType { Qualitative }
 
     public class Range
     {

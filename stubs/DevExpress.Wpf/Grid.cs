@@ -14,9 +14,9 @@ using System.Windows.Markup;
 
 namespace DevExpress.Xpf.Grid
 {
-    public enum AutoGenerateColumnsMode { None, AddNew, KeepOld, RemoveOld }
+    public enum AutoGenerateColumnsMode { None, AddNew }
 
-    public enum GridViewNavigationStyle { None, Row, Cell }
+    public enum GridViewNavigationStyle { Row, Cell }
 
     /// <summary>One column, bound to the property of the items named by FieldName.</summary>
     public class GridColumn

@@ -69,7 +69,7 @@ namespace TradingServer
         }
 
         /// <summary>The length of a bar.</summary>
-        public TimeSpan Period { get; set; }
+        public TimeSpan Period { get; }
 
         public IList<ServerBar> Closed(ServerSymbol symbol, int count)
         {

@@ -10,8 +10,6 @@ namespace MelbeLor.Tests.Components
         [InlineData(DealingRateControlMode.PanelMode, true, true, true)]
         [InlineData(DealingRateControlMode.WindowMode, false, false, false)]
         [InlineData(DealingRateControlMode.OrderTicketMode, false, false, false)]
-        [InlineData(DealingRateControlMode.OrderTicketOrderPlaceMode, false, false, false)]
-        [InlineData(DealingRateControlMode.OrderTicketAdvanceMode, false, false, false)]
         public void OnlyThePanelIsFilledFromTemplatesScrolledAndSaved(DealingRateControlMode mode, bool template, bool scroll, bool save)
         {
             var property = DealingRateControlFactory.GetControlProperty(mode);

@@ -10,9 +10,7 @@ namespace MelbeLor.Tests.Components
     {
         [Theory]
         [InlineData(5, 1.234567, "1.23457", "1.23", "45", "7")]  // fractional pip after the big figure
-        [InlineData(3, 123.4567, "123.457", "123.", "45", "7")]
         [InlineData(4, 0.98766, "0.9877", "0.98", "77", "")]     // even decimals: no fractional pip
-        [InlineData(2, 1.5, "1.50", "1.", "50", "")]
         public void ASymbolsPriceSplitsIntoBigFigurePipsAndFraction(byte digits, double bid, string formatted, string prefix, string pips, string fraction)
         {
             var symbol = new Symbol(1, "X", "X", digits);

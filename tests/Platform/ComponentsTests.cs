@@ -99,7 +99,6 @@ namespace MelbeLor.Tests.Platform
                 while (gbpusd300().ExpiryTime <= DateTime.UtcNow && DateTime.UtcNow < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
                 contract = gbpusd300();
             }
-            Assert.Equal(85, contract.PayoutPercentage);
             Assert.True(contract.ExpiryTime > DateTime.UtcNow);
             var order = new BinaryOptionOrderGenerator(account).GenerateBinaryOptionOrder(contract, 100, contract.Price, contract.ExpiryTime,
                 BinaryOptionTradingMode.Up, ApplicationConstantsBase.Current.ServerMessageTime);

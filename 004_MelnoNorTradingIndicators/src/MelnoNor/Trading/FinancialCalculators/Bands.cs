@@ -556,8 +556,8 @@ namespace MelnoNor.Trading.FinancialCalculators
 
             CopyIndicatorSeries(CalculationInfo.MainSeries, CalculationInfo.EnvelopeInputSeries, CalculationInfo.CustomFunction);
 
-            // Shift is passed by reference, and the method divides it by 100 in place, so the
-            // value stored in CalculationInfo.Shift changes on every call.
+            // Shift is passed by reference, but the method divides a copy of it by 100, so the
+            // value stored in CalculationInfo.Shift stays the same from call to call.
             MovingAverageEnvelope(CalculationInfo.MAType,
                                     CalculationInfo.EnvelopeInputSeries,
                                     CalculationInfo.CalculationPeriod,

@@ -264,9 +264,8 @@ namespace MelnoNor.Trading.FinancialCalculators
                             _secondRocValue = EMASeries[_index - RocShort].Value;
                             _secondRocExists = true;
                         }
-                        // Until both ROC values have existed at least once, _rocSum stays 0. After
-                        // that, a missing value reuses the last value read, because the flags are
-                        // never reset.
+                        // The loop starts where both ROC series have a value, so both exist at
+                        // every index here and _rocSum is their sum at this bar.
                         if ((_firstRocExists && _secondRocExists))
                             _rocSum = _firstRocValue + _secondRocValue;
                     }
