@@ -176,7 +176,7 @@ namespace MelnoNor.Trading.Indicators
                 this.CalculationInfo.CalcualtionSignalPeriod = this.SpanBPeriod;
                 // Source and mode are fixed here rather than taken from a user input, since this
                 // class exposes no Source parameter.
-                this.CalculationInfo.CalculationSource = CalculationSource.Open;
+                this.CalculationInfo.CalculationSource = CalculationSource.Close;
                 this.CalculationInfo.CalculationMode = IndicatorCalculationMode.ClosePrice;
                 this.CalculationInfo.MainSeries = this.MainSeries;
                 // ICH1 to ICH5 must stay wired to these five info slots in this order to match the
