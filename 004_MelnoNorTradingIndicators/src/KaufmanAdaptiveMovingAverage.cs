@@ -45,7 +45,7 @@ namespace MelnoNor.Trading.Indicators
             if (!CalculationInfo.IsResultHavingValue)
             {
                 CalculationInfo.CalculationPeriod = Period;
-                CalculationInfo.CalculationSource = CalculationSource.Open;
+                CalculationInfo.CalculationSource = CalculationSource.Close;
                 CalculationInfo.CalculationMode = IndicatorCalculationMode.ClosePrice;
                 CalculationInfo.KAMAOutputSeries = KAMA;
                 CalculationInfo.MainSeries = MainSeries;
