@@ -9,7 +9,7 @@ namespace MelnoNor.Trading.Indicators
     public class HistoricalVolatilityInfo : IndicatorCalculationInfoBase, IHistoricalVolatility
     {
         public IndicatorInputSeries HistoricalVolatalityInputSeries { get; } = new IndicatorInputSeries();
-        public int BarHistory { get; set; }
+        public int BarHistory { get; set; } = 300;
         public int stdDev { get; set; }
         public readonly IIndicatorDataSeries InterMediateseries = IndicatorDataHelper.CreateIndicatorDataSeries("InterMediateseries");
         public readonly IIndicatorDataSeries StdDeviationSeries = IndicatorDataHelper.CreateIndicatorDataSeries("StdDeviationSeries");

@@ -322,7 +322,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                 // The output takes the deviation points not yet in it.
                 for (var i = HistoricalVolatalitySeries.Count; i < StdDeviationSeries.Count; i++)
                 {
-                    var val = StdDeviationSeries[i].Value*Math.Sqrt(300);
+                    var val = StdDeviationSeries[i].Value*Math.Sqrt(BarHistory);
                     time = StdDeviationSeries[i].Time;
                     HistoricalVolatalitySeries.Add(time, val);
                 }
@@ -647,11 +647,11 @@ namespace MelnoNor.Trading.FinancialCalculators
                     if (FL3[i].Value < FL1[i].Value && FL3[i].Value < FL2[i].Value &&
                         FL3[i].Value <= FL4[i].Value && FL3[i].Value <= InputSeries[i].LowPrice)
                     {
-                        FFR.Add(new BarUpdate { TradeTime = dt, Value = FractalLow[i].Value });
+                        FFR[i].Value = FractalLow[i].Value;
                     }
                     else
                     {
-                        FFR.Add(new BarUpdate { TradeTime = dt, Value = 0 });
+                        FFR[i].Value = 0;
                     }
                 }
                 // Rewrites the band in place; FractalHigh[i - 1] is already final when bar i reads
@@ -712,6 +712,7 @@ namespace MelnoNor.Trading.FinancialCalculators
         {
             // Resumes at FH1.Count + 5, so repeated calls append only bars not yet lagged. Each
             // FH/FL entry is stamped with the time of the bar it came from, not the current bar.
+            var processedBars = FH1.Count;
             for (var i = FH1.Count + 5; i < CalculationLimit; i++)
             {
                 var t1 = InputSeries[i - 4].TradeTime;
@@ -731,7 +732,7 @@ namespace MelnoNor.Trading.FinancialCalculators
             // Oscillator points are read five entries back through index = i - 5 in the lagged
             // lists. A bar can add nothing, a +1, a -1, or both, so this series is not one point
             // per bar.
-            for (var i = FractalOscillatorSeries.Count + 5; i < CalculationLimit; i++)
+            for (var i = processedBars + 5; i < CalculationLimit; i++)
             {
                 // The lagged lists must already hold at least i - 4 entries; the loop above
                 // guarantees this for every i it reached.
@@ -739,7 +740,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                 // High fractal: the middle high is above the two highs before it and no lower than
                 // the one after it or the compared bar's high.
                 if (FH3[index].Value > FH1[index].Value && FH3[index].Value > FH2[index].Value &&
-                    FH3[index].Value >= FH4[index].Value && FH3[index].Value >= InputSeries[index].HighPrice)
+                    FH3[index].Value >= FH4[index].Value && FH3[index].Value >= InputSeries[i].HighPrice)
                 {
                     dt = FH3[index].TradeTime;
                     FractalOscillatorSeries.Add(new BarUpdate { TradeTime = dt, Value = 1 });
@@ -747,7 +748,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                 // Low fractal is tested independently of the high test here, unlike the bands, so
                 // one index can emit both +1 and -1.
                 if (FL3[index].Value < FL1[index].Value && FL3[index].Value < FL2[index].Value &&
-                    FL3[index].Value <= FL4[index].Value && FL3[index].Value <= InputSeries[index].LowPrice)
+                    FL3[index].Value <= FL4[index].Value && FL3[index].Value <= InputSeries[i].LowPrice)
                 {
                     dt = FL3[index].TradeTime;
                     // Only the -1 points carry the Alias name.
