@@ -46,15 +46,15 @@ namespace MelnoNor.Trading.FinancialCalculators
                     // (Close - Low) - (High - Close); with High 10, Low 6, Close 9 this gives 3 -
                     // 1 = 2.
                     double mfmvolume = ((InputSeries[index - index1].ClosePrice - InputSeries[index - index1].LowPrice) - (InputSeries[index - index1].HighPrice - InputSeries[index - index1].ClosePrice));
-                    // (High - Low) * Volume; with the bar above and volume 100 this gives 4 * 100
-                    // = 400, so the bar adds 2 / 400 = 0.005.
-                    double moneyFlowVolume = ((InputSeries[index - index1].HighPrice - InputSeries[index - index1].LowPrice) * InputSeries[index - index1].Volume);
+                    // High - Low; with the bar above and volume 100 the bar adds 2 / 4 * 100 =
+                    // 50.
+                    double moneyFlowVolume = (InputSeries[index - index1].HighPrice - InputSeries[index - index1].LowPrice);
 
                     // A bar with a zero range, zero volume or a close exactly mid-range adds
                     // nothing to the sum rather than dividing by zero.
                     if (mfmvolume != 0 && moneyFlowVolume != 0)
                     {
-                        val += (mfmvolume / moneyFlowVolume);
+                        val += (mfmvolume / moneyFlowVolume) * InputSeries[index - index1].Volume;
                     }
 
                     // Volume is still counted for bars skipped above, so they dilute the result.
@@ -125,8 +125,8 @@ namespace MelnoNor.Trading.FinancialCalculators
         }
 
         /// <summary>
-        /// posMF and negMF are declared outside the bar loop, so they keep accumulating across
-        /// every bar in the call rather than per window.
+        /// posMF and negMF are declared outside the bar loop and reset for each bar, so they
+        /// cover one window at a time.
         /// </summary>
         public static void MoneyFlowIndex(List<BarUpdate> InputSeries, int CalculationPeriod, int CalculationstartIndex, int CalculationLimit, List<BarUpdate> OutputSeries, string Alias)
         {
@@ -137,24 +137,22 @@ namespace MelnoNor.Trading.FinancialCalculators
             {
                 DateTime time = InputSeries[index].TradeTime;
 
+                posMF = 0;
+                negMF = 0;
+
                 int index2 = 0;
 
                 for (int index1 = 0; index1 != CalculationPeriod; index1++)
                 {
-                    // index2 is reset to index on each pass, so every inner pass reads the same
-                    // two bars; CalculationstartIndex must be at least 1 for the index2 - 1 read.
-                    index2 = index;
+                    // index2 steps back one bar on each pass; CalculationstartIndex must be at
+                    // least CalculationPeriod for the index2 - 1 read.
+                    index2 = index - index1;
 
                     // typical price of yesterday
                     double typicalCurrent = (InputSeries[index2 - 1].HighPrice + InputSeries[index2 - 1].LowPrice + InputSeries[index2 - 1].ClosePrice) / 3;
 
                     // sentimen or money flow
                     double currentMoneyFlow = InputSeries[index2].Volume;
-
-                    // Volume is capped at 1 here, so any bar with volume above 1 is weighted the
-                    // same as volume 1.
-                    if(currentMoneyFlow > 1)
-                        currentMoneyFlow = 1;
 
                     // typical price of today
                     double typicalYesterday = (InputSeries[index2].HighPrice + InputSeries[index2].LowPrice + InputSeries[index2].ClosePrice) / 3;
@@ -276,7 +274,7 @@ namespace MelnoNor.Trading.FinancialCalculators
         }
 
         /// <summary>
-        /// This has the same body as NegativeVolumeIndex, including the lower-volume test.
+        /// This has the same body as NegativeVolumeIndex, except that it tests for higher volume.
         /// </summary>
         public static void PositiveVolumeIndex(List<BarUpdate> InputSeries, int CalculationPeriod, int CalculationstartIndex, int CalculationLimit, List<BarUpdate> OutputSeries, string Alias)
         {
@@ -286,7 +284,7 @@ namespace MelnoNor.Trading.FinancialCalculators
 
                 DateTime time = InputSeries[index].TradeTime;
 
-                if (InputSeries[index].Volume < InputSeries[index - 1].Volume)
+                if (InputSeries[index].Volume > InputSeries[index - 1].Volume)
                 {
                     val += (InputSeries[index].Value - InputSeries[index - 1].Value) / (InputSeries[index].Value * val);
                 }
@@ -398,10 +396,10 @@ namespace MelnoNor.Trading.FinancialCalculators
                 {
                     if (index < ShortSMASeries.Count)
                     {
-                        // index - period - 1 equals -2 at this point, since index ==
+                        // index - (period - 1) equals 0 at this point, since index ==
                         // CalculationShortPeriod - 1.
-                        sma = ShortSMASeries[index - CalculationShortPeriod - 1].Value ;
-                        periodReached = true;
+                        sma = ShortSMASeries[index - (CalculationShortPeriod - 1)].Value ;
+                        shortPeriodReached = true;
                     }
                 }
 
@@ -409,7 +407,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                 {
                     if (index < LongSMASeries.Count)
                     {
-                        sma = LongSMASeries[index - CalculationLongPeriod - 1].Value;
+                        prevSma = LongSMASeries[index - (CalculationLongPeriod - 1)].Value;
                         periodReached = true;
                     }
                 }
@@ -417,7 +415,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                 if(periodReached && shortPeriodReached)
                 {
                     osc = sma - prevSma;
-                    percentOsc = (sma - prevSma / sma) * 100;
+                    percentOsc = ((sma - prevSma) / prevSma) * 100;
 
                     OutputSeries1.Add(new BarUpdate() { TradeTime = time, Value = osc, Name = Alias});
                     OutputSeries2.Add(new BarUpdate() { TradeTime = time, Value = percentOsc, Name = "percentageOscillator"});
@@ -479,7 +477,7 @@ namespace MelnoNor.Trading.FinancialCalculators
             {
                 DateTime time = InputSeries[index].TradeTime; 
 
-                pvt = ((InputSeries[index].Value - InputSeries[index - 1].Value) / (InputSeries[index - 1].Value * InputSeries[index].Volume + pvt));
+                pvt += ((InputSeries[index].Value - InputSeries[index - 1].Value) / InputSeries[index - 1].Value) * InputSeries[index].Volume;
 
                 OutputSeries.Add(new BarUpdate() { TradeTime = time, Value = pvt, Name = Alias});
             }
