@@ -91,9 +91,9 @@ namespace MelnoNor.Trading.FinancialCalculators
                 }
 
                 // A high fractal needs the middle high to be strictly above the two earlier highs
-                // and not below the later one. FH index k is compared with InputSeries[k]
-                // directly, without the 5-bar offset.
-                if (FH3[_barIndex].Value > FH1[_barIndex].Value && FH3[_barIndex].Value > FH2[_barIndex].Value && FH3[_barIndex].Value >= FH4[_barIndex].Value && FH3[_barIndex].Value >= InputSeries[_barIndex].HighPrice) 
+                // and not below the later one. FH index k is compared with InputSeries[k + 5],
+                // the bar it belongs to.
+                if (FH3[_barIndex].Value > FH1[_barIndex].Value && FH3[_barIndex].Value > FH2[_barIndex].Value && FH3[_barIndex].Value >= FH4[_barIndex].Value && FH3[_barIndex].Value >= InputSeries[_barIndex + 5].HighPrice) 
                 {
                     FFR[_barIndex].Value = fHiFractal[_barIndex].Value;
                 }
@@ -107,7 +107,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                 if (FFR[_barIndex].Value == 0.0) 
                 {
 
-                    if (FL3[_barIndex].Value > FL1[_barIndex].Value && FL3[_barIndex].Value > FL2[_barIndex].Value && FL3[_barIndex].Value >= FL4[_barIndex].Value && FL3[_barIndex].Value >= InputSeries[_barIndex].LowPrice)
+                    if (FL3[_barIndex].Value < FL1[_barIndex].Value && FL3[_barIndex].Value < FL2[_barIndex].Value && FL3[_barIndex].Value <= FL4[_barIndex].Value && FL3[_barIndex].Value <= InputSeries[_barIndex + 5].LowPrice)
                     {
                         FFR[_barIndex].Value = fLoFractal[_barIndex].Value;
                     }
