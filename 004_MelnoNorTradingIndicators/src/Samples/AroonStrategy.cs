@@ -75,9 +75,9 @@ namespace MelnoNor.Trading.Indicators.Samples
                         if (bid - Tral_Stop * pip >= position.StopLoss)
                         {
                             int? tpDiff = FindPipDifference(position.EntryPrice, position.TakeProfit, pip);
-                            // ModifyPositionAsync takes pip distances from the entry price, not
+                            // ModifyPositionAsync takes pip distances from the current price, not
                             // prices.
-                            int? slDiff = FindPipDifference(position.EntryPrice, bid - Tral_Stop * pip, pip);
+                            int? slDiff = Tral_Stop;
                             this.ModifyPositionAsync(position, tpDiff, slDiff);
                         }
                 }
@@ -86,7 +86,7 @@ namespace MelnoNor.Trading.Indicators.Samples
                         if (ask + Tral_Stop * pip <= position.StopLoss)
                         {
                             int? tpDiff = FindPipDifference(position.EntryPrice, position.TakeProfit, pip);
-                            int? slDiff = FindPipDifference(position.EntryPrice, ask + Tral_Stop * pip, pip);
+                            int? slDiff = Tral_Stop;
                             this.ModifyPositionAsync(position, tpDiff, slDiff);
                         }
             }
@@ -100,13 +100,20 @@ namespace MelnoNor.Trading.Indicators.Samples
 
         private void OnPositionCreated(System.Threading.Tasks.Task<TradeResponse> task)
         {
-            // Result rethrows if the order task faulted.
+            if (task.Status != System.Threading.Tasks.TaskStatus.RanToCompletion)
+            {
+                orderPlaced = false;
+                return;
+            }
+            // The task has completed here, so Result does not rethrow.
             var response = task.Result;
             if (response.IsSuccessful)
             {
                 openedPosition = response.Position;
                 DoModifyPosition(response.Position);
             }
+            else
+                orderPlaced = false;
         }
 
         private int? FindPipDifference(double price, double? price2, double pointSize)
