@@ -174,7 +174,7 @@ namespace MelnoNor.Trading.Indicators.Samples
         protected override void OnPositionOpened(IPosition openedPosition)
         {
             pos = openedPosition;
-            IsPosOpen = false;
+            IsPosOpen = true;
             // Sets take profit to TakeProfit ticks and passes no stop loss; trailing may add one
             // later.
             ModifyPositionAsync(pos, TakeProfit, null);
