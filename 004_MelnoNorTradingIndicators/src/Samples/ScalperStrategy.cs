@@ -161,19 +161,19 @@ namespace MelnoNor.Trading.Indicators.Samples
         private bool IsSOCBuySignal(ISimpleMovingAverage sma, IStochasticOscillator soc)
         {
             // Needs price above the SMA, both %K and %D below 20, and %K above %D; a null last
-            // value from an empty series throws here.
-            return (GetLastIndicatorData(sma.SMA).Value < Symbol.Bid
-                && GetLastIndicatorData(soc.PercentD).Value < LowCeil
-                && GetLastIndicatorData(soc.PercentK).Value < LowCeil
-                && GetLastIndicatorData(soc.PercentK).Value > GetLastIndicatorData(soc.PercentD).Value);
+            // value from an empty series makes the check false.
+            return (GetLastIndicatorData(sma.SMA)?.Value < Symbol.Bid
+                && GetLastIndicatorData(soc.PercentD)?.Value < LowCeil
+                && GetLastIndicatorData(soc.PercentK)?.Value < LowCeil
+                && GetLastIndicatorData(soc.PercentK)?.Value > GetLastIndicatorData(soc.PercentD)?.Value);
         }
 
         private bool IsSOCSellSignal(ISimpleMovingAverage sma, IStochasticOscillator soc)
         {
-            return (GetLastIndicatorData(sma.SMA).Value > Symbol.Ask
-                && GetLastIndicatorData(soc.PercentD).Value > HighCeil
-                && GetLastIndicatorData(soc.PercentK).Value > HighCeil
-                && GetLastIndicatorData(soc.PercentK).Value < GetLastIndicatorData(soc.PercentD).Value);
+            return (GetLastIndicatorData(sma.SMA)?.Value > Symbol.Ask
+                && GetLastIndicatorData(soc.PercentD)?.Value > HighCeil
+                && GetLastIndicatorData(soc.PercentK)?.Value > HighCeil
+                && GetLastIndicatorData(soc.PercentK)?.Value < GetLastIndicatorData(soc.PercentD)?.Value);
         }
 
         private bool IsBuy(IPosition position)
@@ -191,7 +191,7 @@ namespace MelnoNor.Trading.Indicators.Samples
 
         private IIndicatorData GetLastIndicatorData(IIndicatorDataSeries series)
         {
-            // Returns null on an empty series; callers read Value directly.
+            // Returns null on an empty series; callers read Value through a null check.
             if (series.Count > 0)
                 return series[series.Count - 1];
             return null;
