@@ -78,7 +78,7 @@ namespace MelnoNor.Trading.Indicators.Samples
             double Ask = Instrument.Ask;
             double PointSize = Instrument.PriceTickSize;
             // orderPlaced blocks further entries until a position closes; it is set before the
-            // async order finishes, so a failed order leaves it set.
+            // async order finishes, and a failed order clears it.
             if (PC1 > sar_value && rsi_value > 50 && orderPlaced==false)
             {
                 CreateMarketOrderAsync(TradeSide.Buy, Quantity);
@@ -103,7 +103,7 @@ namespace MelnoNor.Trading.Indicators.Samples
                     if (Bid - p.EntryPrice >= Tral_Start * PointSize && Bid - Tral_Stop * PointSize >= p.StopLoss)
                     {
                         var tp = FindPipDifference(p.EntryPrice, p.TakeProfit, PointSize);
-                        var sl = FindPipDifference(p.EntryPrice, Bid - Tral_Stop * PointSize, PointSize);
+                        var sl = Tral_Stop;
                         ModifyPositionAsync(p, tp, sl);
                     }
                        
@@ -115,7 +115,7 @@ namespace MelnoNor.Trading.Indicators.Samples
                     if (p.EntryPrice - Ask >= Tral_Start * PointSize && Ask + Tral_Stop * PointSize <= p.StopLoss)
                     {
                         var tp = FindPipDifference(p.EntryPrice, p.TakeProfit, PointSize);
-                        var sl = FindPipDifference(p.EntryPrice, Ask + Tral_Stop * PointSize, PointSize);
+                        var sl = Tral_Stop;
                         ModifyPositionAsync(p, tp, sl);
                     }
 
@@ -133,11 +133,21 @@ namespace MelnoNor.Trading.Indicators.Samples
         /// </summary>
         private void OnPositionCreated(Task<TradeResponse> task)
         {
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                orderPlaced = false;
+                return;
+            }
+
             var response = task.Result;
 
             if (response.IsSuccessful)
             {
                 openedPosition = response.Position;
+            }
+            else
+            {
+                orderPlaced = false;
             }
         }
 
