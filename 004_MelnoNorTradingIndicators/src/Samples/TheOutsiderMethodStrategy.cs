@@ -56,7 +56,8 @@ namespace MelnoNor.Trading.Indicators.Samples
             if (tradeSide != null)
             {
                 CreateMarketOrderAsync(tradeSide.Value, Quantity);
-                // This blocks further entries until OnPositionClosed sees this position close.
+                // This blocks further entries until OnPositionClosed sees this position close or the
+                // order fails.
                 orderPlaced = true;
             }
         }
@@ -69,12 +70,22 @@ namespace MelnoNor.Trading.Indicators.Samples
 
         void OnPositionCreated(System.Threading.Tasks.Task<TradeResponse> task)
         {
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                orderPlaced = false;
+                return;
+            }
+
             var resp = task.Result;
 
             if (resp.IsSuccessful)
             {
                 openedPosition = resp.Position;
                 ModifyOpenedPosition(openedPosition);
+            }
+            else
+            {
+                orderPlaced = false;
             }
         }
 
