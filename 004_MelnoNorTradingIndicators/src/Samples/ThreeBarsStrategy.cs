@@ -68,11 +68,21 @@ namespace MelnoNor.Trading.Indicators.Samples
 
         void OnPositionCreated(System.Threading.Tasks.Task<TradeResponse> task)
         {
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                orderPlaced = false;
+                return;
+            }
+
             var resp = task.Result;
 
             if (resp.IsSuccessful)
             {
                 openedPosition = resp.Position;
+            }
+            else
+            {
+                orderPlaced = false;
             }
         }
 
