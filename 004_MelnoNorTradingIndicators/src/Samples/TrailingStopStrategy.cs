@@ -105,8 +105,8 @@ namespace MelnoNor.Trading.Indicators.Samples {
                 }
 
             }
-            // orderPlaced lets only one strategy position be open at a time; it is cleared only
-            // when that same position closes.
+            // orderPlaced lets only one strategy position be open at a time; it is cleared when
+            // that same position closes or its order fails.
             if (alt > mt && vilt < 100 && !orderPlaced && Open_Sell == 1) {
                 CreateMarketOrderSimpleAsync(TradeSide.Sell, Vol);
                 // The flag is set right away, before the async order returns, so later ticks do
@@ -131,7 +131,11 @@ namespace MelnoNor.Trading.Indicators.Samples {
 
         // it is casued by PlaceMarketOrderAsync()
         private void OnPositionCreated(Task<TradeResponse> task) {
-            // task.Result rethrows if the order task faulted.
+            if (task.IsFaulted || task.IsCanceled || !task.Result.IsSuccessful) {
+                orderPlaced = false;
+                return;
+            }
+            // The task has completed here, so Result does not rethrow.
             var response = task.Result;
             if (response.IsSuccessful) {
                 openedPosition = response.Position;
