@@ -60,9 +60,9 @@ namespace MelnoNor.Trading.Indicators
             if (!this.CalculationInfo.IsResultHavingValue)
             {
                 this.CalculationInfo.CalculationPeriod = this.Period;
-                // CalculationSource is fixed to Close here, while the mode below is still derived
-                // from the Source input. The two can therefore disagree.
-                this.CalculationInfo.CalculationSource = CalculationSource.Close;
+                // CalculationSource is taken from the Source input, as is the mode below, so the
+                // two agree.
+                this.CalculationInfo.CalculationSource = this.Source;
                 this.CalculationInfo.CalculationMode = IndicatorDataInfo.GetMode(this.Source);
 
                 this.CalculationInfo.MainSeries = this.MainSeries;
