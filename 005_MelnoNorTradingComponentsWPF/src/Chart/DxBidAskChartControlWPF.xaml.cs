@@ -317,10 +317,16 @@ namespace MelnoNor.Trading.Components.WPF.Chart
             {
                 // Slashes are removed from the symbol for the history request.
                 var historyInfo = new HistoryDataInfo(symbol.Replace("/", string.Empty), this, Interval, barSize, noOfBars);
-                // With OnlyOnRanToCompletion, afterChartLoaded is never called if the request
-                // faults or is cancelled.
+                // If the request faults or is cancelled, afterChartLoaded is called with false.
                 Constants.ChartHistoryService.GetHistoryDataAsync(historyInfo).ContinueWith(antecedent =>
                 {
+                    if (antecedent.IsFaulted || antecedent.IsCanceled)
+                    {
+                        if (antecedent.Exception != null)
+                            HandleError(antecedent.Exception);
+                        AsyncHelper.Post(asyncOp, () => afterChartLoaded(false));
+                        return;
+                    }
                     HistoryRequestAnswer answer = antecedent.Result;
                     // Fewer than three history bars counts as a failed load, and the chart is left
                     // unchanged.
@@ -348,7 +354,7 @@ namespace MelnoNor.Trading.Components.WPF.Chart
                         // instead of on the continuation's thread.
                         SynchronizationContextEx.Post(Constants.Synchronizer, callback);
                     }
-                }, TaskContinuationOptions.OnlyOnRanToCompletion);
+                });
             }
         }
 
