@@ -373,9 +373,9 @@ namespace MelnoNor.Trading.Components.WPF.Chart
         {
             if (!realtimeUpdates) return;
 
-            // Rejects a bar only when both its size and its type differ from this chart's. A match
-            // on either one is enough for the bar to be queued.
-            if (bar == null || (barSize != this.barSize && barType != this.Interval))
+            // Rejects a bar when its size or its type differs from this chart's. Both must match
+            // for the bar to be queued.
+            if (bar == null || (barSize != this.barSize || barType != this.Interval))
             {
                 return;
             }
