@@ -18,7 +18,7 @@ namespace MelnoNor.Trading.Components.WPF.Common
                 // Rewinds the stream, because Save leaves the position at its end and decoding
                 // must start from the first byte.
                 iconStream.Seek(0, System.IO.SeekOrigin.Begin);
-                return BitmapFrame.Create(iconStream);
+                return BitmapFrame.Create(iconStream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
             }
         }
     }
