@@ -64,15 +64,19 @@ namespace MelnoNor.Trading.Components.WPF.Common
             }
 
             private EventWaitHandle asyncWaitHandle;
+            private readonly object waitHandleLock = new object();
             public WaitHandle AsyncWaitHandle
             {
                 get
                 {
-                    if (asyncWaitHandle == null)
+                    lock (waitHandleLock)
                     {
-                        // Created lazily and already signalled when the operation has finished, so
-                        // a late waiter is not blocked forever.
-                        asyncWaitHandle = new ManualResetEvent(IsCompleted);
+                        if (asyncWaitHandle == null)
+                        {
+                            // Created lazily and already signalled when the operation has finished, so
+                            // a late waiter is not blocked forever.
+                            asyncWaitHandle = new ManualResetEvent(IsCompleted);
+                        }
                     }
 
                     return asyncWaitHandle;
@@ -111,9 +115,12 @@ namespace MelnoNor.Trading.Components.WPF.Common
                 operation.Aborted -= operation_Aborted;
                 operation.Completed -= operation_Completed;
 
-                if (asyncWaitHandle != null)
+                lock (waitHandleLock)
                 {
-                    asyncWaitHandle.Set();
+                    if (asyncWaitHandle != null)
+                    {
+                        asyncWaitHandle.Set();
+                    }
                 }
             }
 
