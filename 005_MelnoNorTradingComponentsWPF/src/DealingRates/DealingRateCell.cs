@@ -117,8 +117,12 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
             viewModel.PropertyChanged -= dealingRateSymbol_PropertyChanged;
             viewModel.PropertyChanged += dealingRateSymbol_PropertyChanged;
             UpdateOrderPlaceMode();
+            Unloaded -= DealingRateCell_Unloaded;
             Unloaded += DealingRateCell_Unloaded;
+            MouseDown -= DealingRateCell_MouseDown;
             MouseDown += DealingRateCell_MouseDown;
+            clickTimer.Tick -= clickTimer_Tick;
+            clickTimer.Tick += clickTimer_Tick;
             if (CloseButton != null)
             {
                 CloseButton.Click -= CloseButton_Click;
