@@ -165,6 +165,7 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
         private void AddMarketDepthControl(DealingRateCellViewModel cellViewModel)
         {
             // Each switch to Level2 builds a new control from the cell's factory for this symbol.
+            RemoveMarketDepthControl();
             embedControl1 = cellViewModel.CellProperty.MarketDepthFactory.CreateMarketDepthControl(cellViewModel.Symbol).Control;
             SetMarketDepthControlProperties();
             ControlCanvas.Children.Add(embedControl1);
