@@ -71,6 +71,10 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
 
         private double? previousSpread;
 
+        private double? previousAsk;
+
+        private double? previousBid;
+
         public PriceData BuyPriceData;
 
         public PriceData SellPriceData;
@@ -801,9 +805,9 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
             this.CalculatePriceUpDown();
             this.FormatPrice();
 
-            // Ask and bid changes are detected against the symbol's own previous prices, while
-            // low, high and spread use the values stored in this cell at the end of the last call.
-            if (this.PreviousAsk != this.Ask)
+            // Ask, bid, low, high and spread changes are detected against the values stored in
+            // this cell at the end of the last call.
+            if (this.previousAsk != this.Ask)
             {
                 this.OnPropertyChanged(FormattedAskPropertyName);
                 this.OnPropertyChanged(IsAskPriceUpName);
@@ -812,7 +816,7 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
                 this.OnPropertyChanged(BuyLessSignificantPropertyName);
             }
 
-            if (this.PreviousBid != this.Bid)
+            if (this.previousBid != this.Bid)
             {
                 this.OnPropertyChanged(FormattedBidPropertyName);
                 this.OnPropertyChanged(IsBidPriceUpName);
@@ -847,6 +851,8 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
             this.previousLow = this.Low;
             this.previousHigh = this.High;
             this.previousSpread = this.Spread;
+            this.previousAsk = this.Ask;
+            this.previousBid = this.Bid;
 
         }
 
