@@ -184,6 +184,9 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
             // the designer components and the base class.
             try
             {
+                if (this.AccountChangeNotifier != null)
+                    this.AccountChangeNotifier.Changed -= this.AccountChangeNotifier_Changed;
+
                 if (this.binder != null)
                 {
                     this.binder.Dispose();
@@ -225,10 +228,11 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
 
             this.ApplySkin();
 
-            // The handler is attached on every Initialize call, so each extra call adds another
+            // The handler is detached before it is attached, so repeat calls keep a single
             // subscription to the notifier.
             if (this.AccountChangeNotifier != null)
             {
+                this.AccountChangeNotifier.Changed -= this.AccountChangeNotifier_Changed;
                 this.AccountChangeNotifier.Changed += this.AccountChangeNotifier_Changed;
             }
         }
