@@ -64,7 +64,10 @@ namespace MelbeLor.Tests.Components
             var noSetting = new TemplateOrder { Account = new Account(3, new Group()) { Equity = 12345 }, Symbol = Eur };
             Assert.Equal(6.0, Calculate(TemplateQuantityType.AllocateOnEquity, 50, noSetting)); // 6.1725
             Assert.Equal(0.3, Calculate(TemplateQuantityType.AllocateOnEquity, 1, Order(NewAccount(1, 35000, 0, 0, 0.1))), 9);
-            Assert.Equal(0.0, Calculate(TemplateQuantityType.AllocateOnMargin, 25, Order(NewAccount(1, 0, 0, 8000, 0))));
+            Assert.Equal(40.0, Calculate(TemplateQuantityType.AllocateOnMargin, 25, Order(NewAccount(1, 0, 0, 8000, 0)))); // 2000 / 50
+            var noMargin = NewAccount(1, 0, 0, 8000, 0.1);
+            noMargin.Group.GetGroupSettings(Eur.Id).InitialMargin = 0;
+            Assert.Equal(0.0, Calculate(TemplateQuantityType.AllocateOnMargin, 25, Order(noMargin)));
         }
 
         [Fact]

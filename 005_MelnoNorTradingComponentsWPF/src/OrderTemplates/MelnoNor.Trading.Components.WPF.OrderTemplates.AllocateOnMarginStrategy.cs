@@ -32,7 +32,7 @@ namespace MelnoNor.Trading.Components.WPF.OrderTemplates
             // null.
             var groupSettings = account.Group.TryGetGroupSettings( symbol.Id );
             // if there's no group setting, we have no initial margin feedback
-            if (groupSettings == null || (decimal)groupSettings.OrderQuantityStep == 0) return 0;
+            if (groupSettings == null || (decimal)groupSettings.InitialMargin == 0) return 0;
             // initial margin is in per unit
             var result = PercentageOf(account.AvailableMargin, Configuration.Quantity, groupSettings.InitialMargin); 
             // Available margin is divided by the initial margin per unit. For example, 8000 at 25
