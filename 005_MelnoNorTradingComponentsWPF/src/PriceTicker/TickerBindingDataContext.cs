@@ -109,10 +109,9 @@ namespace MelnoNor.Trading.Components.WPF.PriceTicker
         {
             if (symbol == null)
             {
-                new ArgumentNullException("symbol");
+                throw new ArgumentNullException("symbol");
             }
-            // A null symbol reaches here and throws NullReferenceException when the predicate runs
-            // on a non-empty list.
+            // A null symbol is rejected above, so the predicate never runs on one.
             return tickerSymbols.Any(x => x.ItemCode == symbol.ItemCode);
         }
 
