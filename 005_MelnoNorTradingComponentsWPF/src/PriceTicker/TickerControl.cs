@@ -94,11 +94,29 @@ namespace MelnoNor.Trading.Components.WPF.PriceTicker
 
             MouseEnter += TickerControl_MouseEnter;
             MouseLeave += TickerControl_MouseLeave;
+            MouseDown -= TickerControl_MouseDown;
             MouseDown += TickerControl_MouseDown;
+            MouseWheel -= TickerControl_MouseWheel;
             MouseWheel += TickerControl_MouseWheel;
 
             bindingDataContext.SymbolCollectionChanged -= bindingDataContext_SymbolCollectionChanged;
             bindingDataContext.SymbolCollectionChanged += bindingDataContext_SymbolCollectionChanged;
+
+            // Restores the names and handlers that the Unloaded handler detached.
+            RegisterName(FirstScrollControl.Name, FirstScrollControl);
+            RegisterName(SecondScrollControl.Name, SecondScrollControl);
+            CanvasContainer.SizeChanged -= CanvasContainer_SizeChanged;
+            CanvasContainer.SizeChanged += CanvasContainer_SizeChanged;
+            FirstScrollControl.SizeChanged -= FirstScrollControl_SizeChanged;
+            FirstScrollControl.SizeChanged += FirstScrollControl_SizeChanged;
+            FirstScrollControl.MouseEnter -= ScrollControl_MouseEnter;
+            FirstScrollControl.MouseEnter += ScrollControl_MouseEnter;
+            FirstScrollControl.MouseLeave -= ScrollControl_MouseLeave;
+            FirstScrollControl.MouseLeave += ScrollControl_MouseLeave;
+            SecondScrollControl.MouseEnter -= ScrollControl_MouseEnter;
+            SecondScrollControl.MouseEnter += ScrollControl_MouseEnter;
+            SecondScrollControl.MouseLeave -= ScrollControl_MouseLeave;
+            SecondScrollControl.MouseLeave += ScrollControl_MouseLeave;
 
             // Rebuilds both animations from the measured widths now that layout has run.
             RestartScrolling();
