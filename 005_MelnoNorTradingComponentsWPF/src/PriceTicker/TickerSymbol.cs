@@ -772,6 +772,10 @@ namespace MelnoNor.Trading.Components.WPF.PriceTicker
                 this.OnPropertyChanged(FormattedAskPropertyName);
             }
 
+            this.OnPropertyChanged("FormattedLast");
+            this.OnPropertyChanged("FormattedHigh");
+            this.OnPropertyChanged("FormattedLow");
+
             // A null previousChangePercentage never equals a double, so the first call always
             // notifies. Later calls compare exact double values.
             if (this.previousChangePercentage != this.ChangePercentage)
