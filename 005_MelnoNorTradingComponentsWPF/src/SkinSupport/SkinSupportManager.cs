@@ -114,12 +114,13 @@ namespace MelnoNor.Trading.Components.WPF.SkinSupport
             {
                 string currentTheme = GetThemeEquivalentToSkin();
                 ThemeChangedEventArgs args = new ThemeChangedEventArgs(currentTheme, CurrentSkin.Name);
-                // Each item is cast to IThemeSupport. A registered UIElement that does not
-                // implement it throws InvalidCastException at this point, outside the inner try.
-                foreach (IThemeSupport subsc in subscribers)
+                // Each item is tested for IThemeSupport. A registered UIElement that does not
+                // implement it is skipped.
+                foreach (object item in subscribers)
                 {
                     try
                     {
+                        IThemeSupport subsc = item as IThemeSupport;
                         if (subsc != null)
                             subsc.OnSkinChanged(args);
                     }
