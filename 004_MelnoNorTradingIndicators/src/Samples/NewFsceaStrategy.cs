@@ -123,10 +123,10 @@ namespace MelnoNor.Trading.Indicators.Samples
                         // needed to place the first stop.
                         if (pos.StopLoss < Symbol.Bid - diginpip*TrailingStop || pos.StopLoss == null)
                         {
-                            // The modify call takes distances in ticks, so both prices are
-                            // converted back from the entry price.
+                            // The modify call takes distances in ticks from the current price,
+                            // so the stop goes in as TrailingStop ticks.
                             var tpip = this.FindPipDifference(pos.EntryPrice, pos.TakeProfit, diginpip);
-                            var spip = this.FindPipDifference(pos.EntryPrice, Symbol.Bid - diginpip*TrailingStop, diginpip);
+                            var spip = (int)TrailingStop;
                             this.ModifyPositionAsync(pos, tpip, spip);
                         }
                     }
@@ -138,7 +138,7 @@ namespace MelnoNor.Trading.Indicators.Samples
                         if (pos.StopLoss > Symbol.Ask + diginpip*TrailingStop || pos.StopLoss == null)
                         {
                             var tpip = this.FindPipDifference(pos.EntryPrice, pos.TakeProfit, diginpip);
-                            var spip = this.FindPipDifference(pos.EntryPrice, Symbol.Ask + diginpip*TrailingStop, diginpip);
+                            var spip = (int)TrailingStop;
                             this.ModifyPositionAsync(pos, tpip, spip);
                         }
                     }

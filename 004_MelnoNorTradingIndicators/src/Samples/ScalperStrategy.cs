@@ -101,10 +101,10 @@ namespace MelnoNor.Trading.Indicators.Samples
                         sl = sl + bs * Trail * Symbol.PriceTickSize;
                         if(sl != position.StopLoss)
                         {
-                            // Both levels are passed as whole tick distances from entry, so
+                            // The stop is passed as whole ticks from the current price, so
                             // fractional distances are truncated toward zero.
                             int? tp = FindPipDifference(position.EntryPrice, position.TakeProfit);
-                            int? slp = FindPipDifference(position.EntryPrice, sl);
+                            int? slp = FindPipDifference(price, sl);
                             ModifyPositionAsync(position, tp, slp);
                         }
                     }

@@ -79,9 +79,9 @@ namespace MelnoNor.Trading.Indicators.Samples {
                     if (bid - pos.EntryPrice >= Tral_Start * pointSize && bid - Tral_Stop * pointSize >= pos.StopLoss) {
                         // start Trailing stop from position entry price.
                         var takeProfit = FindPipDifference(pos.EntryPrice, pos.TakeProfit, pointSize);
-                        // ModifyPositionAsync takes distances in ticks from entry, so both levels
-                        // are converted back from prices.
-                        var stopLoss = FindPipDifference(pos.EntryPrice, bid - Tral_Stop * pointSize, pointSize);
+                        // ModifyPositionAsync takes distances in ticks from the current price, so
+                        // the stop goes in as Tral_Stop ticks.
+                        var stopLoss = Tral_Stop;
                         ModifyPositionAsync(pos, takeProfit, stopLoss);
                     }
                 }
@@ -91,7 +91,7 @@ namespace MelnoNor.Trading.Indicators.Samples {
                     if (pos.EntryPrice - ask >= Tral_Start * pointSize && ask + Tral_Stop * pointSize <= pos.StopLoss) {
                         // start Trailing stop from position entry price.
                         var takeProfit = FindPipDifference(pos.EntryPrice, pos.TakeProfit, pointSize);
-                        var stopLoss = FindPipDifference(pos.EntryPrice, ask + Tral_Stop * pointSize, pointSize);
+                        var stopLoss = Tral_Stop;
                         ModifyPositionAsync(pos, takeProfit, stopLoss);
                     }
                 }

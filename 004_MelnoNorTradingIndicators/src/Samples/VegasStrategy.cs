@@ -157,10 +157,10 @@ namespace MelnoNor.Trading.Indicators.Samples
                     // the stop trails 0.01 behind.
                     if (bid - p.EntryPrice >= Tral_Start * tickSize && (bid - Tral_Stop * tickSize) >= p.StopLoss)
                     {
-                        // ModifyPositionAsync takes distances from entry in ticks, not prices, so
-                        // both levels are converted.
+                        // ModifyPositionAsync takes distances in ticks from the current price,
+                        // not prices, so the stop goes in as Tral_Stop ticks.
                         int? tp = FindPipDifference(p.EntryPrice, p.TakeProfit, tickSize);
-                        int? sl = FindPipDifference(p.EntryPrice, bid - Tral_Stop * tickSize, tickSize);
+                        int? sl = Tral_Stop;
 
                         ModifyPositionAsync(p, tp, sl);
                     }
@@ -172,7 +172,7 @@ namespace MelnoNor.Trading.Indicators.Samples
                     if (p.EntryPrice - ask >= Tral_Start * tickSize && (ask + Tral_Stop * tickSize) <= p.StopLoss)
                     {
                         int? tp = FindPipDifference(p.EntryPrice, p.TakeProfit, tickSize);
-                        int? sl = FindPipDifference(p.EntryPrice, ask + Tral_Stop * tickSize, tickSize);
+                        int? sl = Tral_Stop;
                         ModifyPositionAsync(p, tp, sl);
                     }
                 }
