@@ -133,7 +133,7 @@ namespace MelnoNor.Trading.Indicators
                 this.CalculationInfo.CalcualtionLongPeriod = this.LongPeriod;
                 this.CalculationInfo.CalcualtionSignalPeriods = this.SignalPeriod;
                 // Source and mode are fixed here, since this class exposes no Source input.
-                this.CalculationInfo.CalculationSource = CalculationSource.Open;
+                this.CalculationInfo.CalculationSource = CalculationSource.Close;
                 this.CalculationInfo.CalculationMode = IndicatorCalculationMode.ClosePrice;
                 this.CalculationInfo.MainSeries = this.MainSeries;
                 this.CalculationInfo.MACDSeries = this.MACDSeries;

@@ -96,7 +96,7 @@ namespace MelnoNor.Trading.Indicators
                 CalculationInfo.CalcualtionPeriod2 = kSmooth;
                 CalculationInfo.CalcualtionPeriod3=kdoubleSmooth;
                 CalculationInfo.CalcualtionPeriod4 = DPeriod;
-                CalculationInfo.CalculationSource = CalculationSource.Open;
+                CalculationInfo.CalculationSource = CalculationSource.Close;
                 CalculationInfo.CalculationMode = IndicatorCalculationMode.ClosePrice;
                 CalculationInfo.MAType = MAType;
                 CalculationInfo.DMAType = DMAType;
