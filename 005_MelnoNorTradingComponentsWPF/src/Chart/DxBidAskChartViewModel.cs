@@ -291,8 +291,8 @@ namespace MelnoNor.Trading.Components.WPF.Chart
         }
 
         /// <summary>
-        /// Requests noOfBars of history for the symbol with '/' removed. The continuation runs only
-        /// if the request completed without fault or cancellation.
+        /// Requests noOfBars of history for the symbol with '/' removed. If the request faults or
+        /// is cancelled, afterChartLoaded is called with false.
         /// </summary>
         public void LoadRealTimeChartAsync(Action<bool> afterChartLoaded)
         {
@@ -300,6 +300,13 @@ namespace MelnoNor.Trading.Components.WPF.Chart
 
             Constants.ChartHistoryService.GetHistoryDataAsync(historyData).ContinueWith(antecedent =>
                 {
+                    if (antecedent.IsFaulted || antecedent.IsCanceled)
+                    {
+                        if (antecedent.Exception != null)
+                            HandleError(antecedent.Exception);
+                        asyncOp.Post(delegate { afterChartLoaded(false); });
+                        return;
+                    }
                     HistoryRequestAnswer answer = antecedent.Result;
                     // Fewer than three history bars counts as a failed load, and the chart keeps
                     // its previous contents.
@@ -331,7 +338,7 @@ namespace MelnoNor.Trading.Components.WPF.Chart
                      });
 
                     Constants.Synchronizer.Post(x);
-                }, TaskContinuationOptions.OnlyOnRanToCompletion);
+                });
         }
 
         private void UpdateLastBar(BarData lastBar)
