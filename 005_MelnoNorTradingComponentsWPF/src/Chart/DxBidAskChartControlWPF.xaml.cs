@@ -378,7 +378,7 @@ namespace MelnoNor.Trading.Components.WPF.Chart
             if (!realtimeUpdates)
                 return;
 
-            if (bar == null || barSize != this.barSize && barType != Interval)
+            if (bar == null || barSize != this.barSize || barType != Interval)
                 return;
 
             // Queued for the next timer tick; nothing is plotted here.
