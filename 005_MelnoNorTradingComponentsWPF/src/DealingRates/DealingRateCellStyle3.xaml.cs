@@ -212,8 +212,12 @@ namespace MelnoNor.Trading.Components.WPF.DealingRates
                     embedControl2 = null;
                     break;
                 case DealingRatesCellStyleLevel.Level2:
-                    
-                    
+                    // A chart left from before the cell was unloaded is taken out before one is
+                    // added.
+                    if (ControlCanvas.Children.Contains(embedControl2))
+                    {
+                        ControlCanvas.Children.Remove(embedControl2);
+                    }
                     // Reuses the chart the view model already holds. The Unloaded handler below
                     // clears it.
                     if (cellViewModel.Chart == null)
