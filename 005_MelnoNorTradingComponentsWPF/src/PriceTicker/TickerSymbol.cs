@@ -91,6 +91,10 @@ namespace MelnoNor.Trading.Components.WPF.PriceTicker
         /// </summary>
         private double? previousChangePercentage;
 
+        private double? previousBid;
+
+        private double? previousAsk;
+
         /// <summary>
         /// The notification sampler
         /// </summary>
@@ -760,14 +764,13 @@ namespace MelnoNor.Trading.Components.WPF.PriceTicker
             // below.
             this.CalculatePriceUpDown();
 
-            // Bid and Ask are compared with the previous values held by the symbol, not with
-            // anything stored here.
-            if (this.PreviousBid != this.Bid)
+            // Bid and Ask are compared with the values stored here at the end of the last call.
+            if (this.previousBid != this.Bid)
             {
                 this.OnPropertyChanged(FormattedBidPropertyName);
             }
 
-            if (this.PreviousAsk != this.Ask)
+            if (this.previousAsk != this.Ask)
             {
                 this.OnPropertyChanged(FormattedAskPropertyName);
             }
@@ -785,6 +788,9 @@ namespace MelnoNor.Trading.Components.WPF.PriceTicker
                 // Assign previous change percentage.
                 this.previousChangePercentage = this.ChangePercentage;
             }
+
+            this.previousBid = this.Bid;
+            this.previousAsk = this.Ask;
         }
 
         /// <summary>
