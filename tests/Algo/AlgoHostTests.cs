@@ -131,13 +131,14 @@ namespace MelbeLor.Tests.Algo
         [Fact]
         public void AroonTrailsTheStopTralStopTicksBehindTheBid()
         {
-            var runner = Run(new AroonStrategy());
+            var aroon = new AroonStrategy();
+            var runner = Run(aroon);
             var position = (Position)runner.Provider.PlaceMarketOrderAsync(runner.Provider.CurrentInstrument, TradeSide.Buy, 1, null, 300).Result.Position;
             var symbol = server.Market.Find("EURUSD");
             MoveBy("EURUSD", 250);
             Until(() => position.StopLoss > position.EntryPrice);
             Assert.True(position.IsOpen);
-            Assert.Equal(symbol.Bid - 150 * symbol.TickSize, position.StopLoss.Value, 9);
+            Assert.Equal(symbol.Bid - aroon.Tral_Stop * symbol.TickSize, position.StopLoss.Value, 9);
             runner.Stop();
         }
 
