@@ -112,8 +112,6 @@ namespace MelnoNor.Trading.Indicators.Samples
                 openedPosition = response.Position;
                 DoModifyPosition(response.Position);
             }
-            else
-                orderPlaced = false;
         }
 
         private int? FindPipDifference(double price, double? price2, double pointSize)

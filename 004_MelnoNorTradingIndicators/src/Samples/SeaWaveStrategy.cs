@@ -129,7 +129,7 @@ namespace MelnoNor.Trading.Indicators.Samples
         }
 
         /// <summary>
-        /// Runs on a continuation thread; task.Result rethrows if the order task faulted.
+        /// Runs on a continuation thread; a faulted or cancelled order clears orderPlaced.
         /// </summary>
         private void OnPositionCreated(Task<TradeResponse> task)
         {
@@ -144,10 +144,6 @@ namespace MelnoNor.Trading.Indicators.Samples
             if (response.IsSuccessful)
             {
                 openedPosition = response.Position;
-            }
-            else
-            {
-                orderPlaced = false;
             }
         }
 

@@ -83,10 +83,6 @@ namespace MelnoNor.Trading.Indicators.Samples
                 openedPosition = resp.Position;
                 ModifyOpenedPosition(openedPosition);
             }
-            else
-            {
-                orderPlaced = false;
-            }
         }
 
         void ModifyOpenedPosition(IPosition position)

@@ -80,10 +80,6 @@ namespace MelnoNor.Trading.Indicators.Samples
             {
                 openedPosition = resp.Position;
             }
-            else
-            {
-                orderPlaced = false;
-            }
         }
 
         protected override void OnPositionClosed(IPosition pos)

@@ -131,7 +131,7 @@ namespace MelnoNor.Trading.Indicators.Samples {
 
         // it is casued by PlaceMarketOrderAsync()
         private void OnPositionCreated(Task<TradeResponse> task) {
-            if (task.IsFaulted || task.IsCanceled || !task.Result.IsSuccessful) {
+            if (task.IsFaulted || task.IsCanceled) {
                 orderPlaced = false;
                 return;
             }
