@@ -105,18 +105,7 @@ namespace MelnoNor.Trading.Components.WPF.PriceTicker
             // Restores the names and handlers that the Unloaded handler detached.
             RegisterName(FirstScrollControl.Name, FirstScrollControl);
             RegisterName(SecondScrollControl.Name, SecondScrollControl);
-            CanvasContainer.SizeChanged -= CanvasContainer_SizeChanged;
-            CanvasContainer.SizeChanged += CanvasContainer_SizeChanged;
-            FirstScrollControl.SizeChanged -= FirstScrollControl_SizeChanged;
-            FirstScrollControl.SizeChanged += FirstScrollControl_SizeChanged;
-            FirstScrollControl.MouseEnter -= ScrollControl_MouseEnter;
-            FirstScrollControl.MouseEnter += ScrollControl_MouseEnter;
-            FirstScrollControl.MouseLeave -= ScrollControl_MouseLeave;
-            FirstScrollControl.MouseLeave += ScrollControl_MouseLeave;
-            SecondScrollControl.MouseEnter -= ScrollControl_MouseEnter;
-            SecondScrollControl.MouseEnter += ScrollControl_MouseEnter;
-            SecondScrollControl.MouseLeave -= ScrollControl_MouseLeave;
-            SecondScrollControl.MouseLeave += ScrollControl_MouseLeave;
+            AttachScrollHandlers();
 
             // Rebuilds both animations from the measured widths now that layout has run.
             RestartScrolling();
@@ -363,10 +352,10 @@ namespace MelnoNor.Trading.Components.WPF.PriceTicker
         }
 
         /// <summary>
-        /// Sets up two storyboards that animate the Margin of each copy of the strip, so that one
-        /// copy follows the other across the canvas.
+        /// Attaches the handlers of both strips and of the canvas; each is removed first, so a
+        /// second call adds none twice.
         /// </summary>
-        private void InitiateScrolling()
+        private void AttachScrollHandlers()
         {
             FirstScrollControl.MouseEnter -= ScrollControl_MouseEnter;
             FirstScrollControl.MouseEnter += ScrollControl_MouseEnter;
@@ -382,7 +371,19 @@ namespace MelnoNor.Trading.Components.WPF.PriceTicker
 
             SecondScrollControl.MouseLeave -= ScrollControl_MouseLeave;
             SecondScrollControl.MouseLeave += ScrollControl_MouseLeave;
-            
+
+            CanvasContainer.SizeChanged -= CanvasContainer_SizeChanged;
+            CanvasContainer.SizeChanged += CanvasContainer_SizeChanged;
+        }
+
+        /// <summary>
+        /// Sets up two storyboards that animate the Margin of each copy of the strip, so that one
+        /// copy follows the other across the canvas.
+        /// </summary>
+        private void InitiateScrolling()
+        {
+            AttachScrollHandlers();
+
             firstStoryboard = new Storyboard();
             var firstAnimation = new ThicknessAnimation();
             UpdateThicknessAnimationProperties(firstAnimation);
@@ -404,9 +405,6 @@ namespace MelnoNor.Trading.Components.WPF.PriceTicker
             Storyboard.SetTargetProperty(secondAnimation, new PropertyPath(FrameworkElement.MarginProperty));
 
             secondStoryboard.Children.Add(secondAnimation);
-
-            CanvasContainer.SizeChanged -= CanvasContainer_SizeChanged;
-            CanvasContainer.SizeChanged += CanvasContainer_SizeChanged;
 
             if (CanPerformScrollingAnimation())
             {
