@@ -64,15 +64,16 @@ namespace MelnoNor.Trading.Indicators
         /// </summary>
         public override void Calculate()
         {
-            // Settings are bound only before the first result exists. Changing Period, Source or
-            // MAType afterwards does not reach CalculationInfo, because this instance keeps the
-            // values it copied.
+            // Settings are bound only before the first result exists. Changing Period, Source,
+            // StandardDeviation or MAType afterwards does not reach CalculationInfo, because this
+            // instance keeps the values it copied.
             if (!CalculationInfo.IsResultHavingValue)
             {
                 CalculationInfo.CalculationPeriod = Period;
                 CalculationInfo.CalculationSource = Source;
                 CalculationInfo.CalculationMode = IndicatorDataInfo.GetMode(Source);
                 CalculationInfo.MAType = MAType;
+                CalculationInfo.StandardDeviation = StandardDeviation;
 
                 CalculationInfo.MainSeries = MainSeries;
                 CalculationInfo.UpperSeries = BBUpper;

@@ -14,6 +14,9 @@ namespace MelnoNor.Trading.Indicators
 
         public MovingAverageType MAType { get; set; }
 
+        /// <summary>How many standard deviations each band lies from the middle band.</summary>
+        public int StandardDeviation { get; set; }
+
         [OutputParameter("Upper")]
         public IIndicatorDataSeries UpperSeries { get; set; }
 

@@ -59,8 +59,9 @@ namespace MelnoNor.Trading.Indicators
                 CalculationInfo.OutputSeries = Demarker;
             }
             CalculationInfo.CalculationLimitCount = MainSeries.Count;
-            // The first pass starts at Period, and later passes at Period plus Demarker.Count.
-            CalculationInfo.CalcualtionRecordStartIndex = (CalculationInfo.IsResultHavingValue) ? ((CalculationInfo.CalculationPeriod) + Demarker.Count) : CalculationInfo.CalculationPeriod;
+            // The first pass starts at Period, and later passes at Period plus the count of the
+            // per-bar DeMax values, the bars already read.
+            CalculationInfo.CalcualtionRecordStartIndex = (CalculationInfo.IsResultHavingValue) ? ((CalculationInfo.CalculationPeriod) + CalculationInfo.DeMaxSeries.Count) : CalculationInfo.CalculationPeriod;
             FinancialCalculators.Oscillators.DemarkerOscillator(CalculationInfo);
 
 

@@ -20,7 +20,7 @@ namespace MelnoNor.Trading.Indicators
 
         IIndicatorDataSeries chaosOscllator;
 
-        IndicatorCalculationInfo_1output8SeriesRequired calculationInfo;
+        IndicatorCalculationInfo_9Result calculationInfo;
         #endregion 
 
         #region Default Constructor 
@@ -30,7 +30,7 @@ namespace MelnoNor.Trading.Indicators
             // Assigned before CalculationPeriod is copied, so the calculator sees 8. A later
             // change to Period is not passed on, because Calculate never recopies it.
             Period = 8;
-            CalculationInfo = new IndicatorCalculationInfo_1output8SeriesRequired();
+            CalculationInfo = new IndicatorCalculationInfo_9Result();
             CalculationInfo.IsCalculatedFully = false;
             CalculationInfo.CalculationPeriod = Period;
             CalculationInfo.CalculationMode = IndicatorCalculationMode.ClosePrice;
@@ -44,7 +44,7 @@ namespace MelnoNor.Trading.Indicators
         [OutputParameter("FractalChaosOscllator", Color = "Red", Thickness = 1)]
         public IIndicatorDataSeries ChaosOscllator { get => chaosOscllator; set => chaosOscllator = value; }
 
-        public IndicatorCalculationInfo_1output8SeriesRequired CalculationInfo { get => calculationInfo; set => calculationInfo = value; } 
+        public IndicatorCalculationInfo_9Result CalculationInfo { get => calculationInfo; set => calculationInfo = value; } 
 
         #endregion  
         #region Calculate 

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using MelnoNor.Algo.API;
 using MelnoNor.Algo.API.Indicators;
+using MelnoNor.Trading.FinancialCalculators;
 using MelnoNor.Trading.Indicators;
 using Xunit;
 
@@ -19,6 +21,12 @@ namespace MelbeLor.Tests
         static double H(int i) => B[i].HighPrice;
         static double L(int i) => B[i].LowPrice;
         static double C(int i) => B[i].ClosePrice;
+        static IndicatorInputSeries Closes()
+        {
+            var closes = new IndicatorInputSeries();
+            foreach (var bar in B) closes.Add(bar.TradeTime, bar.ClosePrice);
+            return closes;
+        }
         static double Typical(int i) => (H(i) + L(i) + C(i)) / 3;
         static double Ohlc4(int i) => (O(i) + H(i) + L(i) + C(i)) / 4;
 
@@ -67,6 +75,18 @@ namespace MelbeLor.Tests
             Check(Run<TriangularMovingAverage>().TMA, 26, i => Enumerable.Range(i - 13, 14).Average(j => Sma(Ohlc4, 14, j)));
             Check(Run<ExponentialMovingAverage>().EMA, 13, i => Ema(C, 14, i));
             Check(Run<ExponentialMovingAverage>(x => x.Source = CalculationSource.Median).EMA, 13, i => Ema(j => (H(j) + L(j)) / 2, 14, i));
+            // Wilder's smoothing has a point on every bar from the seed on.
+            Assert.Equal(B.Skip(13).Select(b => b.TradeTime), Run<WellesWilderSmoothingMovingAverage>().WWSMA.Select(p => p.Time));
+            // KAMA: the efficiency ratio is the net change over the summed bar-to-bar changes, and
+            // the squared constant runs from the 30-bar to the 2-bar EMA factor (0.0645 to 0.6667).
+            var kama = new double[N];
+            kama[13] = C(13);
+            for (int i = 14; i < N; i++)
+            {
+                double er = Math.Abs(C(i) - C(i - 14)) / Enumerable.Range(i - 13, 14).Sum(j => Math.Abs(C(j) - C(j - 1)));
+                kama[i] = kama[i - 1] + Math.Pow(er * (0.6667 - 0.0645) + 0.0645, 2) * (C(i) - kama[i - 1]);
+            }
+            Check(Run<KaufmanAdaptiveMovingAverage>().KAMA, 13, i => kama[i]);
         }
 
         [Fact]
@@ -74,8 +94,10 @@ namespace MelbeLor.Tests
         {
             var bollinger = Run<BollingerBands>();
             Check(bollinger.BBMiddle, 13, i => Ema(Typical, 14, i));
-            // The deviation is taken around the middle band.
-            Check(bollinger.BBUpper, 13, i => Ema(Typical, 14, i) + 2 * Math.Sqrt(Enumerable.Range(i - 13, 14).Average(j => Math.Pow(Typical(j) - Ema(Typical, 14, i), 2))));
+            // The deviation is taken around the middle band, as many times as the input says.
+            Func<int, double> deviation = i => Math.Sqrt(Enumerable.Range(i - 13, 14).Average(j => Math.Pow(Typical(j) - Ema(Typical, 14, i), 2)));
+            Check(bollinger.BBUpper, 13, i => Ema(Typical, 14, i) + 2 * deviation(i));
+            Check(Run<BollingerBands>(x => x.StandardDeviation = 3).BBLower, 13, i => Ema(Typical, 14, i) - 3 * deviation(i));
             var keltner = Run<KeltnerChannels>();
             // Keltner's average starts at bar 14, with the average true range.
             Check(keltner.KeltnerBase, 14, i => Smooth(Typical, 14, i, 2.0 / 15, 14));
@@ -181,6 +203,36 @@ namespace MelbeLor.Tests
             var gator = Run<GatorOscillator>();
             Func<int, double> median = j => (H(j) + L(j)) / 2;
             Check(gator.Gator, 20, i => Math.Abs(Smma(median, 13, i - 8) - Smma(median, 8, i - 5)));
+
+            Func<int, double> deMax = j => Math.Max(H(j) - H(j - 1), 0), deMin = j => Math.Max(L(j - 1) - L(j), 0);
+            Func<string, IIndicatorDataSeries> series = IndicatorDataHelper.CreateIndicatorDataSeries;
+            var demarker = series("DeMarker");
+            Oscillators.DemarkerOscillator(B, 8, 8, N, demarker, series("DeMax"), series("DeMin"), series("DeMaxAverage"), series("DeMinAverage"));
+            Check(demarker, 15, i => Sma(deMax, 8, i) / (Sma(deMax, 8, i) + Sma(deMin, 8, i)));
+
+            // The vigor index weighs four bars 1, 2, 2, 1 over four bars; its first point is one bar's
+            // ratio, and the signal weighs the index the same way.
+            Func<Func<int, double>, int, double> weigh = (f, j) => f(j) + 2 * f(j - 1) + 2 * f(j - 2) + f(j - 3);
+            Func<Func<int, double>, int, double> four = (f, i) => Enumerable.Range(i - 3, 4).Sum(j => weigh(f, j));
+            Func<int, double> body = j => C(j) - O(j), range = j => H(j) - L(j);
+            Func<int, double> rvi = i => i < 9 ? 0 : i == 9 ? body(9) / range(9) : four(body, i) / four(range, i);
+            var vigor = Run<RelativeVigorIndex>();
+            Check(vigor.RVI, 9, rvi);
+            Check(vigor.Signal, 10, i => weigh(rvi, i) / 6);
+
+            // The forecast oscillator's regression runs over the average of each bar in its window.
+            Check(Run<ChandeForecastOscillator>(x => { x.MAPeriod = 3; x.MAType = MovingAverageType.Simple; }).CFO, 15, i =>
+            {
+                var x = Enumerable.Range(i - 13, 14).ToArray();
+                var y = x.Select(j => Sma(C, 3, j)).ToArray();
+                double b = (14 * x.Zip(y, (u, v) => u * v).Sum() - x.Sum() * y.Sum()) / (14 * x.Sum(u => (double)u * u) - Math.Pow(x.Sum(), 2));
+                double line = b * i + (y.Sum() - b * x.Sum()) / 14;
+                return (C(i) - line) * 100 / C(i);
+            });
+
+            var rainbow = series("Rainbow");
+            Oscillators.RainbowOscillator(MovingAverageType.Simple, Closes(), 9, 9, N, 0.65, rainbow, series("MA"), series("Work"));
+            Check(rainbow, 8, i => (C(i) - Sma(C, 9, i)) / 9);
         }
 
         [Fact]
@@ -194,6 +246,24 @@ namespace MelbeLor.Tests
             Check(Run<HistoricalVolatality>().HistoricalVolatalityData, 9, i => Std(logReturn, 8, i) * Math.Sqrt(300));
             Func<int, double> slope = i => (Enumerable.Range(1, 9).Sum(x => x * C(i - 9 + x)) - 45 * Enumerable.Range(1, 9).Sum(x => C(i - 9 + x)) / 9) / (285 - 45 * 45 / 9.0);
             Check(Run<LinearRegressionIntercept>().RegressionIntercept, 8, i => Sma(C, 9, i) - 5 * slope(i));
+            // A regression asked for from the first bar starts at the first full window.
+            var fromFirstBar = IndicatorDataHelper.CreateIndicatorDataSeries("Slope");
+            LinearRegression.Regression(Closes(), 9, 1, N, fromFirstBar, null, null, null);
+            Check(fromFirstBar, 8, slope);
+
+            // Fractal chaos bands: a band on every bar, and a later call adds only the new bars.
+            Func<int[], List<BarUpdate>> bands = counts =>
+            {
+                var lists = Enumerable.Range(0, 15).Select(_ => new List<BarUpdate>()).ToArray();
+                var input = B.Select(b => new BarUpdate { TradeTime = b.TradeTime, HighPrice = b.HighPrice, LowPrice = b.LowPrice }).ToList();
+                foreach (int count in counts)
+                    Volatality.FractalChaosBands(input, 14, 14, count, lists[0], lists[1], lists[2], lists[3], lists[4], lists[5], lists[6], lists[7],
+                        lists[8], lists[9], lists[10], lists[11], lists[12], lists[13], lists[14]);
+                return lists[0];
+            };
+            var stepped = bands(new[] { N - 10, N });
+            Assert.Equal(B.Select(b => b.TradeTime), stepped.Select(p => p.TradeTime));
+            Assert.Equal(bands(new[] { N }).Select(p => p.Value), stepped.Select(p => p.Value));
         }
 
         [Fact]

@@ -38,6 +38,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                             CalculationInfo.CalculationLimitCount,
                             CalculationInfo.MAType,
                             0.65,
+                            CalculationInfo.StandardDeviation,
                             CalculationInfo.UpperSeries,
                             CalculationInfo.LowerSeries,
                             CalculationInfo.MiddleSeries,
@@ -56,6 +57,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                                             int CalculationLimit,
                                             MovingAverageType MAType,
                                             double R2Scale,
+                                            int StandardDeviation,
                                             IIndicatorDataSeries UpperSeries,
                                             IIndicatorDataSeries LowerSeries,
                                             IIndicatorDataSeries MiddleSeries,
@@ -154,10 +156,10 @@ namespace MelnoNor.Trading.FinancialCalculators
                 }
 
                 // Population standard deviation (divided by CalculationPeriod, not
-                // CalculationPeriod - 1) scaled by a fixed width of 2. For a period of 4 with
-                // squared deviations summing to 16, the deviation is sqrt(16 / 4) = 2 and each
-                // band sits 4 away from the average.
-                stdd = 2 * Math.Sqrt((stdd / CalculationPeriod));
+                // CalculationPeriod - 1) times StandardDeviation. For a period of 4 with squared
+                // deviations summing to 16, the deviation is sqrt(16 / 4) = 2, and with 2
+                // deviations each band sits 4 away from the average.
+                stdd = StandardDeviation * Math.Sqrt((stdd / CalculationPeriod));
 
                 /// Get the value into the given indicator dataset
                 UpperData =  iMA + (stdd);

@@ -23,8 +23,9 @@ namespace MelnoNor.Trading.FinancialCalculators
             List<double> values = new List<double>();
             RValue = 0;
 
-            // Shift runs from CalculationIndex - 1 to calculationLimit - 1.
-            for (int Shift = CalculationIndex - 1; Shift < calculationLimit; Shift++)
+            // Shift runs from CalculationIndex - 1, or from the first bar with a full window if that
+            // is later, to calculationLimit - 1.
+            for (int Shift = System.Math.Max(CalculationIndex, calculationPeriod) - 1; Shift < calculationLimit; Shift++)
             {
                 int x;
                 int i;

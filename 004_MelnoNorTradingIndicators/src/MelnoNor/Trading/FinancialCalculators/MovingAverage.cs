@@ -249,10 +249,10 @@ namespace MelnoNor.Trading.FinancialCalculators
 
             double WWSMMA = 0d;
 
-            for (int i = CalculationStartIndex; i < CalculationLimit; i++) {
+            for (int i = CalculationStartIndex - 1; i < CalculationLimit; i++) {
                 if (OutputSeries.Count == 0) {
-                    // The seed SMA is placed at index CalculationStartIndex - 1, before the first
-                    // bar this loop visits.
+                    // The seed SMA is placed at index CalculationStartIndex - 1, the first bar
+                    // this loop visits, so each later bar gets its own point.
                     SimpleMovingAverage(InputSeries, CalculationPeriod, CalculationStartIndex, CalculationStartIndex, OutputSeries);
                 }
                 else {
@@ -695,24 +695,23 @@ namespace MelnoNor.Trading.FinancialCalculators
                     int j = 0;
                     int z = 0;
 
-                    // The running differences telescope: input[i] + (input[i-1] - input[i]) + ...
-                    // sums to the oldest window input, input[index - CalculationPeriod + 1]. For
-                    // example, with period 3 and inputs 5, 7, 9, the total is 5.
+                    // The volatility is the sum of the absolute bar-to-bar changes over the
+                    // period. For example, with period 3 and inputs 5, 7, 6, 9 it is 2 + 1 + 3 = 6.
                     for (j = 0, z = index; j < CalculationPeriod; j++, z--) {
 
                         double inputValue = InputSeries[z].Value;
-                        prevBarValue += inputValue - mmaValue;
+                        prevBarValue += Math.Abs(inputValue - InputSeries[z - 1].Value);
                         mmaValue = inputValue;
                     }
 
-                    // This divides the close-to-close change over the period by the value built
-                    // above, so smER depends on the level of that input as well as on the price
-                    // move.
+                    // The efficiency ratio: the net change over the period divided by that
+                    // volatility, from 0 for noise to 1 for a straight move.
                     smER = Math.Abs(price - prevBarKAMAValue) / Math.Abs(prevBarValue);
 
-                    // The smoothing constant is a linear function of smER, squared. A larger smER
-                    // gives faster tracking of the price.
-                    SCSq = Math.Pow(smER * 0.02169999999999994 + 0.645, 2);
+                    // The smoothing constant runs from the slow one, 2 / (30 + 1), at smER 0 to the
+                    // fast one, 2 / (2 + 1), at smER 1, and is squared. A larger smER gives faster
+                    // tracking of the price.
+                    SCSq = Math.Pow(smER * (0.6667 - 0.0645) + 0.0645, 2);
 
                     // KAMA(t) = KAMA(t-1) + SC² * (close - KAMA(t-1)).
                     kamaLast = kamaLast + (price - kamaLast) * SCSq;

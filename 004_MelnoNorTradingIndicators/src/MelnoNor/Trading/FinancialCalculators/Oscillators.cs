@@ -298,7 +298,11 @@ namespace MelnoNor.Trading.FinancialCalculators
 						break;
 				}
 
-				for (int i = OutputSeries.Count + RegressionPeriod - 1; i < CalculationLimit; i++)
+				// The average ends at the last bar but starts later than the input, so bar b's
+				// average is MASeries[b - skip]; the first output is at the first bar whose
+				// regression window holds averages only.
+				int skip = CalculationLimit - MASeries.Count;
+				for (int i = OutputSeries.Count + skip + RegressionPeriod - 1; i < CalculationLimit; i++)
 				{
 					double sum1 = 0.0;
 					double sum2 = 0.0;
@@ -314,11 +318,11 @@ namespace MelnoNor.Trading.FinancialCalculators
 
 						while (j < RegressionPeriod)
 						{
-							sum1 = sum1 + (MASeries[index2].Value * index2);
+							sum1 = sum1 + (MASeries[index2 - skip].Value * index2);
 							var closePrice = MarketSeries[index2].ClosePrice;
 							sum2 = sum2 + index2;
 							sum3 = sum3 + (index2 * index2);
-							sum4 = sum4 + MASeries[index2].Value;
+							sum4 = sum4 + MASeries[index2 - skip].Value;
 
 							j++;
 							index2++;
@@ -455,14 +459,16 @@ namespace MelnoNor.Trading.FinancialCalculators
 
 		public static void RainbowOscillator(MovingAverageType MAType, IndicatorInputSeries InputSeries, int Levels, int CalculationstartIndex, int CalculationLimit, double R2Scale, IIndicatorDataSeries OutputSeries, IIndicatorDataSeries MovingAverageSeries, IIndicatorDataSeries CalculationSeries)
 		{
-			// The loop runs Levels - 2 times, and every pass uses Levels as the period with the
-			// same arguments.
-			for (int i = 2; i != Levels; i++)
+			// The loop runs Levels - 2 times (none below three levels), and every pass uses Levels
+			// as the period. Each pass resumes after the averages already made, so only the first
+			// pass of a call adds any.
+			for (int i = 2; i < Levels; i++)
 			{
+				CalculationstartIndex = MovingAverageSeries.Count + Levels;
 				switch (MAType)
 				{
 					case MovingAverageType.SimpleMovingAverage:
-						MovingAverage.SimpleMovingAverage(InputSeries, Levels, MovingAverageSeries.Count, CalculationLimit, MovingAverageSeries);
+						MovingAverage.SimpleMovingAverage(InputSeries, Levels, CalculationstartIndex, CalculationLimit, MovingAverageSeries);
 						break;
 					case MovingAverageType.ExponentialMovingAverage:
 						MovingAverage.ExponentialMovingAverage(InputSeries, Levels, CalculationstartIndex, CalculationLimit, MovingAverageSeries);
@@ -748,12 +754,13 @@ namespace MelnoNor.Trading.FinancialCalculators
 					int forIndex = 0;
 					int index = i;
 
-					// Four passes reach back to bar i - 6, so i must be at least 6. A bar with
-					// zero total range in every term gives division by zero below.
+					// Four passes reach back to bar i - 6, so i must be at least 6. Each pass weighs
+					// its four bars 1, 2, 2, 1. A bar with zero total range in every term gives
+					// division by zero below.
 					for (forIndex = 0; forIndex < 4; forIndex++, index--)
 					{
-						valueClose = valueClose + (InputSeries[index].ClosePrice - InputSeries[index].OpenPrice) + (2.0 * (InputSeries[index - 1].ClosePrice - InputSeries[index - 1].OpenPrice)) + (2.0 * (InputSeries[index - 2].ClosePrice - InputSeries[index - 2].OpenPrice)) + (2.0 * (InputSeries[index - 3].ClosePrice - InputSeries[index - 3].OpenPrice));
-						valueOpen = valueOpen + (InputSeries[index].HighPrice - InputSeries[index].LowPrice) + (2.0 * (InputSeries[index - 1].HighPrice - InputSeries[index - 1].LowPrice)) + (2.0 * (InputSeries[index - 2].HighPrice - InputSeries[index - 2].LowPrice)) + (2.0 * (InputSeries[index - 3].HighPrice - InputSeries[index - 3].LowPrice));
+						valueClose = valueClose + (InputSeries[index].ClosePrice - InputSeries[index].OpenPrice) + (2.0 * (InputSeries[index - 1].ClosePrice - InputSeries[index - 1].OpenPrice)) + (2.0 * (InputSeries[index - 2].ClosePrice - InputSeries[index - 2].OpenPrice)) + (InputSeries[index - 3].ClosePrice - InputSeries[index - 3].OpenPrice);
+						valueOpen = valueOpen + (InputSeries[index].HighPrice - InputSeries[index].LowPrice) + (2.0 * (InputSeries[index - 1].HighPrice - InputSeries[index - 1].LowPrice)) + (2.0 * (InputSeries[index - 2].HighPrice - InputSeries[index - 2].LowPrice)) + (InputSeries[index - 3].HighPrice - InputSeries[index - 3].LowPrice);
 					}
 
 					valueRVI = valueClose / valueOpen;
@@ -763,13 +770,13 @@ namespace MelnoNor.Trading.FinancialCalculators
 					double rviTwoBar = 0.0;
 					double rviThreeBar = 0.0;
 
-					// These reads happen after the Add, so rviOneBar is the value just appended.
-					// The weights are 1 + 2 + 2 + 2 = 7, while the sum is divided by 6.
-					if (RVISeries.Count > 1) rviOneBar = RVISeries[RVISeries.Count - 1].Value;
-					if (RVISeries.Count > 2) rviTwoBar = RVISeries[RVISeries.Count - 2].Value;
-					if (RVISeries.Count > 3) rviThreeBar = RVISeries[RVISeries.Count - 3].Value;
+					// These reads happen after the Add, so the previous bars' values sit one place
+					// further back. The weights are 1 + 2 + 2 + 1 = 6, and the sum is divided by 6.
+					if (RVISeries.Count > 1) rviOneBar = RVISeries[RVISeries.Count - 2].Value;
+					if (RVISeries.Count > 2) rviTwoBar = RVISeries[RVISeries.Count - 3].Value;
+					if (RVISeries.Count > 3) rviThreeBar = RVISeries[RVISeries.Count - 4].Value;
 
-					valueSignal = (valueRVI + (2.0 * rviOneBar) + (2.0 * rviTwoBar) + (2.0 * rviThreeBar)) / 6.0;
+					valueSignal = (valueRVI + (2.0 * rviOneBar) + (2.0 * rviTwoBar) + rviThreeBar) / 6.0;
 					SignalSeries.Add(time, valueSignal);
 				}
 			}
@@ -862,11 +869,10 @@ namespace MelnoNor.Trading.FinancialCalculators
 					valueDeMax = 0.0;
 				}
 
-				// DeMin holds the downward low move as a negative number, or 0 when the low did
-				// not fall.
+				// DeMin is the downward low move, or 0 when the low did not fall.
 				if (InputSeries[i].LowPrice < InputSeries[i - 1].LowPrice)
 				{
-					valueDeMin = InputSeries[i].LowPrice - InputSeries[i - 1].LowPrice;
+					valueDeMin = InputSeries[i - 1].LowPrice - InputSeries[i].LowPrice;
 				}
 
 				if (InputSeries[i - 1].LowPrice <= InputSeries[i].LowPrice)
@@ -879,16 +885,17 @@ namespace MelnoNor.Trading.FinancialCalculators
 				DeMinSeries.Add(time, valueDeMin);
 			}
 
-			// Both averages start at CalculationstartIndex and cover every point appended so far.
-			MovingAverage.SimpleMovingAverage(DeMaxSeries.ToIndicatorInputDataList(), CalculationPeriod, CalculationstartIndex, DeMaxSeries.Count, DeMaxAverageSeries);
-			MovingAverage.SimpleMovingAverage(DeMinSeries.ToIndicatorInputDataList(), CalculationPeriod, CalculationstartIndex, DeMinSeries.Count, DeMinAverageSeries);
+			// Both averages resume after the points they already hold and cover every point
+			// appended so far.
+			MovingAverage.SimpleMovingAverage(DeMaxSeries.ToIndicatorInputDataList(), CalculationPeriod, DeMaxAverageSeries.Count + CalculationPeriod, DeMaxSeries.Count, DeMaxAverageSeries);
+			MovingAverage.SimpleMovingAverage(DeMinSeries.ToIndicatorInputDataList(), CalculationPeriod, DeMinAverageSeries.Count + CalculationPeriod, DeMinSeries.Count, DeMinAverageSeries);
 
-			for (i = OutptSeries.Count; i < DeMaxSeries.Count; i++)
+			for (i = OutptSeries.Count; i < DeMaxAverageSeries.Count; i++)
 			{
-				time = DeMaxSeries[i].Time;
-				// This ratio uses the per-bar DeMax and DeMin values, indexed the same as
+				time = DeMaxAverageSeries[i].Time;
+				// This ratio uses the averaged DeMax and DeMin values, indexed the same as
 				// OutptSeries. A zero denominator yields NaN.
-				double valueDM = DeMaxSeries[i].Value / (DeMaxSeries[i].Value + DeMinSeries[i].Value);
+				double valueDM = DeMaxAverageSeries[i].Value / (DeMaxAverageSeries[i].Value + DeMinAverageSeries[i].Value);
 				OutptSeries.Add(time, valueDM);
 			}
 		}

@@ -468,13 +468,15 @@ namespace MelnoNor.Trading.FinancialCalculators
                 h4f.Value(i, dt, InputSeries[i - 1].HighPrice);
                 l4f.Value(i, dt, InputSeries[i - 1].LowPrice);
             }
-            // fHighFractal starts at bar 1, so its index k corresponds to bar k + 1.
-            for (var i = 1; i < count; i++)
+            // fHighFractal starts at bar 1, so its index k corresponds to bar k + 1; a later call
+            // adds only the bars not yet in it.
+            for (var i = fHighFractal.Count + 1; i < count; i++)
             {
                 dt = InputSeries[i].TradeTime;
                 var val = (InputSeries[i].HighPrice + InputSeries[i].LowPrice)/3;
                 fHighFractal.Add(new BarUpdate {TradeTime = dt, Value = val});
             }
+            Average(fHighFractal, Period, FHighSMA);
             double fr1 = 0;
             double fr2 = 0;
             for (var i = 5; i < count; i++)
@@ -543,7 +545,9 @@ namespace MelnoNor.Trading.FinancialCalculators
                     fl1f.Value(i, dt, fl1f.ValueEx(i - 1));
                 }
             }
-            for (var i = 0; i < count; i++)
+            // The bands are worked out for every bar, but only the bars not yet in the output are
+            // added.
+            for (var i = FractalHigh.Count; i < count; i++)
             {
                 dt = InputSeries[i].TradeTime;
                 FractalHigh.Add(new BarUpdate { TradeTime = dt, Value = fh1f.ValueEx(i) });
@@ -600,6 +604,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                 var val = (InputSeries[i].HighPrice + InputSeries[i].LowPrice)/3;
                 fHighFractal.Add(new BarUpdate { TradeTime = dt, Value = val });
             }
+            Average(fHighFractal, Period, FHighSMA);
             double fr1 = 0;
             double fr2 = 0;
             for (var i = 0; i < CalculationLimit; i++)
@@ -674,15 +679,30 @@ namespace MelnoNor.Trading.FinancialCalculators
                 }
             }
         }
+        /// <summary>
+        /// Appends to Averages the Period-value averages of Values not yet in it: average k covers
+        /// values k to k + Period - 1, so with fHighFractal (value k at bar k + 1) average i - Period
+        /// ends at bar i.
+        /// </summary>
+        private static void Average(List<BarUpdate> Values, int Period, List<BarUpdate> Averages)
+        {
+            for (var k = Averages.Count; k + Period <= Values.Count; k++)
+            {
+                double sum = 0;
+                for (var j = k; j < k + Period; j++)
+                    sum += Values[j].Value;
+                Averages.Add(new BarUpdate { TradeTime = Values[k + Period - 1].TradeTime, Value = sum / Period });
+            }
+        }
         #endregion
 
         #region Fractal Chaos Oscillators
 
         /// <summary>
-        /// Refreshes the main series, then fills the lagged high and low lists; only ResultSeries1
-        /// is published.
+        /// Refreshes the main series, then fills the lagged high and low lists, one list each;
+        /// only ResultSeries1 is published.
         /// </summary>
-        internal static void FractalChaosOscillators(IndicatorCalculationInfo_1output8SeriesRequired
+        internal static void FractalChaosOscillators(IndicatorCalculationInfo_9Result
                                                          CalculationInfo)
         {
             RefreshIndicator(CalculationInfo.IsCalculatedFully, CalculationInfo.MainSeries, CalculationInfo.MainSeriesInfo,
@@ -693,9 +713,9 @@ namespace MelnoNor.Trading.FinancialCalculators
                                     CalculationInfo.CalculationLimitCount, CalculationInfo.ResultSeries1,
                                     CalculationInfo.ResultSeries2,
                                     CalculationInfo.ResultSeries3, CalculationInfo.ResultSeries4,
-                                    CalculationInfo.ResultSeries5, CalculationInfo.ResultSeries5,
-                                    CalculationInfo.ResultSeries6, CalculationInfo.ResultSeries7,
-                                    CalculationInfo.ResultSeries8,
+                                    CalculationInfo.ResultSeries5, CalculationInfo.ResultSeries6,
+                                    CalculationInfo.ResultSeries7, CalculationInfo.ResultSeries8,
+                                    CalculationInfo.ResultSeries9,
                                     "FractalChaosOscillator");
 
             TASDK.PopulateOutputResult(CalculationInfo.ResultSeries1, CalculationInfo.Result1);
