@@ -117,7 +117,7 @@ namespace MelnoNor.Trading.Indicators
                 this.CalculationInfo.CalcualtionLongPeriod = this.LongPeriod;
                 this.CalculationInfo.CalcualtionSignalPeriods = this.SignalPeriod;
                 // Source and mode are fixed here, since this class exposes no Source input.
-                this.CalculationInfo.CalculationSource = CalculationSource.Open;
+                this.CalculationInfo.CalculationSource = CalculationSource.Close;
                 this.CalculationInfo.CalculationMode = IndicatorCalculationMode.ClosePrice;
                 this.CalculationInfo.MainSeries = this.MainSeries;
                 // The histogram output goes into the MACDSeries slot, so the calculator writes the
