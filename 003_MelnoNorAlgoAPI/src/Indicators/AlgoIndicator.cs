@@ -17,8 +17,8 @@ namespace MelnoNor.Algo.API.Indicators
         public abstract void Calculate();
 
         /// <summary>
-        /// Any exception thrown by Calculate is swallowed, so a failing indicator stops producing
-        /// values without stopping the host or reporting the error.
+        /// An exception thrown by Calculate goes to the message writer, so a failing indicator is
+        /// reported without stopping the host.
         /// </summary>
         internal void CalculateInternal()
         {
@@ -26,14 +26,15 @@ namespace MelnoNor.Algo.API.Indicators
             {
                 this.Calculate();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WriteError(this + " could not calculate", ex);
             }
         }
 
         /// <summary>
-        /// Same rule as CalculateInternal: an exception from Initialize is discarded and the caller
-        /// continues as if it had succeeded.
+        /// Same rule as CalculateInternal: an exception from Initialize goes to the message writer
+        /// and the caller continues.
         /// </summary>
         internal void InitializeInternal()
         {
@@ -41,8 +42,9 @@ namespace MelnoNor.Algo.API.Indicators
             {
                 this.Initialize();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WriteError(this + " could not initialize", ex);
             }
         }
 
