@@ -77,7 +77,7 @@ namespace MelnoNor.Trading.Indicators.Samples
             double Bid = Instrument.Bid;
             double Ask = Instrument.Ask;
             double PointSize = Instrument.PriceTickSize;
-            // orderPlaced blocks further entries until a position closes; it is set before the
+            // orderPlaced blocks further entries until its position closes; it is set before the
             // async order finishes, and a failed order clears it.
             if (PC1 > sar_value && rsi_value > 50 && orderPlaced==false)
             {
@@ -149,10 +149,10 @@ namespace MelnoNor.Trading.Indicators.Samples
 
         protected override void OnPositionClosed(IPosition pos)
         {
-            // Clears the tracked position only if it is the one that closed.
-            Interlocked.CompareExchange(ref openedPosition, null, pos);
-            // Any closed position re-enables entry, even one the strategy did not open.
-            orderPlaced = false;
+            // Clears the tracked position only if it is the one that closed, and only then
+            // re-enables entry.
+            if (Interlocked.CompareExchange(ref openedPosition, null, pos) == pos)
+                orderPlaced = false;
         }
 
         private int? FindPipDifference(double price, double? price2, double pointSize)
