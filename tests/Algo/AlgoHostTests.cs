@@ -142,6 +142,52 @@ namespace MelbeLor.Tests.Algo
             runner.Stop();
         }
 
+        public class FailingIndicator : AlgoIndicator
+        {
+            public override void Calculate() { throw new InvalidOperationException("no bars"); }
+        }
+
+        [Fact]
+        public void AnIndicatorsFailureIsReportedAndTheHostGoesOn()
+        {
+            var runner = new AlgoRunner(connection, new FailingIndicator(), "EURUSD", log);
+            runner.Start();
+            runner.Started.Wait();
+            Until(() => log.Messages.Any(m => m.Contains("FailingIndicator could not calculate: InvalidOperationException: no bars")));
+            runner.Stop();
+            Assert.True(runner.Stopped.Wait(10000));
+        }
+
+        [Fact]
+        public void SeaWaveWaitsForItsOwnPositionToCloseBeforeItEntersAgain()
+        {
+            // Forty rising bars: the close is above the parabolic SAR and the RSI above 50, so it buys.
+            for (int i = 0; i < 40; i++) { MoveBy("EURUSD", 20); server.Bars.CloseBars(); }
+            var sea = new SeaWaveStrategy();
+            ScriptParameters.SetDefaults(sea);
+            sea.RSI_price = CalculationSource.Close;
+            var runner = new AlgoRunner(connection, sea, "EURUSD", log);
+            runner.Start();
+            runner.Started.Wait();
+            server.Tick();
+            Until(() => runner.Provider.Positions.Count == 1);
+            var own = runner.Provider.Positions.Single();
+            Assert.Equal(TradeSide.Buy, own.TradeSide);
+
+            // Another position of the account opens and closes; the strategy's own stays open.
+            var other = (Position)runner.Provider.PlaceMarketOrderAsync(runner.Provider.CurrentInstrument, TradeSide.Sell, 1, null, null).Result.Position;
+            runner.Provider.ClosePositionAsync(other, 1).Wait();
+            Until(() => !other.IsOpen);
+            server.Tick();
+            Thread.Sleep(500);
+            var processed = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            runner.Post(() => processed.SetResult(true));
+            Assert.True(processed.Task.Wait(10000));
+            Thread.Sleep(500);
+            Assert.Same(own, runner.Provider.Positions.Single());
+            runner.Stop();
+        }
+
         [Fact]
         public void ARefusedOrderFailsWithTheServersReason()
         {
