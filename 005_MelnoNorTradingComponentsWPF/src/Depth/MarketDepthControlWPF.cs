@@ -239,8 +239,10 @@ namespace MelnoNor.Trading.Components.WPF.Depth
                             cache = marketDepthQueue.Dequeue();
                         }
                         // Once either side reaches five levels, the remaining items are still
-                        // dequeued and discarded so the queue ends empty.
-                        if (existingBidSideCount >= MaximumMarketDepthCount || existingOfferSideCount >= MaximumMarketDepthCount)
+                        // dequeued and discarded so the queue ends empty; a NewDepth item still
+                        // clears the rows and restarts the count.
+                        if ((existingBidSideCount >= MaximumMarketDepthCount || existingOfferSideCount >= MaximumMarketDepthCount)
+                            && (cache == null || cache.Action != MarketDepthAction.NewDepth))
                             continue;
                         if (cache != null)
                         {
