@@ -14,6 +14,7 @@ using MelnoNor.Trading.ComponentModel;
 using MelnoNor.Trading.ComponentModel.AsyncOperations;
 using MelnoNor.Trading.Components.Chart;
 using MelnoNor.Trading.Components.WPF.Common;
+using MelnoNor.Trading.Errors;
 using MelnoNor.Trading.Extensions;
 using DevExpress.Xpf.Charts;
 
@@ -348,6 +349,7 @@ namespace MelnoNor.Trading.Components.WPF.Chart
                             catch (Exception ex)
                             {
                                 HandleError(ex);
+                                afterChartLoaded(false);
                             }
                         };
                         // The collections bound to the chart are filled through the synchronizer
@@ -489,8 +491,10 @@ namespace MelnoNor.Trading.Components.WPF.Chart
             return info;
         }
 
+        /// <summary>Reports the error to the trace log, named by this class.</summary>
         public void HandleError(Exception ex)
         {
+            new ErrorNotifier(GetType()).HandleError("Chart", ex);
         }
     }
 }

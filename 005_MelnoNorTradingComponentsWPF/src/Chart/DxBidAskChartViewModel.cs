@@ -4,6 +4,7 @@ using MelnoNor.Trading.ComponentModel;
 using MelnoNor.Trading.ComponentModel.AsyncOperations;
 using MelnoNor.Trading.Components.Chart;
 using MelnoNor.Trading.Components.WPF.Common;
+using MelnoNor.Trading.Errors;
 using MelnoNor.Trading.Settings;
 using System;
 using System.Collections.Generic;
@@ -167,10 +168,15 @@ namespace MelnoNor.Trading.Components.WPF.Chart
             }
         }
 
-        private void Dispose()
+        /// <summary>
+        /// Stops the timer once the chart is no longer shown, so the dispatcher drops it and this
+        /// view model.
+        /// </summary>
+        public void Dispose()
         {
             if (timer != null)
             {
+                timer.Stop();
                 timer.Tick -= timer_Tick;
             }
         }
@@ -334,6 +340,7 @@ namespace MelnoNor.Trading.Components.WPF.Chart
                          catch (Exception ex)
                          {
                              HandleError(ex);
+                             afterChartLoaded(false);
                          }
                      });
 
@@ -537,8 +544,10 @@ namespace MelnoNor.Trading.Components.WPF.Chart
         }
 
         #region Error Handling
+        /// <summary>Reports the error to the trace log, named by this class.</summary>
         public void HandleError(Exception ex)
         {
+            new ErrorNotifier(GetType()).HandleError("Chart", ex);
         }
 
         #endregion

@@ -346,8 +346,8 @@ namespace MelnoNor.Trading.Platform.Components
             {
                 Feeds.ContractOpened -= opened;
                 Feeds.ContractClosed -= closed;
-                // The cells' charts stop following their symbols' prices with the window.
-                foreach (var cell in win.GetBinaryOptionCells()) { (cell.ChartVM?.Binder)?.Dispose(); }
+                // The cells' charts stop following their symbols' prices, and their timers, with the window.
+                foreach (var cell in win.GetBinaryOptionCells()) { (cell.ChartVM?.Binder)?.Dispose(); cell.ChartVM?.Dispose(); }
             };
             Show(form, win);
         }
@@ -361,6 +361,7 @@ namespace MelnoNor.Trading.Platform.Components
                 Feeds.Contracts.Where(c => c.BinaryOptionInstrument.Symbol == symbol).OrderBy(c => c.ExpiryTime));
             cell.CurrentContract = cell.AvailableContracts.FirstOrDefault();
             (cell.ChartVM?.Binder)?.Dispose();
+            cell.ChartVM?.Dispose();
             var chart = new DxBidAskChartViewModel(System.Windows.Threading.Dispatcher.CurrentDispatcher);
             chart.Binder = new SymbolTickBinder(symbol, chart);
             chart.Symbol = symbol.ItemCode;
