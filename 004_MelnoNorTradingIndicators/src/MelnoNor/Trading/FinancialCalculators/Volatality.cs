@@ -679,6 +679,7 @@ namespace MelnoNor.Trading.FinancialCalculators
                 }
             }
         }
+
         /// <summary>
         /// Appends to Averages the Period-value averages of Values not yet in it: average k covers
         /// values k to k + Period - 1, so with fHighFractal (value k at bar k + 1) average i - Period
