@@ -691,7 +691,6 @@ namespace MelnoNor.Trading.FinancialCalculators
                     double prevBarKAMAValue = MainSeries[index - CalculationPeriod].ClosePrice;
                     price = MainSeries[index].ClosePrice;
 
-                    double mmaValue = 0;
                     int j = 0;
                     int z = 0;
 
@@ -701,7 +700,6 @@ namespace MelnoNor.Trading.FinancialCalculators
 
                         double inputValue = InputSeries[z].Value;
                         prevBarValue += Math.Abs(inputValue - InputSeries[z - 1].Value);
-                        mmaValue = inputValue;
                     }
 
                     // The efficiency ratio: the net change over the period divided by that
