@@ -220,15 +220,28 @@ namespace MelbeLor.Tests
             Check(vigor.RVI, 9, rvi);
             Check(vigor.Signal, 10, i => weigh(rvi, i) / 6);
 
-            // The forecast oscillator's regression runs over the average of each bar in its window.
-            Check(Run<ChandeForecastOscillator>(x => { x.MAPeriod = 3; x.MAType = MovingAverageType.Simple; }).CFO, 15, i =>
+            // The forecast oscillator's regression runs over the average of each bar in its window;
+            // without an average, over the closes, each value stamped with the window's last bar.
+            Func<Func<int, double>, int, double> forecast = (f, i) =>
             {
                 var x = Enumerable.Range(i - 13, 14).ToArray();
-                var y = x.Select(j => Sma(C, 3, j)).ToArray();
+                var y = x.Select(f).ToArray();
                 double b = (14 * x.Zip(y, (u, v) => u * v).Sum() - x.Sum() * y.Sum()) / (14 * x.Sum(u => (double)u * u) - Math.Pow(x.Sum(), 2));
-                double line = b * i + (y.Sum() - b * x.Sum()) / 14;
-                return (C(i) - line) * 100 / C(i);
-            });
+                return (C(i) - (b * i + (y.Sum() - b * x.Sum()) / 14)) * 100 / C(i);
+            };
+            Check(Run<ChandeForecastOscillator>(x => { x.MAPeriod = 3; x.MAType = MovingAverageType.Simple; }).CFO, 15, i => forecast(j => Sma(C, 3, j), i));
+            var cfo = series("CFO");
+            Oscillators.ChandeForecastOscillator(Closes(), 14, 14, N, cfo, series("Forecast"));
+            Check(cfo, 13, i => forecast(C, i));
+
+            // %K, the vertical horizontal filter and span A take their range over the bars they name.
+            Func<int, double> k = i => 100 * (C(i) - Lowest(9, i)) / (Highest(9, i) - Lowest(9, i));
+            Check(Run<StochasticOscillator>().StochasticOscillatorData2, 13, i => Sma(k, 3, i));
+            Func<int, IEnumerable<int>> window = i => Enumerable.Range(i - 9, 9);
+            Check(Run<VerticalHorizontalFilter>().VerticalHorizontalFilterData, 10, i =>
+                (window(i).Max(C) - window(i).Min(C)) / window(i).Skip(1).Sum(j => Math.Abs(C(j) - C(j - 1))));
+            Func<int, int, double> middle = (p, i) => (Highest(p + 1, i) + Lowest(p + 1, i)) / 2;
+            Check(Run<IchimokuKinkoHyo>().ICH3, 52, i => (middle(9, i - 26) + middle(26, i - 26)) / 2);
 
             var rainbow = series("Rainbow");
             Oscillators.RainbowOscillator(MovingAverageType.Simple, Closes(), 9, 9, N, 0.65, rainbow, series("MA"), series("Work"));
@@ -264,6 +277,24 @@ namespace MelbeLor.Tests
             var stepped = bands(new[] { N - 10, N });
             Assert.Equal(B.Select(b => b.TradeTime), stepped.Select(p => p.TradeTime));
             Assert.Equal(bands(new[] { N }).Select(p => p.Value), stepped.Select(p => p.Value));
+        }
+
+        [Fact]
+        public void VolumeIndexesCarryTheirValueAndMoveWithTheCloseOnTheirVolume()
+        {
+            var input = B.Select(b => new BarUpdate { TradeTime = b.TradeTime, Value = b.ClosePrice, Volume = b.TickVolume }).ToList();
+            Action<List<BarUpdate>, Func<int, bool>> check = (output, moves) =>
+            {
+                Assert.Equal(N - 2, output.Count);
+                double expected = 1000;
+                for (int i = 2; i < N; i++) Assert.Equal(expected *= moves(i) ? C(i) / C(i - 1) : 1, output[i - 2].Value, 9);
+            };
+            var negative = new List<BarUpdate>();
+            Volume.NegativeVolumeIndex(input, 8, 2, N, negative, "NVI");
+            check(negative, i => B[i].TickVolume < B[i - 1].TickVolume);
+            var positive = new List<BarUpdate>();
+            Volume.PositiveVolumeIndex(input, 8, 2, N, positive, "PVI");
+            check(positive, i => B[i].TickVolume > B[i - 1].TickVolume);
         }
 
         [Fact]

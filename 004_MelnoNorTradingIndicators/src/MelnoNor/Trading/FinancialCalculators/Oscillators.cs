@@ -257,7 +257,7 @@ namespace MelnoNor.Trading.FinancialCalculators
 			{
 				double valueCOS = ((InputSeries[i + Period - 1].Value - TimeForecastSeries[i].Value) / InputSeries[i + Period - 1].Value) * 100.0;
 
-				var tradeTime = InputSeries[i].TradeTime;
+				var tradeTime = InputSeries[i + Period - 1].TradeTime;
 
 				if (OutputSeries != null)
 					OutputSeries.Add(tradeTime, valueCOS);
@@ -933,10 +933,11 @@ namespace MelnoNor.Trading.FinancialCalculators
 			{
 				int forIndex = 0;
 				int index = 0;
-				double maxHigh = 0.0;
-				// minLow is seeded with bar i and maxHigh with 0. Because of the else-if, a value
-				// that sets a new minimum is not also checked for a maximum.
-				double minLow = InputSeries[i].Value;
+				// Both extremes are seeded with bar i - CalculationPeriod - 1, so the range covers the
+				// same bars as the changes below. A value that sets a new minimum cannot also be a
+				// new maximum, hence the else-if.
+				double maxHigh = InputSeries[i - CalculationPeriod - 1].Value;
+				double minLow = InputSeries[i - CalculationPeriod - 1].Value;
 
 				for (forIndex = 1, index = i - CalculationPeriod; forIndex < CalculationPeriod + 1; forIndex++, index++)
 				{
@@ -1073,15 +1074,15 @@ namespace MelnoNor.Trading.FinancialCalculators
 			// %K starts KPeriods + 2 bars past the existing points.
 			for (int i = KSeries.Count + KPeriods + 2; i < CalculationLimit; i++)
 			{
-				double valueMaxHigh = InputSeries1[i - KPeriods].HighPrice;
-				double valueMinLow = InputSeries1[i - KPeriods].LowPrice;
+				double valueMaxHigh = InputSeries1[i - KPeriods + 1].HighPrice;
+				double valueMinLow = InputSeries1[i - KPeriods + 1].LowPrice;
 				int forIndex = 0;
 				int index = 0;
 
 				index = 0;
-				// The range covers the KPeriods bars before i. After the loop forIndex equals i,
-				// so the close of bar i is compared against that earlier range.
-				forIndex = i - KPeriods;
+				// The range covers the KPeriods bars that end with bar i, so the close of bar i
+				// lies within it.
+				forIndex = i - KPeriods + 1;
 
 				while (index < KPeriods)
 				{
@@ -1100,8 +1101,8 @@ namespace MelnoNor.Trading.FinancialCalculators
 				}
 
 				// With low 90, high 110 and close 105, %K is 75. A flat range divides by zero.
-				double valueK = ((InputSeries2[forIndex].Value - valueMinLow) / (valueMaxHigh - valueMinLow)) * 100.0;
-				DateTime tradeTime = InputSeries2[forIndex].TradeTime;
+				double valueK = ((InputSeries2[i].Value - valueMinLow) / (valueMaxHigh - valueMinLow)) * 100.0;
+				DateTime tradeTime = InputSeries2[i].TradeTime;
 
 				KSeries.Add(tradeTime, valueK);
 			}
@@ -1345,9 +1346,10 @@ namespace MelnoNor.Trading.FinancialCalculators
 			{
 				DateTime dateTime = InputSeries[i].TradeTime;
 				// The conversion and base line series are indexed relative to their own first
-				// points. Span A at bar i averages the conversion line at i - 2 * TenkanSenPeriod
-				// and the base line at i - 2 * KijunSenPeriod.
-				double valueLsA = (ConvLineSeries[i - (2 * TenkanSenPeriod)].Value + BaseLineSeries[i - (2 * KijunSenPeriod)].Value) / 2.0;
+				// points. Span A at bar i averages both lines at bar i - KijunSenPeriod: the
+				// conversion line at i - KijunSenPeriod - TenkanSenPeriod and the base line at
+				// i - 2 * KijunSenPeriod.
+				double valueLsA = (ConvLineSeries[i - KijunSenPeriod - TenkanSenPeriod].Value + BaseLineSeries[i - (2 * KijunSenPeriod)].Value) / 2.0;
 				LendingSpanASeries.Add(dateTime, valueLsA);
 			}
 

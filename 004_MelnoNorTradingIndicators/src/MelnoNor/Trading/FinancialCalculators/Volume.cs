@@ -197,20 +197,21 @@ namespace MelnoNor.Trading.FinancialCalculators
         }
 
         /// <summary>
-        /// Each bar's value starts from 0 and is not carried from the previous bar.
+        /// Each bar carries the previous bar's value, 1000 at the start, and moves it by the
+        /// value's relative change when the volume fell.
         /// CalculationstartIndex must be at least 1 because of the index - 1 reads.
         /// </summary>
         public static void NegativeVolumeIndex(List<BarUpdate> InputSeries, int CalculationPeriod, int CalculationstartIndex, int CalculationLimit, List<BarUpdate> OutputSeries, string Alias)
         {
             for (int index = CalculationstartIndex; index < CalculationLimit; index++)
             {
-                double val = 0;
+                double val = OutputSeries.Count > 0 ? OutputSeries[OutputSeries.Count - 1].Value : 1000;
 
                 DateTime time = InputSeries[index].TradeTime; 
 
                 if (InputSeries[index].Volume < InputSeries[index - 1].Volume)
                 {
-                    val += (InputSeries[index].Value - InputSeries[index - 1].Value) / (InputSeries[index].Value * val);
+                    val += (InputSeries[index].Value - InputSeries[index - 1].Value) / InputSeries[index - 1].Value * val;
                 }
 
                 OutputSeries.Add(new BarUpdate() { TradeTime = time, Value = val, Name = Alias});
@@ -280,13 +281,13 @@ namespace MelnoNor.Trading.FinancialCalculators
         {
             for (int index = CalculationstartIndex; index < CalculationLimit; index++)
             {
-                double val = 0;
+                double val = OutputSeries.Count > 0 ? OutputSeries[OutputSeries.Count - 1].Value : 1000;
 
                 DateTime time = InputSeries[index].TradeTime;
 
                 if (InputSeries[index].Volume > InputSeries[index - 1].Volume)
                 {
-                    val += (InputSeries[index].Value - InputSeries[index - 1].Value) / (InputSeries[index].Value * val);
+                    val += (InputSeries[index].Value - InputSeries[index - 1].Value) / InputSeries[index - 1].Value * val;
                 }
 
                 OutputSeries.Add(new BarUpdate() { TradeTime = time, Value = val, Name = Alias});
